@@ -1,0 +1,6 @@
+public class AchievementBuffer : Buffer
+{
+    public AchievementBuffer()
+    {
+    }
+}

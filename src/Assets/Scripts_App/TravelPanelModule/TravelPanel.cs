@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ks.App;
+using valsano.Core;
+using SimpleJSON;
+
+public class TravelPanel : MonoBehaviour
+{
+    public GameObject MaskAll;
+    public Button CloseButton;
+    public RoomBuild RoomBuild;
+
+    private PlayerInfo _playerInfo;
+    // Use this for initialization
+    void Start ()
+    {
+        CloseButton.onClick.AddListener(()=> 
+        {
+            MainCommand.Send("TravelPanel_Close");
+            MainCommand.Send("取消");
+        });
+    }
+
+    public void UpdateData(PlayerInfo playerInfo)
+    {
+        _playerInfo = playerInfo;
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+		
+	}
+}

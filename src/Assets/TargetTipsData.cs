@@ -1,0 +1,10 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TargetTipsData
+{
+    public string TipsText;
+    public Sprite TipsLogoSprite;
+    public bool AutoDestroy;
+}

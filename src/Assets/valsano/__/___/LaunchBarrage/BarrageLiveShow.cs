@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BarrageLiveShow : MonoBehaviour
+{
+    public float MoveSpeed;
+
+    void Update()
+    {
+        transform.Translate(Vector2.left * Time.deltaTime * MoveSpeed);
+    }
+}

@@ -1,0 +1,8 @@
+public class ExpandBuffer : Buffer
+{
+    public ExpandBuffer()
+    {
+    }
+
+
+}

@@ -1,0 +1,10 @@
+using RenreVo.core;
+using valsano.Core;
+using UnityEngine;
+
+public class HaiTianPartyBuffer : Buffer
+{
+    public HaiTianPartyBuffer()
+    {
+    }
+}

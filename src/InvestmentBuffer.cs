@@ -1,0 +1,6 @@
+public class InvestmentBuffer : Buffer
+{
+    public InvestmentBuffer()
+    {
+    }
+}
