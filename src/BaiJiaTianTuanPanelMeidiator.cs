@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using RenreVo.core;
 using RenreVo.core.AssetManagement;
 
 public class BaiJiaTianTuanPanelMeidiator : BaseMediator

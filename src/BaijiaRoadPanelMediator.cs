@@ -86,7 +86,7 @@ public class BaijiaRoadPanelMediator : BaseMediator
     {
         //新的加载资源逻辑
         isShowed = true;
-       var ar= AssetManagement.LoadAssetAsync("Assets/Resources/Textures/败家之路", delegate (AssetRequestAsync _ar)
+       AssetManagement.LoadAssetAsync("Assets/Resources/Textures/败家之路", delegate (AssetRequestAsync _ar)
         {
             if (_ar.isDone)
             {

@@ -2,7 +2,6 @@ using valsano.Core;
 using System;
 using UnityEngine;
 using DG.Tweening;
-using RenreVo.core;
 using RenreVo.core.AssetManagement;
 
 public class BlackCardPanelMediator : BaseMediator

@@ -1,7 +1,6 @@
 using valsano.Core;
 using UnityEngine;
 using DG.Tweening;
-using RenreVo.core;
 using RenreVo.core.AssetManagement;
 
 public class CoinAnMediator : BaseMediator

@@ -1,4 +1,3 @@
-using RenreVo.core;
 using valsano.Core;
 using UnityEngine;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using TimeType = LivePanelMediator.TimeType;
 
 /// <summary>
 /// 离线领取礼物

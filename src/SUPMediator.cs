@@ -1,10 +1,7 @@
 using UnityEngine;
 using valsano.Core;
 using RenreVo.core.AssetManagement;
-using ks.HAnimator;
-using RenreVo.core;
 using System;
-using RenreVo.core.DynamicInvoke;
 
 public class SUPMediator : BaseMediator
 {

@@ -143,7 +143,7 @@ public class PlayInfoDataManager
                 string valueStr = datas[1];
                 string multipleStr = datas[2];
                 LevelData levl = new LevelData();
-                levl.Level = long.Parse(lvStr);
+                levl.Level = int.Parse(lvStr);
                 double value = double.Parse(valueStr);
                 long multiple = long.Parse(multipleStr);
                 levl.UpgradeCost = new valsano.Core.LargeValue(value, multiple);

@@ -21,7 +21,7 @@ public class TaskPanelItemUI : MonoBehaviour
 
     private void Load()
     {
-        var process = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
+        RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
         {
             if (!ar.isDone)
             {
@@ -64,7 +64,7 @@ public class TaskPanelItemUI : MonoBehaviour
         _playerInfo = playerInfo;
         _taskData = data;
         var j = data.ID.ToString();
-        var process = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡/任务图标", (ar) =>
+        RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡/任务图标", (ar) =>
         {
             if (!ar.isDone) { return; }
 
@@ -82,7 +82,7 @@ public class TaskPanelItemUI : MonoBehaviour
         {
             CanGet = false;
             GetButton.enabled = false;
-            var process_ = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
+            RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
             {
                 if (!ar.isDone) { return; }
 
@@ -109,7 +109,7 @@ public class TaskPanelItemUI : MonoBehaviour
         else
         {
             GetButton.enabled = true;
-            var process_ = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
+            RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
             {
                 if (!ar.isDone) { return; }
 

@@ -98,7 +98,7 @@ public class TaskPanelMediator : BaseMediator
     {
         isOpendTaskPanel = true;
         isShowed = true;
-        var process = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
+        RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/打卡", (ar) =>
         {
             if (!ar.isDone)
             {
@@ -130,7 +130,7 @@ public class TaskPanelMediator : BaseMediator
                     _taskPanel.LoginButton.image.sprite = ar.Get<Sprite>("打卡登录领取");
                     _taskPanel.CantLoginButton.image.sprite = ar.Get<Sprite>("打卡登录领取灰");
 
-                    var process_ = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/败家之路和每日任务通用", (_ar) =>
+                    RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/败家之路和每日任务通用", (_ar) =>
                     {
                         if (!_ar.isDone)
                         {

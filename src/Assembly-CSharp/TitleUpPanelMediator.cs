@@ -54,7 +54,7 @@ public class TitleUpPanelMediator : BaseMediator
 
     public override void Open()
     {
-        var process = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/称号提升", (ar) =>
+        RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/Resources/Textures/称号提升", (ar) =>
         {
             if (!ar.isDone)
             {

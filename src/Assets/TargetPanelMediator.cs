@@ -2,10 +2,9 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using valsano;
 using valsano.Core;
-using ks.Logic;
 using RenreVo.core.AssetManagement;
-using Utility;
 
 public class TargetPanelMediator : BaseMediator
 {
@@ -78,7 +77,7 @@ public class TargetPanelMediator : BaseMediator
 
     public override void Open()
     {
-        var loadReq = AssetManagement.LoadAssetAsync("Assets/Resources/Textures/目标", ar =>
+        AssetManagement.LoadAssetAsync("Assets/Resources/Textures/目标", ar =>
         {
             if (!ar.isDone)
             {
@@ -95,7 +94,7 @@ public class TargetPanelMediator : BaseMediator
                     {
                         _targetPanel = CurrentUI.GetComponent<TargetPanel>();
 
-                        var loadReq1 = AssetManagement.LoadAssetAsync("Assets/Resources/Textures/通用", _ar =>
+                        AssetManagement.LoadAssetAsync("Assets/Resources/Textures/通用", _ar =>
                         {
                             if (_ar.isDone)
                             {

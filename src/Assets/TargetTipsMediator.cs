@@ -92,7 +92,7 @@ public class TargetTipsMediator : BaseMediator
             }
             _tip += "速度×" + _buffer.Speed.ToViewString();
         }
-        var loadReq = AssetManagement.LoadAssetAsync("Assets/Resources/Textures/目标/目标提示", ar =>
+        AssetManagement.LoadAssetAsync("Assets/Resources/Textures/目标/目标提示", ar =>
         {
             if (!ar.isDone)
             {
@@ -106,7 +106,7 @@ public class TargetTipsMediator : BaseMediator
                     Sprite _sprite = ar.Get<Sprite>("目标图标"+_buffer.ShopID);
                     var _tips = OpenNew();
                     _tips.GetComponent<TargetTips>().AutoDestory = true;
-                    var loadReq1 = AssetManagement.LoadAssetAsync("Assets/Resources/Textures/Tips", _ar =>
+                    AssetManagement.LoadAssetAsync("Assets/Resources/Textures/Tips", _ar =>
                     {
                         if (!_ar.isDone)
                         {
@@ -148,7 +148,7 @@ public class TargetTipsMediator : BaseMediator
         var _tips = OpenNew();
         Sprite _sprite = _data.TipsLogoSprite;
         _tips.GetComponent<TargetTips>().AutoDestory = _data.AutoDestroy;
-        var loadReq1 = AssetManagement.LoadAssetAsync("Assets/Resources/Textures/Tips", _ar =>
+        AssetManagement.LoadAssetAsync("Assets/Resources/Textures/Tips", _ar =>
         {
             if (!_ar.isDone)
             {

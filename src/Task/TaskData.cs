@@ -3,9 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using valsano.Core;
-using ks.Logic;
-using Utility;
-using Communications;
 
 public class TaskData
 {

@@ -5,9 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using valsano;
 using valsano.Core;
-using ks.Logic;
-using Utility;
-using Communications;
 
 public class TaskPanel : MonoBehaviour
 {
@@ -173,7 +170,7 @@ public class TaskPanel : MonoBehaviour
 		}
 		else
 		{
-			var loadReq = RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/ks/Resources/Prefabs/UI", ar =>
+			RenreVo.core.AssetManagement.AssetManagement.LoadAssetAsync("Assets/ks/Resources/Prefabs/UI", ar =>
 			{
 				if (!ar.isDone) 
 				{

@@ -3,8 +3,6 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using valsano.Core;
-using ks.BigCalculate;
 
 /// <summary>
 /// 黄金小鸟移动

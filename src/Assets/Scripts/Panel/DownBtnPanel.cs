@@ -28,8 +28,8 @@ public class DownBtnPanel : MonoBehaviour
             if (CompontButton.image.color.a != 1)
             {
                 setButtonSelected(CompontButton);
-                Core.MainCommand.Send("DownBtnPanel_GoHomeButtonClicked");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("DownBtnPanel_GoHomeButtonClicked");
+                MainCommand.Send("确定");
             }
         });
         GameBtn.onClick.AddListener(() =>
@@ -39,8 +39,8 @@ public class DownBtnPanel : MonoBehaviour
             {
                 setButtonSelected(GameBtn);
                 valsano.Core.MainCommand.Send("DownBtnPanel_GameBtn_Clicked");
-                Core.MainCommand.Send("LivePanel_Close");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("LivePanel_Close");
+                MainCommand.Send("确定");
             }
             else
             {
@@ -54,7 +54,7 @@ public class DownBtnPanel : MonoBehaviour
             {
                 setButtonSelected(InvesBtn);
                 valsano.Core.MainCommand.Send("InvestPanel_Open");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("确定");
             }
         });
         FenghuiButton.onClick.AddListener(() =>
@@ -64,7 +64,7 @@ public class DownBtnPanel : MonoBehaviour
             {
                 setButtonSelected(FenghuiButton);
                 valsano.Core.MainCommand.Send("MiddleTopLine_HaiTianButton_Clicked");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("确定");
             }
             else
             {
@@ -77,13 +77,13 @@ public class DownBtnPanel : MonoBehaviour
             if (JiaZuButon.image.color.a != 1)
             {
                 setButtonSelected(JiaZuButon);
-                Core.MainCommand.Send("DownBtnPanel_GoToJiaZuButtonClicked");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("DownBtnPanel_GoToJiaZuButtonClicked");
+                MainCommand.Send("确定");
             }
         });
         Main.Instance.NextFrameRunAction(() =>
         {
-            Core.MainCommand.Send("DownBtnPanel_Opened");
+            MainCommand.Send("DownBtnPanel_Opened");
         });
     }
     private void setButtonSelected(Button button)

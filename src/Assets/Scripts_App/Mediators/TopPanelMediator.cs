@@ -1,6 +1,5 @@
 using valsano.Core;
 using UnityEngine;
-using SimpleJSON;
 using System;
 using RenreVo.core.AssetManagement;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ks.App;
 using valsano.Core;
-using SimpleJSON;
 
 public class TravelPanel : MonoBehaviour
 {

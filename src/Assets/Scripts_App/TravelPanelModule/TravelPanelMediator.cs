@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using valsano.Core;
-using SimpleJSON;
 using DG.Tweening;
 using UnityEngine.UI;
 

@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using RenreVo.core.MovementModule;
-using Effect;
-using ks.RenreVo.core.CustomParticleSystem;
-using ks.App;
 using valsano.Core;
 
 public class TopPanel : MonoBehaviour

@@ -4,7 +4,6 @@ using valsano.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
-using Spine.Unity.Examples;
 using Spine;
 using AnimationState = Spine.AnimationState;
 using Event = Spine.Event;

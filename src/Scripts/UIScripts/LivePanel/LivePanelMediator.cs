@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using RenreVo.core.AssetManagement;
-using KS.Platform;
-using UnityEngine.AddressableAssets;
 
 public class LivePanelMediator : valsano.Core.BaseMediator
 {

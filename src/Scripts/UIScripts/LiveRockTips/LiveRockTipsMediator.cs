@@ -1,7 +1,5 @@
 using UnityEngine;
 using RenreVo.core.AssetManagement;
-using KS.Platform;
-using UnityEngine.AddressableAssets;
 using Debug = UnityEngine.Debug;
 
 public class LiveRockTipsMediator : valsano.Core.BaseMediator

@@ -1,6 +1,5 @@
 using RenreVo.core.AssetManagement;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using valsano.Core;
 using DG.Tweening;

@@ -1,11 +1,9 @@
 using DG.Tweening;
-using kcp;
 using RenreVo.core.AssetManagement;
 using valsano;
 using valsano.Core;
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 
@@ -22,17 +20,17 @@ public class DoubleSpeedPanel : MonoBehaviour
     void Start()
     {
         CloseButton.onClick.AddListener(() => {
-            Core.MainCommand.Send("DoubleSpeedPanel_Close");
-            Core.MainCommand.Send("取消");
+            MainCommand.Send("DoubleSpeedPanel_Close");
+            MainCommand.Send("取消");
         });
         DoubleSpeedButton.onClick.AddListener(() =>
         {
           
             Debug.Log("双倍加速一次");
             if (DoubleSpeedButton.transform.GetChild(2).gameObject.activeSelf) {
-                Core.MainCommand.Send("DoubleSpeedPanel_DoubleButtonClicked");
-                Core.MainCommand.Send("TipsPanel_ShowTextTips", "已开启双倍加速，赚钱更快！");
-                Core.MainCommand.Send("确定");
+                MainCommand.Send("DoubleSpeedPanel_DoubleButtonClicked");
+                MainCommand.Send("TipsPanel_ShowTextTips", "已开启双倍加速，赚钱更快！");
+                MainCommand.Send("确定");
                 Debug.Log("免费召唤一次");
             }
             else
@@ -42,13 +40,13 @@ public class DoubleSpeedPanel : MonoBehaviour
                 ads.ads_position_type = "双倍加速";
                 ads.ads_position = "双倍加速召唤";
                 ads.ads_completedAction = new Action(()=> {
-                    Core.MainCommand.Send("DoubleSpeedPanel_DoubleButtonClicked");
-                    Core.MainCommand.Send("TipsPanel_ShowTextTips", "已开启双倍加速，赚钱更快！");
-                    Core.MainCommand.Send("确定");
+                    MainCommand.Send("DoubleSpeedPanel_DoubleButtonClicked");
+                    MainCommand.Send("TipsPanel_ShowTextTips", "已开启双倍加速，赚钱更快！");
+                    MainCommand.Send("确定");
                 });
                 // 聚量SDK打点：广告触发
                 valsano.JuLiangSDK.gt_ad_button_click(ads.ads_type, ads.ads_position_type, ads.ads_position);
-                Core.MainCommand.Send("ADS_PlayVideo",ads);
+                MainCommand.Send("ADS_PlayVideo",ads);
             }
         });
         init();
@@ -130,7 +128,7 @@ public class DoubleSpeedPanel : MonoBehaviour
             minute = intervalSeconds / 60 % 60;
             hour = intervalSeconds / 3600;
             DoubleTimeText.text = hour.ToString("#00") + ":" + minute.ToString("#00") + ":" + second.ToString("#00");
-            LineRT.sizeDelta = new Vector2((float)time / _playerInfo.DoubleSpeedMaxTimeDur * LineParentRT.rect.width, LineRT.sizeDelta.y);
+            LineRT.sizeDelta = new Vector2((float)time / (float)_playerInfo.DoubleSpeedMaxTimeDur * LineParentRT.rect.width, LineRT.sizeDelta.y);
             IconParentRT.anchoredPosition = new Vector2(LineRT.sizeDelta.x, IconParentRT.anchoredPosition.y);
             // 连续五次双倍时间广告的奖励
             _playerInfo.DoubleTimeRewardTimes = PlayerPrefs.GetInt("DoubleTimeRewardTimes", 0);
@@ -139,8 +137,8 @@ public class DoubleSpeedPanel : MonoBehaviour
                 print("连续看五次双倍时间广告");
                 _playerInfo.DoubleTimeRewardTimes = 1;
                 PlayerPrefs.SetInt("DoubleTimeRewardTimes", _playerInfo.DoubleTimeRewardTimes);
-                Core.MainCommand.Send("PlayInfo_Add_Heika", (ulong)500);
-                Core.MainCommand.Send("TipsPanel_ShowTextTips", "获得黑卡：" + 500);
+                MainCommand.Send("PlayInfo_Add_Heika", (ulong)500);
+                MainCommand.Send("TipsPanel_ShowTextTips", "获得黑卡：" + 500);
                 BlackCardTreasure.SetActive(false);
             }
             if (_playerInfo.DoubleTimeRewardTimes == 0)

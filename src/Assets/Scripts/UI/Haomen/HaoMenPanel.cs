@@ -1,4 +1,3 @@
-using changeScenes;
 using valsano.Core;
 using RenreVo.core.AssetManagement;
 using UnityEngine;

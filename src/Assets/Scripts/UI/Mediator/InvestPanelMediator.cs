@@ -35,34 +35,34 @@ public class InvestPanelMediator:BaseMediator
         Action<object> action = updataData;
         MainCommand.Register("PlayerInfo_Update", action);
 
-        MainCommand.Register("InvestPanel_Open", delegate
+        MainCommand.Register("InvestPanel_Open", () =>
         {
             Open();
             Debug.Log("投资界面打开");
         });
-        MainCommand.Register("JiaZuPanel_Opened", delegate
+        MainCommand.Register("JiaZuPanel_Opened", () =>
         {
             MainCommand.Send("InvestPanel_Close");
            
         });
 
-        MainCommand.Register("DownBtnPanel_GoHomeButtonClicked", delegate
+        MainCommand.Register("DownBtnPanel_GoHomeButtonClicked", () =>
         {
             MainCommand.Send("InvestPanel_Close");
         });
-        MainCommand.Register("GamePanel_Opened", delegate
+        MainCommand.Register("GamePanel_Opened", () =>
         {
             MainCommand.Send("InvestPanel_Close");
         });
-        MainCommand.Register("TargetPanel_Opened", delegate
+        MainCommand.Register("TargetPanel_Opened", () =>
         {
             MainCommand.Send("InvestPanel_Close");
         });
-        MainCommand.Register("FengHuiPanel_Opened", delegate
+        MainCommand.Register("FengHuiPanel_Opened", () =>
         {
             MainCommand.Send("InvestPanel_Close");
         });
-        MainCommand.Register("InvestPanel_Close", delegate
+        MainCommand.Register("InvestPanel_Close", () =>
         {
             if (_investPanel == null)
             {

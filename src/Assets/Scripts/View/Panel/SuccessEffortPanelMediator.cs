@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using valsano.Core;
 using RenreVo.core.AssetManagement;
-using ks.HAnimator;
-using RenreVo.core;
 using System;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using valsano.Core;
 using UnityEngine.Events;
 using RenreVo.core.AssetManagement;
-using RenreVo.core.Audio;
 
 public class UnLockNewFunction : MonoBehaviour
 {

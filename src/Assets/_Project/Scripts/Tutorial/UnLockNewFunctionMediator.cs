@@ -4,7 +4,6 @@ using RenreVo.core.AssetManagement;
 using DG.Tweening;
 using valsano.Core;
 
-using LitJson;
 
 public class UnLockNewFunctionMediator : valsano.Core.BaseMediator
 {

@@ -4,16 +4,11 @@ using UnityEngine.Events;
 using DG.Tweening;
 using System;
 using System.Collections;
-using LitJson;
 using Spine.Unity;
-using RenreVo.Timing;
 using valsano;
 using valsano.Core;
-using ks.Proxy.Track;
 using RenreVo.core.AssetManagement;
 using System.Collections.Generic;
-using ks.ServerConfig;
-using ks.Dialog;
 
 public class RoomBuild : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using RenreVo.extension;
 using UnityEngine;
 using UnityEngine.UI;
 

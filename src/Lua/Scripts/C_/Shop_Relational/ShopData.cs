@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using RenreVo.extension;
-using ks.Task;
 
 namespace valsano
 {
@@ -46,7 +44,7 @@ namespace valsano
         /// <summary>
         /// 无投资时的赚钱速度
         /// </summary>
-        public valsano.Core.LargeValue EarningsPerSecondWithoutInvest;
+        public valsano.Core.LargeValue EarningsPerSecondWithoutInverst;
 
         /// <summary>
         /// 价格
@@ -65,8 +63,8 @@ namespace valsano
         /// <summary>
         /// 耗时
         /// </summary>
-        public float CycleTime;
-        public float DefaultCycleTime;
+        public double CycleTime;
+        public double DefaultCycleTime;
 
         /// <summary>
         /// 首次初始化价格
@@ -100,6 +98,56 @@ namespace valsano
         /// 升级步长
         /// </summary>
         public int UpgradeStep=1;
+
+        /// <summary>
+        /// 是否未解锁
+        /// </summary>
+        public bool IsLock;
+
+        /// <summary>
+        /// 基础收益，同时是解锁价格，每升一级加上 LevelMoney
+        /// </summary>
+        public valsano.Core.LargeValue DefaultGain;
+
+        /// <summary>
+        /// 每升一级增加的基础收益
+        /// </summary>
+        public valsano.Core.LargeValue LevelMoney;
+
+        /// <summary>
+        /// 每个周期的收益
+        /// </summary>
+        public valsano.Core.LargeValue Gain;
+
+        /// <summary>
+        /// 无投资时每个周期的收益
+        /// </summary>
+        public valsano.Core.LargeValue GainWithoutInverst;
+
+        /// <summary>
+        /// 目标加成
+        /// </summary>
+        public TargetBuffer TargetBuffer = new TargetBuffer();
+
+        /// <summary>
+        /// 扩张加成
+        /// </summary>
+        public valsano.Core.LargeValue ExpandBuffer = 1;
+
+        /// <summary>
+        /// 投资加成
+        /// </summary>
+        public valsano.Core.LargeValue InverstBuffer = 1;
+
+        /// <summary>
+        /// 成就加成
+        /// </summary>
+        public valsano.Core.LargeValue SuccessEffortBuffer = 1;
+
+        /// <summary>
+        /// 败家天团加成
+        /// </summary>
+        public int BaiJiaTianTuanBuffer = 1;
 
         public List<TargetBuffer> TargetBufferList
         {

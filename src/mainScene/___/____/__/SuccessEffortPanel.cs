@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using valsano.Core;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class SuccessEffortPanel : MonoBehaviour

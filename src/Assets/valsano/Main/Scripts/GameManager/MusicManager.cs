@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Audio;
 using RenreVo.core.AssetManagement;
 using valsano.Core;
 using System;

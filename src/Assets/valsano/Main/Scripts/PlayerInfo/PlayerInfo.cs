@@ -1,3 +1,4 @@
+using valsano;
 using valsano.Core;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using RenreVo.extension;
 using valsano.Core;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using RenreVo.core.AssetManagement;
-using RenreVo.extension;
 using valsano.Core;
 using UnityEngine;
 using UnityEngine.UI;

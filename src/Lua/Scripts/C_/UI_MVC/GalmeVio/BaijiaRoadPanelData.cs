@@ -1,6 +1,5 @@
 using valsano.Core;
 using UnityEngine.UI;
-using RenreVo.extension;
 using UnityEngine;
 
 /// <summary>

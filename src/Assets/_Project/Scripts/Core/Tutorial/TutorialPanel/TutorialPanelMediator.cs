@@ -5,7 +5,6 @@ using RenreVo.core.AssetManagement;
 using DG.Tweening;
 using valsano.Core;
 
-using LitJson;
 
 public class TutorialPanelMediator : valsano.Core.BaseMediator
 {
