@@ -225,6 +225,25 @@ namespace RenreVo.core.AssetManagement
             action(this);
         }
 
+        /// <summary>
+        /// 从已加载的包中取出对象，取出过的对象存入缓存
+        /// </summary>
+        public T Get<T>(string assetName) where T : Object
+        {
+            Object obj;
+            if (loadAssetBundleDic.TryGetValue(assetName, out obj) && obj is T)
+            {
+                return (T)obj;
+            }
+            if (asset == null)
+            {
+                return null;
+            }
+            T t = asset.LoadAsset<T>(assetName);
+            loadAssetBundleDic[assetName] = t;
+            return t;
+        }
+
         public void Unload()
         {
             if (asset != null)

@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using valsano;
 
 public class TargetPanel : MonoBehaviour
 {

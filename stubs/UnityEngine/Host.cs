@@ -361,6 +361,11 @@ namespace UnityEngine
             go.components.Add(c);
             Changed();
             if (go.placeholder) FillFields(c);
+            if (go.placeholder && c is UI.Image image)
+            {
+                image.sprite = (Sprite)Art(typeof(Sprite), go.name);
+                image.color = new Color(1f, 1f, 1f, 0f);
+            }
             if (c is MonoBehaviour mb && !go.asset)
             {
                 behaviours.Add(mb);
@@ -384,7 +389,9 @@ namespace UnityEngine
         private static readonly HashSet<Type> filling = new HashSet<Type>();
 
         /// <summary>
-        /// A component placed on a placeholder object gets what its prefab would have given it: an object (a child
+        /// A component placed on a placeholder object gets what its prefab would have given it (an Image has a blank
+        /// sprite named after its object and is clear until the game colours it, so a button that the game shows as
+        /// locked or unselected by its alpha starts so): an object (a child
         /// named after the field) for each null serialized field of a GameObject or component type, and blank art.
         /// </summary>
         private static void FillFields(Component c)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using valsano;
 using valsano.Core;
 using RenreVo.core.AssetManagement;
 using System;

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using RenreVo.core.AssetManagement;
 using DG.Tweening;
+using valsano;
 using valsano.Core;
 
 

@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+using valsano.Core;
+
+/// <summary>
+/// 主界面：创建场景中的全局组件，初始化所有界面和数据代理，
+/// 主场景加载完成后打开常驻界面
+/// </summary>
+public class MainUI
+{
+    private static MainUI _instance;
+
+    public static MainUI Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new MainUI();
+            }
+            return _instance;
+        }
+    }
+
+    public void Init(Action completed)
+    {
+        //场景中的全局组件：存档（与时间UI在同一物体上）、特效工具、工具函数
+        GameObject canvas = GameObject.Find("Canvas");
+        canvas.AddComponent<Game_JsonWrite>();
+        canvas.AddComponent<UITimeManage>();
+        canvas.AddComponent<EffectToolFuc>();
+        canvas.AddComponent<ToolFunc>();
+
+        //黑色遮罩最先初始化，其它界面会用到它
+        BlackPanelMediator.Instance.Init();
+        TipsPanelMediator.Instance.Init();
+        MusicProxy.Instance.Init();
+        TopPanelMediator.Instance.Init();
+        MiddleTopLineMediator.Instance.Init();
+        DownBtnPanelMediator.Instance.Init();
+
+        MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
+
+        //需要预先加载资源的界面，全部加载完成后回调
+        BaseMediator[] loadMediators = { };
+        int count = loadMediators.Length;
+        if (count == 0)
+        {
+            completed();
+            return;
+        }
+        foreach (BaseMediator mediator in loadMediators)
+        {
+            mediator.Load(() =>
+            {
+                count--;
+                if (count == 0)
+                {
+                    completed();
+                }
+            });
+        }
+    }
+
+    /// <summary>
+    /// 主场景加载完成：打开没有命令打开的常驻界面，发送第一次玩家数据
+    /// </summary>
+    private void onMainScenceLoaded()
+    {
+        TopPanelMediator.Instance.Open();
+        MiddleTopLineMediator.Instance.Open();
+        DownBtnPanelMediator.Instance.Open();
+
+        PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
+    }
+}
