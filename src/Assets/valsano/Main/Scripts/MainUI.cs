@@ -35,6 +35,7 @@ public class MainUI
         BlackPanelMediator.Instance.Init();
         TipsPanelMediator.Instance.Init();
         MusicProxy.Instance.Init();
+        ADSProxy.Instance.Init();
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
