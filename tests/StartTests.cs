@@ -14,4 +14,25 @@ public class StartTests
         Assert.Equal("26", Game.TextOf(screen, "TopPanel/RankingText"));
         Assert.Equal("0/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
     }
+
+    [Fact]
+    public void AButtonSoundReachesTheMusicManager()
+    {
+        using var game = new Game();
+        string screen = game.Play("click TopPanel/TaskButton", "show MusicManager");
+
+        Assert.Contains("audio=十个亿BGM playing", screen);
+        Assert.Contains("audio=确定 playing", screen);
+    }
+
+    [Fact]
+    public void AToastShowsAndIsGoneAfterOneAndAHalfSeconds()
+    {
+        using var game = new Game();
+        string screen = game.Play("click Canvas/DownBtnPanel/GameBtn", "show TipsCanvas", "wait 1.5", "show TipsCanvas");
+
+        string[] shows = screen.Split("TipsCanvas\n");
+        Assert.Equal("沙漠房地产5级解锁", Game.TextOf(shows[1], "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("", shows[2]);
+    }
 }

@@ -249,8 +249,8 @@ namespace UnityEngine
         private static readonly string[] textExtensions = { ".txt", ".csv", ".xml", ".json", ".bytes", ".html", ".htm", ".yaml" };
         private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        /// <summary>Where the game's Resources folders are copied with the build.</summary>
-        internal static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>Where the game's Resources folders are copied with the build (RESOURCES_DIR names another copy).</summary>
+        internal static string Root => Environment.GetEnvironmentVariable("RESOURCES_DIR") ?? Path.Combine(AppContext.BaseDirectory, "Resources");
 
         internal static TextAsset LoadText(string path)
         {

@@ -330,13 +330,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The behaviours under t, skipping objects that are inactive themselves when onlySelfActive.</summary>
+        /// <summary>The behaviours of t and below, skipping children that are inactive themselves when onlySelfActive.</summary>
         private static List<MonoBehaviour> Behaviours(Transform t, bool onlySelfActive)
         {
             var list = new List<MonoBehaviour>();
             void Walk(Transform x)
             {
-                if (onlySelfActive && !x.go.activeFlag) return;
+                if (onlySelfActive && !x.go.activeFlag && x != t) return;
                 foreach (Component c in x.go.components.ToArray())
                 {
                     if (c is MonoBehaviour mb && !mb.destroyed) list.Add(mb);
