@@ -221,6 +221,7 @@ public class RankPanel : MonoBehaviour
     Sprite Sprite1;
     Sprite Sprite2;
     bool initd;
+    [System.NonSerialized]
     public RankPanelItemUI _playerUI = null;
     float itemHeight = 0;
     public GameObject prefab;

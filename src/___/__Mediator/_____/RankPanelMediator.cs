@@ -120,6 +120,7 @@ public class RankPanelMediator : BaseMediator
                             _rankPanel = CurrentUI.GetComponent<RankPanel>();
                         }
                         _rankPanel.prefab = prefab;
+                        rankUpdate(_playerInfo);
                     }
                     else
                     {

@@ -37,8 +37,8 @@ public class SettingPanel : MonoBehaviour
                 {
                     guan = ar.Get<Sprite>("guan");
                     kai = ar.Get<Sprite>("kai");
-                    MusicButton.transform.GetChild(1).GetComponent<Image>().sprite = kai;
-                    MusicEffectButton.transform.GetChild(1).GetComponent<Image>().sprite = kai;
+                    MusicButton.transform.GetChild(1).GetComponent<Image>().sprite = canPlayMusic ? kai : guan;
+                    MusicEffectButton.transform.GetChild(1).GetComponent<Image>().sprite = canPlayMusicEffect ? kai : guan;
                     Sprite bg = ar.Get<Sprite>("sy-di");
                     MusicButton.transform.GetChild(0).GetComponent<Image>().sprite = bg;
                     MusicEffectButton.transform.GetChild(0).GetComponent<Image>().sprite = bg;

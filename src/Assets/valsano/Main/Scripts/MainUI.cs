@@ -39,11 +39,19 @@ public class MainUI
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
+        PlayerPanelMediator.Instance.Init();
+        TitleUpPanelMediator.Instance.Init();
+        SettingPanelMediator.Instance.Init();
+        RankPanelMediator.Instance.Init();
+        RankingUpPanelMediator.Instance.Init();
+        SuccessEffortPanelMediator.Instance.Init();
+        TargetTipsMediator.Instance.Init();
+        HaoMenPanelMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
         //需要预先加载资源的界面，全部加载完成后回调
-        BaseMediator[] loadMediators = { };
+        BaseMediator[] loadMediators = { PlayerPanelMediator.Instance, RankPanelMediator.Instance, SuccessEffortPanelMediator.Instance };
         int count = loadMediators.Length;
         if (count == 0)
         {
