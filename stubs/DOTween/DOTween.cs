@@ -85,6 +85,9 @@ namespace DG.Tweening
     public static class DOTween
     {
         private static readonly List<Tween> running = new List<Tween>();
+
+        /// <summary>A tween at most this long (a panel opening or closing) is waited for when the host lets the game settle.</summary>
+        private const float ShortTween = 0.5f;
         private static bool registered;
 
         internal static T Play<T>(T tween, float duration, UnityEngine.Object target) where T : Tween
@@ -92,7 +95,7 @@ namespace DG.Tweening
             if (!registered)
             {
                 registered = true;
-                Host.AddSystem(Update, () => running.Count > 0);
+                Host.AddSystem(Update, () => running.Exists(t => t.duration <= ShortTween));
             }
             tween.duration = duration;
             tween.target = target;
