@@ -28,7 +28,7 @@ public class CoinAnMediator : BaseMediator
         base.Init();
         Init("CoinAn");
 
-        MainCommand.Register("AddMoneyEffectPanel_Open", () =>
+        MainCommand.Register("CoinAn", () =>
         {
             Open();
             Debug.Log("金币特效打开");

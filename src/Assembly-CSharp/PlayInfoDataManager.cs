@@ -994,13 +994,13 @@ public class PlayInfoDataManager
             return;
         }
 
-        _playerInfo.BaiJiaMoney = money;
         ShopData shop = _playerInfo.CurrentShopDataDic[data.ID];
         if (shop.Level >= shop.LevelDataDic.Count - 1)
         {
             valsano.Core.MainCommand.Send("TipsPanel_ShowTextTips", "已达到等级上限！");
             return;
         }
+        _playerInfo.BaiJiaMoney = money;
         shop.Level = shop.Level + data.UpgradeTimes;
         if (shop.Level >= shop.LevelDataDic.Count - 1)
         {
@@ -1103,6 +1103,8 @@ public class PlayInfoDataManager
             _playerInfo.TargetBuffer.Speed *= buffer.Speed;
             _playerInfo.TargetBuffer.Profit *= buffer.Profit;
             _playerInfo.TargetBuffer.Level = buffer.Level;
+            _playerInfo.EarningsPerSecond = 0;
+            _playerInfo.EarningsPerSecondWithoutInverst = 0;
             foreach (System.Collections.Generic.KeyValuePair<int, ShopData> kv in _playerInfo.CurrentShopDataDic)
             {
                 kv.Value.TargetBuffer.Profit *= buffer.Profit;

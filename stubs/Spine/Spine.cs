@@ -21,5 +21,8 @@ namespace Spine.Unity
     public class SkeletonGraphic : MaskableGraphic
     {
         public Spine.AnimationState AnimationState { get; } = new Spine.AnimationState();
+
+        /// <summary>The skeleton's atlas texture (blank).</summary>
+        public override UnityEngine.Texture mainTexture { get; } = new UnityEngine.Texture2D { name = "SkeletonGraphic" };
     }
 }

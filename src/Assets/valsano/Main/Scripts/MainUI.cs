@@ -39,11 +39,19 @@ public class MainUI
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
+        MiddlePanelMediator.Instance.Init();
+        MiddlePanelProxy.Instance.Init();
+        NewShopOpenPanelMediator.Instance.Init();
+        TargetPanelMediator.Instance.Init();
+        TargetTipsMediator.Instance.Init();
+        AddMoneyEffectPanelMediator.Instance.Init();
+        CoinAnMediator.Instance.Init();
+        InvestPanelMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
         //需要预先加载资源的界面，全部加载完成后回调
-        BaseMediator[] loadMediators = { };
+        BaseMediator[] loadMediators = { InvestPanelMediator.Instance };
         int count = loadMediators.Length;
         if (count == 0)
         {
@@ -71,6 +79,7 @@ public class MainUI
         TopPanelMediator.Instance.Open();
         MiddleTopLineMediator.Instance.Open();
         DownBtnPanelMediator.Instance.Open();
+        MiddlePanelMediator.Instance.Open();
 
         PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
     }
