@@ -39,19 +39,26 @@ public class MainUI
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
+        MiddlePanelMediator.Instance.Init();
+        MiddlePanelProxy.Instance.Init();
+        NewShopOpenPanelMediator.Instance.Init();
+        TargetPanelMediator.Instance.Init();
+        TargetTipsMediator.Instance.Init();
+        AddMoneyEffectPanelMediator.Instance.Init();
+        CoinAnMediator.Instance.Init();
+        InvestPanelMediator.Instance.Init();
         PlayerPanelMediator.Instance.Init();
         TitleUpPanelMediator.Instance.Init();
         SettingPanelMediator.Instance.Init();
         RankPanelMediator.Instance.Init();
         RankingUpPanelMediator.Instance.Init();
         SuccessEffortPanelMediator.Instance.Init();
-        TargetTipsMediator.Instance.Init();
         HaoMenPanelMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
         //需要预先加载资源的界面，全部加载完成后回调
-        BaseMediator[] loadMediators = { PlayerPanelMediator.Instance, RankPanelMediator.Instance, SuccessEffortPanelMediator.Instance };
+        BaseMediator[] loadMediators = { InvestPanelMediator.Instance, PlayerPanelMediator.Instance, RankPanelMediator.Instance, SuccessEffortPanelMediator.Instance };
         int count = loadMediators.Length;
         if (count == 0)
         {
@@ -79,6 +86,7 @@ public class MainUI
         TopPanelMediator.Instance.Open();
         MiddleTopLineMediator.Instance.Open();
         DownBtnPanelMediator.Instance.Open();
+        MiddlePanelMediator.Instance.Open();
 
         PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
     }
