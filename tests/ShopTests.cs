@@ -334,6 +334,7 @@ public class ShopTests
                 p["shop_ID" + id + "CycleTime"] = "1";
                 p["shop_ID" + id + "TargetButton_Level"] = 25;
             }
+            p["alreadyCompletedSuccessEffortList"] = "101|103|201";   // the achievements for shops and levels are taken too
         });
         string openTargets = "click Canvas/InvestPanel(Clone)/SwitchTargetButton";   // opening the targets checks the all-shops target
         string screen = game.Play(

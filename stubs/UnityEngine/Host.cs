@@ -71,6 +71,8 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Frame()
         {
+            // a frame takes real time while worker threads work, as it would on a device
+            if (workers > 0) System.Threading.Thread.Sleep(1);
             Time.frameCount++;
             Time.deltaTime = FrameStep;
             Time.time += FrameStep;
@@ -219,8 +221,11 @@ namespace UnityEngine
             foreach (Transform c in t.children.ToArray()) Show(c, path + "/" + c.go.name, sb);
         }
 
-        /// <summary>Places a component on an object, as a scene holding it would.</summary>
-        public static Component Add(GameObject go, Type type) => AddComponent(go, type);
+        /// <summary>
+        /// Places a component on an object, as a scene holding it would; serialized gives it the values the scene held,
+        /// before the placeholder filling and Awake (as Unity loads a scene).
+        /// </summary>
+        public static Component Add(GameObject go, Type type, Action<Component> serialized = null) => AddComponent(go, type, serialized);
 
         // ---------------------------------------------------------------- threads
 
@@ -353,13 +358,14 @@ namespace UnityEngine
             Send(mb, mb.enabled ? "OnEnable" : "OnDisable");
         }
 
-        internal static Component AddComponent(GameObject go, Type type)
+        internal static Component AddComponent(GameObject go, Type type, Action<Component> serialized = null)
         {
             if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);
             Changed();
+            serialized?.Invoke(c);
             if (go.placeholder) FillFields(c);
             if (go.placeholder && c is UI.Image image)
             {
@@ -383,16 +389,16 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- placeholders
 
-        /// <summary>How many blank sprites or clips a serialized art array of a placeholder holds.</summary>
+        /// <summary>How many blank sprites or clips, or placeholder objects, a serialized array of a placeholder holds.</summary>
         public static int PlaceholderArtCount = 32;
 
         private static readonly HashSet<Type> filling = new HashSet<Type>();
 
         /// <summary>
-        /// A component placed on a placeholder object gets what its prefab would have given it (an Image has a blank
-        /// sprite named after its object and is clear until the game colours it, so a button that the game shows as
-        /// locked or unselected by its alpha starts so): an object (a child
-        /// named after the field) for each null serialized field of a GameObject or component type, and blank art.
+        /// A component placed on a placeholder object gets what its prefab would have given it: for each null
+        /// serialized field of a GameObject or component type an object (a child named after the field; a script of the
+        /// game that the object already holds is that one), for a null array of them that many objects, blank art for
+        /// art fields and arrays, and an empty array or list for one of plain values (Unity never leaves those null).
         /// </summary>
         private static void FillFields(Component c)
         {
@@ -403,26 +409,55 @@ namespace UnityEngine
                 foreach (FieldInfo f in SerializedFields(type))
                 {
                     Type ft = f.FieldType;
+                    Type element = ft.IsArray ? ft.GetElementType() : null;
                     object value = f.GetValue(c);
                     if (value is Object o ? !IsNull(o) : value != null) continue;
-                    if (ft == typeof(GameObject)) f.SetValue(c, Child(c, f.Name).go);
-                    else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    if (IsObject(ft))
                     {
-                        if (!filling.Contains(ft)) f.SetValue(c, Child(c, f.Name).go.GetComponent(ft));
+                        if (filling.Contains(ft)) continue;
+                        Component own = IsEngineType(ft) ? null : c.go.components.FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.destroyed);
+                        f.SetValue(c, own != null ? own : Item(Child(c, f.Name).go, ft));
                     }
                     else if (IsArt(ft)) f.SetValue(c, Art(ft, f.Name));
-                    else if (ft.IsArray && IsArt(ft.GetElementType()))
+                    else if (element != null && (IsArt(element) || IsObject(element)))
                     {
-                        var array = Array.CreateInstance(ft.GetElementType(), PlaceholderArtCount);
-                        for (int i = 0; i < array.Length; i++) array.SetValue(Art(ft.GetElementType(), f.Name + i), i);
+                        var array = Array.CreateInstance(element, PlaceholderArtCount);
+                        for (int i = 0; i < array.Length; i++)
+                        {
+                            array.SetValue(IsArt(element) ? Art(element, f.Name + i) : Item(Child(c, f.Name + i).go, element), i);
+                        }
                         f.SetValue(c, array);
                     }
+                    else if (element != null) f.SetValue(c, Array.CreateInstance(element, 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                 }
             }
             finally
             {
                 filling.Remove(type);
             }
+        }
+
+        private static bool IsObject(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
+
+        private static object Item(GameObject go, Type t) => t == typeof(GameObject) ? go : (object)go.GetComponent(t);
+
+        /// <summary>
+        /// What GetComponent finds on a placeholder object that lacks the type: the script of that type which one of
+        /// its components holds in a serialized field (the prefab's one script), else a new one.
+        /// </summary>
+        internal static Component PlaceholderComponent(GameObject go, Type type)
+        {
+            if (IsEngineType(type)) return AddComponent(go, type);
+            foreach (Component c in go.components.ToArray())
+            {
+                if (IsEngineType(c.GetType())) continue;
+                foreach (FieldInfo f in SerializedFields(c.GetType()))
+                {
+                    if (type.IsAssignableFrom(f.FieldType) && f.GetValue(c) is Component held && !held.destroyed) return held;
+                }
+            }
+            return AddComponent(go, type);
         }
 
         private static Transform Child(Component c, string name)

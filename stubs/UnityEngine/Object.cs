@@ -115,7 +115,7 @@ namespace UnityEngine
             }
             if (placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
-                return Host.AddComponent(this, type);
+                return Host.PlaceholderComponent(this, type);
             }
             return null;
         }
