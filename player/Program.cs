@@ -78,7 +78,10 @@ internal static class Program
             {
                 string path = Next(ref line);
                 GameObject go = GameObject.Find(path) ?? throw new ArgumentException("no object at " + path);
-                Host.Add(go, GameType(Next(ref line)));
+                Type type = GameType(Next(ref line));
+                var values = new List<string>();
+                for (string word; (word = Next(ref line)) != null;) values.Add(word);
+                Host.Add(go, type, c => values.ForEach(v => SetField(c, v)));
                 break;
             }
             case "wait":
@@ -155,6 +158,49 @@ internal static class Program
         object[] values = count == 0 ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
         method.Invoke(component, values);
     }
+
+    /// <summary>
+    /// Gives a serialized field of a component being placed the value its scene held (field=value): for an object
+    /// field the path of an object, for a list or array of objects a count of placeholder objects made for it (children
+    /// named field0, field1, ...; PATH*N: the first N children of the object at PATH), otherwise a number, true/false or a word.
+    /// </summary>
+    private static void SetField(Component c, string assignment)
+    {
+        int eq = assignment.IndexOf('=');
+        if (eq < 0) throw new ArgumentException("write field=value");
+        string name = assignment.Substring(0, eq), value = assignment.Substring(eq + 1);
+        FieldInfo field = c.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                          ?? throw new ArgumentException("no field " + name + " on " + c.GetType().Name);
+        Type type = field.FieldType;
+        Type element = type.IsArray ? type.GetElementType()
+            : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+        if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+        {
+            field.SetValue(c, Reference(GameObject.Find(value) ?? throw new ArgumentException("no object at " + value), type));
+        }
+        else if (element != null && typeof(UnityEngine.Object).IsAssignableFrom(element))
+        {
+            int star = value.LastIndexOf('*');
+            string parentPath = star < 0 ? null : value.Substring(0, star);
+            Transform parent = parentPath == null ? null
+                : (GameObject.Find(parentPath) ?? throw new ArgumentException("no object at " + parentPath)).transform;
+            int count = int.Parse(value.Substring(star + 1), CultureInfo.InvariantCulture);
+            var items = type.IsArray ? Array.CreateInstance(element, count) : (System.Collections.IList)Activator.CreateInstance(type);
+            for (int i = 0; i < count; i++)
+            {
+                UnityEngine.Object item = Reference(parent == null ? c.transform.Find(name + i).gameObject : parent.GetChild(i).gameObject, element);
+                if (type.IsArray) items[i] = item;
+                else items.Add(item);
+            }
+            field.SetValue(c, items);
+        }
+        else
+        {
+            field.SetValue(c, Convert(value, type));
+        }
+    }
+
+    private static UnityEngine.Object Reference(GameObject go, Type type) => type == typeof(GameObject) ? go : go.GetComponent(type);
 
     private static object Convert(string text, Type type)
     {

@@ -219,8 +219,9 @@ namespace UnityEngine
             foreach (Transform c in t.children.ToArray()) Show(c, path + "/" + c.go.name, sb);
         }
 
-        /// <summary>Places a component on an object, as a scene holding it would.</summary>
-        public static Component Add(GameObject go, Type type) => AddComponent(go, type);
+        /// <summary>Places a component on an object, as a scene holding it would; serialized gives it the values the
+        /// scene held, before the placeholder filling and Awake (as Unity deserializes a scene).</summary>
+        public static Component Add(GameObject go, Type type, Action<Component> serialized = null) => AddComponent(go, type, serialized);
 
         // ---------------------------------------------------------------- threads
 
@@ -353,13 +354,14 @@ namespace UnityEngine
             Send(mb, mb.enabled ? "OnEnable" : "OnDisable");
         }
 
-        internal static Component AddComponent(GameObject go, Type type)
+        internal static Component AddComponent(GameObject go, Type type, Action<Component> serialized = null)
         {
             if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);
             Changed();
+            serialized?.Invoke(c);
             if (go.placeholder) FillFields(c);
             if (go.placeholder && c is UI.Image image)
             {
@@ -383,7 +385,7 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- placeholders
 
-        /// <summary>How many blank sprites or clips a serialized art array of a placeholder holds.</summary>
+        /// <summary>How many blank sprites or clips, or placeholder objects, a serialized array of a placeholder holds.</summary>
         public static int PlaceholderArtCount = 32;
 
         private static readonly HashSet<Type> filling = new HashSet<Type>();
@@ -392,7 +394,8 @@ namespace UnityEngine
         /// A component placed on a placeholder object gets what its prefab would have given it (an Image has a blank
         /// sprite named after its object and is clear until the game colours it, so a button that the game shows as
         /// locked or unselected by its alpha starts so): an object (a child
-        /// named after the field) for each null serialized field of a GameObject or component type, and blank art.
+        /// named after the field) for each null serialized field of a GameObject or component type, objects for a null
+        /// array of them, and blank art.
         /// </summary>
         private static void FillFields(Component c)
         {
@@ -415,6 +418,16 @@ namespace UnityEngine
                     {
                         var array = Array.CreateInstance(ft.GetElementType(), PlaceholderArtCount);
                         for (int i = 0; i < array.Length; i++) array.SetValue(Art(ft.GetElementType(), f.Name + i), i);
+                        f.SetValue(c, array);
+                    }
+                    else if (ft.IsArray && (ft.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft.GetElementType())))
+                    {
+                        var array = Array.CreateInstance(ft.GetElementType(), PlaceholderArtCount);
+                        for (int i = 0; i < array.Length; i++)
+                        {
+                            GameObject item = Child(c, f.Name + i).go;
+                            array.SetValue(ft.GetElementType() == typeof(GameObject) ? item : item.GetComponent(ft.GetElementType()), i);
+                        }
                         f.SetValue(c, array);
                     }
                 }

@@ -279,7 +279,7 @@ public partial class GameManager : MonoBehaviour
 
     public void sureBtn()
     {
-        coinTextUpdate(getMoney);
+        coinTextUpdate(-getMoney);
         startMoviePanel.SetActive(true);
         nowMoviePanel.SetActive(false);
         resultMoviePanel.SetActive(false);

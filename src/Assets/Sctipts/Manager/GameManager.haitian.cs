@@ -208,7 +208,7 @@ public partial class GameManager : MonoBehaviour {
     /// 每天重置内容
     /// </summary>
     public void reDay() {
-        if (novicGuidebool == false) {
+        if (novicGuidebool == false && !Game_JsonWrite.gameSaveInstance.game_Status.guidianceBoolArr[1]) {//以前完成过引导的存档也要每天重置
             return;
         }
         if (System.DateTime.Now.Day != lastReDay) {
