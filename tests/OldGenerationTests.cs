@@ -292,7 +292,7 @@ public class OldGenerationTests
     {
         using var game = new Game();
         string[] watch = { "call SetMusic/Canvas/GainBlackCard GainBlackCardAddKey.OpenBlackCardPanel", "show Canvas/heikaAddText",
-            "call SetMusic/Canvas/GainBlackCard GainBlackCardAddKey.WatchAdGainBlackCard", "wait 2.5", "show Canvas/heikaAddText",
+            "call SetMusic/Canvas/GainBlackCard GainBlackCardAddKey.WatchAdGainBlackCard", "wait 3.5", "show Canvas/heikaAddText",
             "show GameManager/heikaText", "show GameManager/topPanel/GetHeikaImg" };
         string screen = Play(game, watch);
         Assert.Contains("text=\"今日剩余次数：5\"", screen);
