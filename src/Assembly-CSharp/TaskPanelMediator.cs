@@ -276,6 +276,9 @@ public class TaskPanelMediator : BaseMediator
             MainCommand.Send("TaskPanel_NewDay");
             taskUpdate(_playerInfo);
         }
+        //记录代码执行时间
+        DateTime startTime_ = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        PlayerPrefs.SetString("taskPanel_tagDataTime", ((long)(System.DateTime.Now - startTime_).TotalSeconds).ToString());//存入计时
         var key = string.Empty;
         var value = string.Empty;
         var isGeted = string.Empty;
@@ -423,10 +426,6 @@ public class TaskPanelMediator : BaseMediator
             return;
         }
         _taskPanel.TaskPanelUpdateLoginData(key, value, isGeted, loginButtonEnable);
-
-        //记录代码执行时间
-        DateTime startTime_ = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        PlayerPrefs.SetString("taskPanel_tagDataTime", ((long)(System.DateTime.Now - startTime_).TotalSeconds).ToString());//存入计时
     }
 
     private void setBaijiazhiluRedPoint(object ok)

@@ -94,6 +94,13 @@ public class PlayerInfoProxy : BaseProxy
         MainCommand.Register("DoubleSpeedPanel_DoubleButtonClicked", new Action(() =>
         {
             _playInfoDataManager.DoubleSpeed();
+            _playInfoDataManager.ExpandPanel_AllAddAction(0);//按双倍系数重算各店收益
+            SendPlayInfoUpdateCommand();
+        }));
+        MainCommand.Register("DoubleSpeedPanel_DoubleSpeedBufferOver", new Action(() =>
+        {
+            _playInfoDataManager.PlayerInfo.DoubleSpeedBuffer = 1;
+            _playInfoDataManager.ExpandPanel_AllAddAction(0);//双倍结束，重算各店收益
             SendPlayInfoUpdateCommand();
         }));
 

@@ -39,6 +39,16 @@ public class MainUI
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
+        TaskPanelMediator.Instance.Init();
+        BaijiaRoadButtonMediator.Instance.Init();
+        BaijiaRoadPanelMediator.Instance.Init();
+        OffLineMoneyPanelMeditor.Instance.Init();
+        DoubleSpeedPanelMediator.Instance.Init();
+        SUPMediator.Instance.Init();
+        BlackCardPanelMediator.Instance.Init();
+        ExpandPanelMediator.Instance.Init();
+        FlyMoneyPanelMediator.Instance.Init();
+        RandomPanelMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
@@ -71,6 +81,8 @@ public class MainUI
         TopPanelMediator.Instance.Open();
         MiddleTopLineMediator.Instance.Open();
         DownBtnPanelMediator.Instance.Open();
+        BaijiaRoadButtonMediator.Instance.Open();
+        FlyMoneyPanelMediator.Instance.Open();
 
         PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
     }

@@ -1,0 +1,412 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The timed rewards: daily tasks, the baijia road, offline earnings, double speed, SUP (撒币), the black-card bag,
+// expand, the airdrop and the random events, each driven from the main screen of a started game.
+public class TimedRewardsTests
+{
+    private const string Task = "Canvas/TaskPanel(Clone)";
+    private const string Tips = "TipsCanvas/TipsPanel(Clone)/TipsText";
+    private const string Random = "Canvas/RandomPanel(Clone)";
+
+    /// <summary>A show that marks where the next part of a run's screen begins.</summary>
+    private const string Mark = "show TopPanel/TitleText";
+
+    /// <summary>
+    /// A game as a long play leaves it: every tutorial done, shops 1 and 2 open at level 1
+    /// (1 per 1 s cycle + 60 per 3 s cycle: 21/s of income), with the given save entries changed.
+    /// </summary>
+    private static Game PlayedGame(params (string key, JsonNode value)[] changes)
+    {
+        var game = new Game();
+        Directory.CreateDirectory(game.DataDir);
+        var prefs = new JsonObject { ["shopflg"] = 1 };
+        foreach (int step in new[] { 1, 2, 3, 4, 5, 6, 8, 9 }) prefs["新手教程-" + step] = 1;
+        foreach (int shop in new[] { 1, 2 })
+        {
+            prefs["shop_ID" + shop + "IsLock"] = 0;
+            prefs["shop_ID" + shop + "Level"] = 1;
+        }
+        foreach (var (key, value) in changes) prefs[key] = value;
+        game.Prefs = prefs;
+        return game;
+    }
+
+    private static void Save(Game game, params (string key, JsonNode value)[] changes)
+    {
+        JsonObject prefs = game.Prefs;
+        foreach (var (key, value) in changes) prefs[key] = value;
+        game.Prefs = prefs;
+    }
+
+    /// <summary>A saved time, as the game saves it: seconds since 1970 as a string.</summary>
+    private static JsonNode SecondsFromNow(long seconds) => (DateTimeOffset.Now.ToUnixTimeSeconds() + seconds).ToString();
+
+    /// <summary>The path of the task row whose name is shown as the given text.</summary>
+    private static string TaskRow(string screen, string name)
+    {
+        string line = screen.Split('\n').First(l => l.EndsWith("/TaskNameText text=\"" + name + "\""));
+        return line.Substring(0, line.IndexOf("/TaskNameText"));
+    }
+
+    /// <summary>The parts of a run's screen between the marks.</summary>
+    private static string[] Parts(string screen) => Regex.Split(screen, "^TopPanel/TitleText .*\n", RegexOptions.Multiline);
+
+    private static bool Shows(string screen, string path) => screen.Split('\n').Any(l => l == path || l.StartsWith(path + " "));
+
+    [Fact]
+    public void ATaskDoneIsClaimedForBlackCardsAndALicence()
+    {
+        // no shop open: no income updates that would move the rows between the show and the tap
+        using var game = PlayedGame(("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1));
+        string[] parts = Parts(game.Play(
+            "click TopPanel/TaskButton",
+            "show " + Task + "/GridLayoutGroup",
+            "click " + Task + "/CloseButton",
+            "click TopPanel/SupButton",
+            "click SUPPanel/LookVideoButton",
+            "click SUPPanel/CloseButton",
+            "click TopPanel/TaskButton",
+            Mark,
+            "show " + Task + "/GridLayoutGroup",
+            "quit"));
+        Assert.Equal("0/1", Game.TextOf(parts[0], TaskRow(parts[0], "疯狂撒币") + "/TaskRateText"));
+        string row = TaskRow(parts[1], "疯狂撒币");
+        Assert.Equal("已完成", Game.TextOf(parts[1], row + "/TaskRateText"));
+
+        // a new run opens the tasks as the last one did, so the row has the same path
+        string screen = game.Play(
+            "click TopPanel/TaskButton",
+            "click " + row + "/GetButton",
+            "show " + Tips,
+            "show TopPanel/HeiKaText",
+            "quit");
+        Assert.Equal("黑卡+10 许可证+1", Game.TextOf(screen, Tips));
+        Assert.Equal("10", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal(1, (int)game.Prefs["LicenseNumber"]);
+        Assert.Equal("4", (string)game.Prefs["task_AlreadyReceiveTaskList"]);
+    }
+
+    [Fact]
+    public void TheBaijiaRoadOpensFromTheTasksAndPaysAReachedMilestoneOnly()
+    {
+        using var game = PlayedGame();
+        string screen = game.Play(
+            "click TopPanel/TaskButton",
+            "click " + Task + "/BaijiazhiluButton",
+            "click BaijiaRoadPanel/GetButton",
+            "show " + Tips,
+            "quit");
+        Assert.Equal("条件不足，还需努力败家！", Game.TextOf(screen, Tips));
+
+        Save(game, ("ranking", "25"));
+        screen = game.Play(
+            "click TopPanel/TaskButton",
+            "show " + Task + "/BaijiazhiluButtonRedPointImage",
+            "click " + Task + "/BaijiazhiluButton",
+            "show " + Task,
+            "show BaijiaRoadPanel",
+            "click BaijiaRoadPanel/GetButton",
+            "show TopPanel/HeiKaText",
+            "quit");
+        Assert.True(Shows(screen, Task + "/BaijiazhiluButtonRedPointImage"));
+        Assert.False(Shows(screen, Task), "the baijia road closes the tasks");
+        Assert.Equal("日赚万亿", Game.TextOf(screen, "BaijiaRoadPanel/TitleText"));
+        Assert.Equal("已完成", Game.TextOf(screen, "BaijiaRoadPanel/ValueText"));
+        Assert.Equal("30", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal(1, (int)game.Prefs["败家之路-1日赚万亿"]);
+    }
+
+    [Fact]
+    public void OfflineEarningsAreClaimedAndDoubledByAnAd()
+    {
+        using var game = PlayedGame(("LastOffLineTime", SecondsFromNow(-7200)));
+        string screen = game.Play(
+            "wait 1",
+            "show Canvas/OffLineMoneyPanel(Clone)/BaijiaText",
+            "click Canvas/OffLineMoneyPanel(Clone)/CloseButton",
+            "show " + Tips,
+            "quit");
+        Assert.Equal("15.12万", Game.TextOf(screen, "Canvas/OffLineMoneyPanel(Clone)/BaijiaText"));
+        Assert.Equal("获得离线收益：15.12万", Game.TextOf(screen, Tips));
+
+        Save(game, ("LastOffLineTime", SecondsFromNow(-7200)));
+        screen = game.Play(
+            "wait 1",
+            "click Canvas/OffLineMoneyPanel(Clone)/DoubleGetButton",
+            "wait 2",
+            "show " + Tips,
+            "show Canvas/OffLineMoneyPanel(Clone)",
+            "quit");
+        Assert.Equal("获得离线收益：30.24万", Game.TextOf(screen, Tips));
+        Assert.False(Shows(screen, "Canvas/OffLineMoneyPanel(Clone)"));
+        Assert.Equal(1, (int)game.Prefs["Task_OffLineDoubleMoneyTimes"]);
+    }
+
+    [Fact]
+    public void DoubleSpeedDoublesTheIncomeUntilItEnds()
+    {
+        using var game = PlayedGame();
+        string screen = game.Play(
+            "click TopPanel/DoubleButton",
+            "click DoubleSpeedPanel/DoubleSpeedButton",
+            "wait 2.5",
+            "show TopPanel",
+            "quit");
+        Assert.Equal("42.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        Assert.StartsWith("01:59:5", Game.TextOf(screen, "TopPanel/DoubleTimeText"));
+
+        // the end comes by the real clock: a run that starts 2-3 s before it and goes on for seconds
+        Save(game, ("DoubleSpeedEndDateTime", SecondsFromNow(3)));
+        screen = game.Play(
+            "wait 1",
+            "show TopPanel/PerScondsText",
+            "wait 2400",
+            Mark,
+            "show TopPanel/PerScondsText",
+            "quit");
+        Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "TopPanel/PerScondsText"));
+        Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "TopPanel/PerScondsText"));
+    }
+
+    [Fact]
+    public void SupIsFirstFreeThenCoolsDownAndBlackCardsSkipTheCooldown()
+    {
+        using var game = PlayedGame(("heiKaNumber", "50"));
+        string[] parts = Parts(game.Play(
+            "click TopPanel/SupButton",
+            "click SUPPanel/LookVideoButton",
+            "show " + Tips,
+            "wait 1",
+            "show SUPPanel",
+            Mark,
+            "click SUPPanel/HeiKaButton",
+            "show TopPanel/HeiKaText",
+            "show SUPPanel",
+            Mark,
+            "click SUPPanel/LookVideoButton",
+            "wait 3",
+            "show SUPPanel/TimeText",
+            "click SUPPanel/HeiKaButton",
+            "show " + Tips,
+            "show TopPanel/HeiKaText",
+            "quit"));
+        // the free one: an hour of income, then three hours to wait or 30 black cards
+        Assert.Equal("获得败家币：7.56万  获得建筑许可证+1", Game.TextOf(parts[0], Tips));
+        Assert.Equal("03:00:00", Game.TextOf(parts[0], "SUPPanel/TimeText"));
+        Assert.Equal("30", Game.TextOf(parts[0], "SUPPanel/HeikaNumText"));
+        // the black cards skip the wait
+        Assert.Equal("20", Game.TextOf(parts[1], "TopPanel/HeiKaText"));
+        Assert.Equal("疯狂撒币立即获取", Game.TextOf(parts[1], "SUPPanel/DescText"));
+        Assert.True(Shows(parts[1], "SUPPanel/LookVideoButton"));
+        // the next one is by ad; then 20 black cards are not enough to skip
+        Assert.Equal("03:00:00", Game.TextOf(parts[2], "SUPPanel/TimeText"));
+        Assert.Equal("黑卡不足", Game.TextOf(parts[2], Tips));
+        Assert.Equal("20", Game.TextOf(parts[2], "TopPanel/HeiKaText"));
+        Assert.Equal(2, (int)game.Prefs["Task_SUPTimes"]);
+        Assert.Equal(1, (int)game.Prefs["SUPPanel_IsOnCD"]);
+    }
+
+    [Fact]
+    public void TheBlackCardBagPaysOnceADayByAnAd()
+    {
+        using var game = PlayedGame();
+        string screen = game.Play(
+            "click TopPanel/BlackCardAdd",
+            "show BlackCardPanel/UnButton",
+            "click BlackCardPanel/Button",
+            "wait 2",
+            "show " + Tips,
+            "show TopPanel/HeiKaText",
+            "click TopPanel/BlackCardAdd",
+            "show BlackCardPanel/UnButton",
+            "quit");
+        string tip = Game.TextOf(screen, Tips);
+        Assert.StartsWith("获得黑卡：", tip);
+        int cards = int.Parse(tip.Substring("获得黑卡：".Length));
+        Assert.InRange(cards, 20, 99);
+        Assert.Equal(cards.ToString(), Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Single(screen.Split('\n'), l => l.StartsWith("BlackCardPanel/UnButton"));
+        Assert.Equal(1, (int)game.Prefs["BlackCardTime"]);
+    }
+
+    [Fact]
+    public void ExpandTradesBlackCardsForIncomeAndRefusesWithoutEnough()
+    {
+        using var game = PlayedGame(("heiKaNumber", "600"));
+        string[] parts = Parts(game.Play(
+            "click TopPanel/KuoZhangButton",
+            "click ExpandPanel/ExpandButton4",
+            "show " + Tips,
+            "show ExpandPanel/HelpText",
+            "show TopPanel/PerScondsText",
+            "show TopPanel/HeiKaText",
+            "wait 2",
+            "click ExpandPanel/ExpandButton4",
+            Mark,
+            "show " + Tips,
+            "show ExpandPanel/HeikaTextExpand",
+            "quit"));
+        Assert.Equal("全公司收益 × 3", Game.TextOf(parts[0], Tips));
+        Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[0], "ExpandPanel/HelpText"));
+        Assert.Equal("84.00/s", Game.TextOf(parts[0], "TopPanel/PerScondsText"));
+        Assert.Equal("100", Game.TextOf(parts[0], "TopPanel/HeiKaText"));
+        Assert.Equal("黑卡不足", Game.TextOf(parts[1], Tips));
+        Assert.Equal("100", Game.TextOf(parts[1], "ExpandPanel/HeikaTextExpand"));
+    }
+
+    [Fact]
+    public void ALittleAirdropIsCaughtForHalfAMinuteOfIncome()
+    {
+        using var game = PlayedGame();
+        string screen = game.Play(
+            "wait 35",
+            "show Canvas/FlyMoneyPanel(Clone)/LittleButton",
+            "click Canvas/FlyMoneyPanel(Clone)/LittleButton",
+            "show " + Tips,
+            "quit");
+        Assert.Equal("630.00", Game.TextOf(screen, "Canvas/FlyMoneyPanel(Clone)/LittleButton/0"));
+        Assert.Equal("获得收益：630.00", Game.TextOf(screen, Tips));
+    }
+
+    [Fact]
+    public void ARandomEventIsClaimedByAnAdOrRefusedAtItsCost()
+    {
+        // which event comes is random: each run claims one event and refuses the next, until a good one was
+        // claimed and a bad one refused
+        using var game = PlayedGame();
+        bool claimed = false, refused = false;
+        for (int run = 0; run < 12 && !(claimed && refused); run++)
+        {
+            string[] parts = Parts(game.Play(
+                "wait 182",
+                "show " + Random,
+                "click " + Random + "/ReceiveButton",
+                "wait 2",
+                "show " + Tips,
+                Mark,
+                "wait 301",
+                "show " + Random,
+                "click " + Random + "/CloseButton",
+                Mark,
+                "show " + Tips,
+                "show " + Random,
+                "quit"));
+            string first = parts[0], second = parts[1], afterClose = parts[2];
+
+            string desc = Game.TextOf(first, Random + "/EventDescText");
+            string tip = Game.TextOf(first, Tips);
+            if (Game.TextOf(first, Random + "/ReciveButtonText") == "领取")
+            {
+                Assert.Equal(desc.StartsWith("获得败家币") ? "败家币增加" + desc.Substring(5) : desc, tip);
+                claimed = true;
+            }
+            else
+            {
+                Assert.Equal("已经避免" + desc, tip);
+            }
+
+            desc = Game.TextOf(second, Random + "/EventDescText");
+            Assert.False(Shows(afterClose, Random), "the event closes");
+            if (Game.TextOf(second, Random + "/ReciveButtonText") == "拒绝")
+            {
+                Assert.Equal(desc.StartsWith("失去败家币") ? "败家币减少" + desc.Substring(5) : desc, Game.TextOf(afterClose, Tips));
+                refused = true;
+            }
+            else
+            {
+                Assert.False(Shows(afterClose, Tips), "closing a good event gives nothing");
+            }
+        }
+        Assert.True(claimed && refused);
+    }
+
+    [Fact]
+    public void ANewDayResetsTheTasksOnce()
+    {
+        using var game = PlayedGame(
+            ("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1),
+            ("taskPanel_tagDataTime", SecondsFromNow(-86400)),
+            ("task_AlreadyReceiveTaskList", "4"),
+            ("Task_SUPTimes", 1),
+            ("BlackCardTime", 1));
+        // yesterday's claimed SUP task is open again; today's SUP stays counted seconds after the day changed
+        string screen = game.Play(
+            "wait 2",
+            "click TopPanel/SupButton",
+            "click SUPPanel/LookVideoButton",
+            "click SUPPanel/CloseButton",
+            "wait 3",
+            "click TopPanel/TaskButton",
+            "show " + Task + "/GridLayoutGroup",
+            "quit");
+        string row = TaskRow(screen, "疯狂撒币");
+        Assert.Equal("已完成", Game.TextOf(screen, row + "/TaskRateText"));
+        Assert.Equal(1, (int)game.Prefs["Task_SUPTimes"]);
+        Assert.Equal("", (string)game.Prefs["task_AlreadyReceiveTaskList"]);
+        Assert.Equal(0, (int)game.Prefs["BlackCardTime"]);
+
+        screen = game.Play(
+            "click TopPanel/TaskButton",
+            "click " + row + "/GetButton",
+            "show TopPanel/HeiKaText",
+            "quit");
+        Assert.Equal("10", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("4", (string)game.Prefs["task_AlreadyReceiveTaskList"]);
+    }
+
+    [Fact]
+    public void OfflineEarningsWaitForAMinuteAwayAndSomeIncome()
+    {
+        const string panel = "Canvas/OffLineMoneyPanel(Clone)";
+        using var game = PlayedGame(("LastOffLineTime", SecondsFromNow(-50)));
+        Assert.False(Shows(game.Play("wait 1", "show Canvas", "quit"), panel));
+
+        Save(game, ("LastOffLineTime", SecondsFromNow(-70)));
+        Assert.True(Shows(game.Play("wait 1", "show Canvas", "quit"), panel));
+
+        Save(game, ("LastOffLineTime", SecondsFromNow(-7200)), ("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1));
+        Assert.False(Shows(game.Play("wait 1", "show Canvas", "quit"), panel));
+    }
+
+    [Fact]
+    public void DoubleSpeedAddsTwoHoursAClickUpToTen()
+    {
+        // six clicks: the sixth stops at 10 h; passing 8 h with the panel open pays its 500 black cards
+        using var game = PlayedGame();
+        var commands = new List<string> { "click TopPanel/DoubleButton" };
+        for (int i = 0; i < 6; i++)
+        {
+            commands.Add("click DoubleSpeedPanel/DoubleSpeedButton");
+            commands.Add("wait 2.5");
+        }
+        commands.Add("show TopPanel");
+        commands.Add("quit");
+        string screen = game.Play(commands.ToArray());
+        Assert.StartsWith("09:59:5", Game.TextOf(screen, "TopPanel/DoubleTimeText"));
+        Assert.Equal("500", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        long end = long.Parse((string)game.Prefs["DoubleSpeedEndDateTime"]);
+        Assert.InRange(end - DateTimeOffset.Now.ToUnixTimeSeconds(), 35990, 36000);
+    }
+
+    [Fact]
+    public void SupCoolsDownForThreeHoursAtOneBlackCardPerSixMinutes()
+    {
+        using var game = PlayedGame(("SUPPanel_IsOnCD", 1), ("SUPPanel_SUP_StartCDTime", SecondsFromNow(-10800 + 60)));
+        string screen = game.Play("click TopPanel/SupButton", "wait 1", "show SUPPanel", "quit");
+        Assert.InRange(TimeSpan.Parse(Game.TextOf(screen, "SUPPanel/TimeText")).TotalSeconds, 55, 60);
+        Assert.Equal("1", Game.TextOf(screen, "SUPPanel/HeikaNumText"));
+        Assert.Equal("充电中...", Game.TextOf(screen, "SUPPanel/DescText"));
+
+        Save(game, ("SUPPanel_SUP_StartCDTime", SecondsFromNow(-10800 - 5)));
+        screen = game.Play("click TopPanel/SupButton", "wait 1", "show SUPPanel", "quit");
+        Assert.True(Shows(screen, "SUPPanel/LookVideoButton"));
+        Assert.Equal("一小时收益", Game.TextOf(screen, "SUPPanel/TimeText"));
+        Assert.Equal(0, (int)game.Prefs["SUPPanel_IsOnCD"]);
+    }
+}
