@@ -54,6 +54,16 @@ public class MainUI
         RankingUpPanelMediator.Instance.Init();
         SuccessEffortPanelMediator.Instance.Init();
         HaoMenPanelMediator.Instance.Init();
+        TaskPanelMediator.Instance.Init();
+        BaijiaRoadButtonMediator.Instance.Init();
+        BaijiaRoadPanelMediator.Instance.Init();
+        OffLineMoneyPanelMeditor.Instance.Init();
+        DoubleSpeedPanelMediator.Instance.Init();
+        SUPMediator.Instance.Init();
+        BlackCardPanelMediator.Instance.Init();
+        ExpandPanelMediator.Instance.Init();
+        FlyMoneyPanelMediator.Instance.Init();
+        RandomPanelMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
@@ -87,6 +97,8 @@ public class MainUI
         MiddleTopLineMediator.Instance.Open();
         DownBtnPanelMediator.Instance.Open();
         MiddlePanelMediator.Instance.Open();
+        BaijiaRoadButtonMediator.Instance.Open();
+        FlyMoneyPanelMediator.Instance.Open();
 
         PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
     }
