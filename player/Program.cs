@@ -66,8 +66,12 @@ internal static class Program
                 Console.Write(Host.Show(Next(ref line)));
                 return true;
             case "click":
-                Find(Next(ref line)).GetComponent<Button>().onClick.Invoke();
+            {
+                // a disabled button takes no tap, as in Unity
+                Button button = Find(Next(ref line)).GetComponent<Button>();
+                if (button.enabled) button.onClick.Invoke();
                 break;
+            }
             case "type":
                 Find(Next(ref line)).GetComponent<InputField>().text = line;
                 break;
@@ -77,7 +81,7 @@ internal static class Program
             case "add":
             {
                 string path = Next(ref line);
-                GameObject go = GameObject.Find(path) ?? throw new ArgumentException("no object at " + path);
+                GameObject go = Host.SceneObject(path);
                 Type type = GameType(Next(ref line));
                 var values = new List<string>();
                 for (string word; (word = Next(ref line)) != null;) values.Add(word);
@@ -176,14 +180,14 @@ internal static class Program
             : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
         if (typeof(UnityEngine.Object).IsAssignableFrom(type))
         {
-            field.SetValue(c, Reference(GameObject.Find(value) ?? throw new ArgumentException("no object at " + value), type));
+            field.SetValue(c, Reference(Host.SceneObject(value), type));
         }
         else if (element != null && typeof(UnityEngine.Object).IsAssignableFrom(element))
         {
             int star = value.LastIndexOf('*');
             string parentPath = star < 0 ? null : value.Substring(0, star);
             Transform parent = parentPath == null ? null
-                : (GameObject.Find(parentPath) ?? throw new ArgumentException("no object at " + parentPath)).transform;
+                : Host.SceneObject(parentPath).transform;
             int count = int.Parse(value.Substring(star + 1), CultureInfo.InvariantCulture);
             var items = type.IsArray ? Array.CreateInstance(element, count) : (System.Collections.IList)Activator.CreateInstance(type);
             for (int i = 0; i < count; i++)

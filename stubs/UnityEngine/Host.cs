@@ -304,7 +304,18 @@ namespace UnityEngine
                 if (go.activeInHierarchy) return go;
                 any = go;
             }
-            return any == null ? new GameObject(name, true, false) : null;
+            if (any != null) return null;
+            // the game's scenes hold their panels in the Canvas: a panel found by its name alone is made there
+            GameObject canvas = roots.FirstOrDefault(r => r.name == "Canvas");
+            return canvas == null ? new GameObject(name, true, false) : NewPlaceholderChild(canvas.transform, name).go;
+        }
+
+        /// <summary>The object at a path of names from a scene root, active or not; made as scene content when missing.</summary>
+        public static GameObject SceneObject(string path)
+        {
+            string[] parts = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+            GameObject root = roots.FirstOrDefault(r => r.name == parts[0]) ?? new GameObject(parts[0], true, false);
+            return root.transform.Find(string.Join("/", parts.Skip(1)))?.go;
         }
 
         internal static void SetActive(GameObject go, bool value)
