@@ -66,13 +66,20 @@ internal static class Program
                 Console.Write(Host.Show(Next(ref line)));
                 return true;
             case "click":
-                Find(Next(ref line)).GetComponent<Button>().onClick.Invoke();
+            {
+                // a disabled button takes no tap, as in Unity
+                Button button = Find(Next(ref line)).GetComponent<Button>();
+                if (button.enabled) button.onClick.Invoke();
                 break;
+            }
             case "type":
                 Find(Next(ref line)).GetComponent<InputField>().text = line;
                 break;
             case "call":
                 Call(Find(Next(ref line)), Next(ref line), line);
+                break;
+            case "set":
+                Set(Find(Next(ref line)), Next(ref line), line);
                 break;
             case "add":
             {
@@ -154,6 +161,30 @@ internal static class Program
                             ?? throw new ArgumentException("no public method " + target + " with " + count + " argument(s)");
         object[] values = count == 0 ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
         method.Invoke(component, values);
+    }
+
+    /// <summary>Sets a public field or property of a component, standing in for a value its prefab or scene holds.</summary>
+    private static void Set(GameObject go, string target, string value)
+    {
+        int dot = target?.LastIndexOf('.') ?? -1;
+        if (dot < 0) throw new ArgumentException("write Component.Member");
+        Component component = go.GetComponent(GameType(target.Substring(0, dot)))
+                              ?? throw new ArgumentException("no " + target.Substring(0, dot) + " on " + go.name);
+        string name = target.Substring(dot + 1);
+        FieldInfo field = component.GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
+        PropertyInfo property = field == null ? component.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance) : null;
+        if (field == null && property == null) throw new ArgumentException("no public member " + target);
+        Type type = field != null ? field.FieldType : property.PropertyType;
+        object v = value != null && value.StartsWith("@") ? Reference(value.Substring(1), type) : Convert(value ?? "", type);
+        if (field != null) field.SetValue(component, v);
+        else property.SetValue(component, v);
+    }
+
+    /// <summary>The object at the path (or its component of the member's type), as a prefab's reference.</summary>
+    private static object Reference(string path, Type type)
+    {
+        GameObject go = Find(path);
+        return type == typeof(GameObject) ? go : go.GetComponent(type);
     }
 
     private static object Convert(string text, Type type)

@@ -408,7 +408,7 @@ namespace UnityEngine
                     if (ft == typeof(GameObject)) f.SetValue(c, Child(c, f.Name).go);
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
-                        if (!filling.Contains(ft)) f.SetValue(c, Child(c, f.Name).go.GetComponent(ft));
+                        if (!filling.Contains(ft)) f.SetValue(c, (OwnScript(type, f) ? c.transform : Child(c, f.Name)).go.GetComponent(ft));
                     }
                     else if (IsArt(ft)) f.SetValue(c, Art(ft, f.Name));
                     else if (ft.IsArray && IsArt(ft.GetElementType()))
@@ -417,6 +417,7 @@ namespace UnityEngine
                         for (int i = 0; i < array.Length; i++) array.SetValue(Art(ft.GetElementType(), f.Name + i), i);
                         f.SetValue(c, array);
                     }
+                    else if (ft.IsArray && !typeof(Object).IsAssignableFrom(ft.GetElementType())) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                 }
             }
             finally
@@ -446,6 +447,41 @@ namespace UnityEngine
         }
 
         private static bool IsEngineType(Type t) => t.Assembly == typeof(Host).Assembly;
+
+        /// <summary>
+        /// A field that names one of the game's scripts after its type (LivePanel.LiveShowMainCode) holds the
+        /// prefab's own script on the same object, unless the owner shows or hides that script's object (reads its
+        /// gameObject, as TutorialPanel does with MaskPanel): then it is a child, as other fields are.
+        /// </summary>
+        private static bool OwnScript(Type owner, FieldInfo f)
+        {
+            Type ft = f.FieldType;
+            if (IsEngineType(ft) || !typeof(MonoBehaviour).IsAssignableFrom(ft) || !string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase)) return false;
+            MethodInfo getGameObject = typeof(Component).GetProperty("gameObject").GetMethod;
+            var types = new List<Type> { owner };
+            types.AddRange(owner.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic));
+            foreach (Type t in types)
+            {
+                foreach (MethodBase m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                             .Cast<MethodBase>().Concat(t.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)))
+                {
+                    byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+                    if (il == null) continue;
+                    for (int i = 0; i + 10 <= il.Length; i++)
+                    {
+                        // ldfld <the field> followed by callvirt get_gameObject
+                        if (il[i] != 0x7B || il[i + 5] != 0x6F) continue;
+                        try
+                        {
+                            if (m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)) == f &&
+                                m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)) == getGameObject) return false;
+                        }
+                        catch (Exception) { }
+                    }
+                }
+            }
+            return true;
+        }
 
         private static IEnumerable<FieldInfo> SerializedFields(Type type)
         {

@@ -147,11 +147,15 @@ public class EffectToolFuc : MonoBehaviour
     }
 
     /// <summary>
-    /// 每日任务（打卡）进度加一
+    /// 每日任务（打卡）进度加一：旧版打卡面板（场景中放了 GameManager 时）计数；
+    /// 新版每日任务由 PlayerInfo 的 Task_ 计数（调用处已经加过）
     /// </summary>
     public void DakaSet(int taskNum)
     {
-        GameManager.instanceGameManager.meiriTaskUpdate(taskNum);
+        if (GameManager.instanceGameManager != null)
+        {
+            GameManager.instanceGameManager.meiriTaskUpdate(taskNum);
+        }
     }
     #endregion
 

@@ -30,6 +30,9 @@ public class MainUI
         canvas.AddComponent<UITimeManage>();
         canvas.AddComponent<EffectToolFuc>();
         canvas.AddComponent<ToolFunc>();
+        //场景 Canvas 下的界面：娱乐业（直播在它下面显示状态）、新手引导（用父物体 Canvas 计算屏幕大小）
+        canvas.transform.Find("GamePanel");
+        canvas.transform.Find("TutorialPanel");
 
         //黑色遮罩最先初始化，其它界面会用到它
         BlackPanelMediator.Instance.Init();
@@ -39,6 +42,18 @@ public class MainUI
         TopPanelMediator.Instance.Init();
         MiddleTopLineMediator.Instance.Init();
         DownBtnPanelMediator.Instance.Init();
+        MiddlePanelMediator.Instance.Init();
+        HaoMenPanelMediator.Instance.Init();
+        HaitianPanelMediator.Instance.Init();
+        BaiJiaTianTuanPanelMeidiator.Instance.Init();
+        GamePanelMediator.Instance.Init();
+        LivePanelMediator.Instance.Init();
+        LivePanelMediator.Instance.Load();
+        LiveRockTipsMediator.Instance.Init();
+        PlayMoviePanelMediator.Instance.Init();
+        TravelPanelMediator.Instance.Init();
+        TutorialPanelMediator.Instance.Init();
+        UnLockNewFunctionMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
@@ -71,6 +86,7 @@ public class MainUI
         TopPanelMediator.Instance.Open();
         MiddleTopLineMediator.Instance.Open();
         DownBtnPanelMediator.Instance.Open();
+        MiddlePanelMediator.Instance.Open();
 
         PlayerInfoProxy.Instance.SendPlayInfoUpdateCommand();
     }

@@ -1,0 +1,218 @@
+using System.Text.Json.Nodes;
+using Xunit;
+
+// The features: Haitian party, squad, game hub with the live show, movie and travel, the tutorial, unlocked functions.
+// Values a placeholder prefab cannot hold (its inner layout and its texts) are given with `add`/`set`, as the prefab would.
+public class FeaturesTests
+{
+    /// <summary>A save as a long play leaves it: first tutorial done, the barber shop open, the given values.</summary>
+    private static void Save(Game game, params (string key, string value)[] values)
+    {
+        game.Play("quit");
+        JsonObject prefs = game.Prefs;
+        prefs["新手教程-6"] = 1;
+        prefs["shop_ID1IsLock"] = 0;
+        prefs["shop_ID1Level"] = 10;
+        foreach (var (key, value) in values)
+        {
+            prefs[key] = prefs[key] is JsonValue v && v.TryGetValue(out int _) ? JsonValue.Create(int.Parse(value)) : JsonValue.Create(value);
+        }
+        game.Prefs = prefs;
+    }
+
+    private static readonly string[] HaitianPrefab =
+    {
+        "add HaitianPanel/Time/HImage0 Image",
+        "add HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText Text",
+        "set HaitianPanel HaitianPanel.HImage0 @HaitianPanel/Time/HImage0",
+        "set HaitianPanel HaitianPanel.TimePanelUseHekaNumText @HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText",
+    };
+
+    [Fact]
+    public void HostingTheHaitianPartyMultipliesHotValueResetsBurnedMoneyAndStartsTheCooldown()
+    {
+        using var game = new Game();
+        Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "5"), ("currentBurnedMoneyMultiple", "12"),
+             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
+        string screen = game.Play(HaitianPrefab.Concat(
+            "click Canvas/DownBtnPanel/FenghuiButton", "show HaitianPanel",
+            "click HaitianPanel/SureButton", "wait 3", "click HaitianPanel/BlackPanelSureButton", "wait 5",
+            "show HaitianPanel/RenqiText", "quit"));
+
+        // burned 5兆 against 250 × 160亿/s before the party: the multiplier is 1.25
+        Assert.Contains("HaitianPanel/GainRenQiText text=\"获得人气值\n0.25\"", screen);
+        Assert.Contains("HaitianPanel/RenqiText text=\"1.25\"", screen);
+        JsonObject prefs = game.Prefs;
+        Assert.Equal(1, (int)prefs["HaiTian_IsOnCD"]);
+        Assert.Equal("1", (string)prefs["haiTianPartyNumber"]);
+        Assert.Equal(1, (int)prefs["shop_ID1Level"]);
+        Assert.True(double.Parse((string)prefs["currentBurnedMoneyValue"]) * System.Math.Pow(10, double.Parse((string)prefs["currentBurnedMoneyMultiple"])) < 1000);
+    }
+
+    [Fact]
+    public void TheHaitianPartyCannotBeHostedBeforeEnoughMoneyIsBurned()
+    {
+        using var game = new Game();
+        Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "3"), ("currentBurnedMoneyMultiple", "12"),
+             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
+        string screen = game.Play(HaitianPrefab.Concat(
+            "click Canvas/DownBtnPanel/FenghuiButton", "click HaitianPanel/SureButton", "wait 3",
+            "show HaitianPanel/SureButton", "show HaitianPanel/NeedCoinText", "quit"));
+
+        Assert.Contains("HaitianPanel/SureButton [button] sprite=海天举办按钮灰", screen);
+        Assert.Contains("HaitianPanel/NeedCoinText text=\"还需赚取\n1.00兆\"", screen);
+        Assert.Equal(0, (int)game.Prefs["HaiTian_IsOnCD"]);
+    }
+
+    [Fact]
+    public void TheFirstUnlockOfTheSummitShowsItsPopup()
+    {
+        using var game = new Game();
+        Save(game, ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
+        string screen = game.Play("show UnLockNewFunction", "click UnLockNewFunction/CloseButton", "show UnLockNewFunction", "quit");
+
+        Assert.Equal("已解锁峰会", Game.TextOf(screen, "UnLockNewFunction/UnLockText"));
+        Assert.Single(screen.Split('\n'), l => l.StartsWith("UnLockNewFunction/UnLockText"));
+        Assert.Equal(1, (int)game.Prefs["HaitianLock"]);
+    }
+
+    [Fact]
+    public void RecruitingASquadMemberCostsFiveHundredBlackCardsAndRaisesIncome()
+    {
+        using var game = new Game();
+        Save(game, ("heiKaNumber", "600"));
+        string screen = game.Play("show TopPanel/PerScondsText",
+            "click Canvas/DownBtnPanel/JiaZuButon", "click \"Canvas/HaoMenPanel(Clone)/BaijiatiantuanButton\"",
+            "call BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard",
+            "show BaiJiaTianTuanPanel/BaiJiaTianTuan", "show TopPanel",
+            "call BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard", "show TipsCanvas", "quit");
+
+        Assert.Equal("已招募1人", Game.TextOf(screen, "BaiJiaTianTuanPanel/BaiJiaTianTuan/TopPanel/Logo/Text"));
+        string member = Game.TextOf(screen, "BaiJiaTianTuanPanel/BaiJiaTianTuan/Gain/Title/Text");
+        Assert.Contains(member, new[] { "王小锤", "顾理", "小当家", "冯大缸", "唛兜", "旱泥拔", "大聪明", "冰雪女王", "钢筋侠", "朱一蛋", "了不起的盖瓷比" });
+        Assert.Equal("100", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("1.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        Assert.NotEqual("1.00/s", Game.TextOf(screen.Substring(screen.IndexOf("TopPanel\n")), "TopPanel/PerScondsText"));
+        Assert.Equal("剩余黑卡不足!", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("100", (string)game.Prefs["heiKaNumber"]);
+    }
+
+    private const string Live = "\"Canvas/LivePanel(Clone)";
+    private const string Rank = Live + "/Live/Match/MiddlePanel/Rank&Platform/Display/Content";
+
+    [Fact]
+    public void TheLiveShowFromTheGameHubRanksTheGiftsAndRewardsByRank()
+    {
+        using var game = new Game();
+        Save(game, ("shop_ID10IsLock", "0"), ("shop_ID10Level", "5"), ("YuLeYeLock", "1"), ("heiKaNumber", "10"));
+        var script = new System.Collections.Generic.List<string> { "click Canvas/DownBtnPanel/GameBtn", "show Canvas/GamePanel" };
+        // the prefab's contest list starts with zero points
+        for (int i = 1; i <= 9; i++) script.Add("set " + Rank + "/Member" + i + "/Text3\" Text.text 0");
+        script.AddRange(new[]
+        {
+            "call " + Live + "\" LiveShowMainCode.JoinMatch",
+            "call " + Live + "\" LiveShowMatch.CandyGiftCost",
+            "call " + Live + "\" LiveShowMatch.SingleGiftCost",
+            "wait 4", "show " + Live + "\"", "show TopPanel/HeiKaText",
+            "call " + Live + "\" LiveShowMainCode.MatchTimeOver",
+            "click " + Live + "/SureButton\"", "show TopPanel/HeiKaText",
+        });
+        string screen = game.Play(script.ToArray());
+
+        Assert.Equal("主播休息中", Game.TextOf(screen, "Canvas/GamePanel/LiveShow/LiveShowGameText"));
+        // a candy (1) and a rocket (500) against the hosts' 5000, 1000, 500, ...: third
+        Assert.Equal("501", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Match/MiddlePanel/Rank&Platform/Display/Content/Member10/Text3"));
+        Assert.Equal("3", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Rank/Text2"));
+        Assert.Equal("150", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Reward/Text2"));
+        Assert.Equal("160", Game.TextOf(screen.Substring(screen.LastIndexOf("TopPanel/HeiKaText")), "TopPanel/HeiKaText"));
+    }
+
+    [Fact]
+    public void AMovieIsChosenFilmedAndPaysItsBoxOffice()
+    {
+        using var game = new Game();
+        Save(game, ("shop_ID10IsLock", "0"), ("shop_ID10Level", "5"), ("YuLeYeLock", "1"),
+             ("baiJiaMoneyValue", "1"), ("baiJiaMoneyMultiple", "20"));
+        var script = new System.Collections.Generic.List<string>
+        {
+            "click Canvas/DownBtnPanel/GameBtn", "show Canvas/GamePanel/Text1", "click Canvas/GamePanel/PlayMovieButton",
+            "add PlayMoviePanel PlayMovieLoad",
+            "call PlayMoviePanel PlayMovieMain.ChooseMovie 1",
+            "show PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1",
+            "call PlayMoviePanel PlayMovieMain.Filming",
+        };
+        // each day's bar starts the next one on the panel
+        for (int i = 1; i <= 10; i++) script.Add("set PlayMoviePanel/Pillar" + i + " Histogram.PlayMoviePanel @PlayMoviePanel");
+        script.AddRange(new[]
+        {
+            "call PlayMoviePanel PlayMovieMain.StartUpPillar 1", "wait 10",
+            "show PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1",
+            "call PlayMoviePanel PlayMovieMain.CheckResult",
+            "call PlayMoviePanel PlayMovieMain.GetMovieEarning 1", "show TipsCanvas", "quit",
+        });
+        string screen = game.Play(script.ToArray());
+
+        Assert.Equal("今日剩余 3次", Game.TextOf(screen, "Canvas/GamePanel/Text1"));
+        Assert.NotEqual("", Game.TextOf(screen, "PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1"));
+        Assert.Equal("还将上<color=#ee4b13>0</color>天", Game.TextOf(screen, "PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1"));
+        Assert.StartsWith("获得败家币：", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("2", (string)game.Prefs["FreeMovieTime"]);
+    }
+
+    [Fact]
+    public void ARoomOfTheResortIsBuiltWithALicenceAndNotWithout()
+    {
+        using var game = new Game();
+        Save(game, ("shop_ID10IsLock", "0"), ("shop_ID10Level", "5"), ("YuLeYeLock", "1"), ("新手教程-3", "1"));
+        string screen = game.Play(
+            "add TravelPanel/travelfull/contentfull/lineParent/Slider Slider",
+            "set TravelPanel RoomBuild.slider_Room @TravelPanel/travelfull/contentfull/lineParent/Slider",
+            "click Canvas/DownBtnPanel/GameBtn", "click Canvas/GamePanel/Travel", "wait 2",
+            "show TravelPanel/travelfull/2/5/0", "click TravelPanel/travelfull/1", "show TravelPanel",
+            "click TravelPanel/travelfull/1", "show TipsCanvas", "quit");
+
+        Assert.Equal("x1", Game.TextOf(screen, "TravelPanel/travelfull/2/5/0"));
+        Assert.Equal("x0", Game.TextOf(screen.Substring(screen.IndexOf("TravelPanel\n")), "TravelPanel/travelfull/2/5/0"));
+        Assert.Equal("我的黄金雕像", Game.TextOf(screen, "TravelPanel/openRoomText"));
+        Assert.Equal("许可证不足", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        string file = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "GameFile.json"));
+        Assert.Contains("\"roomLevel\":1", file);
+        Assert.Contains("\"cardBuild\":0", file);
+    }
+
+    [Fact]
+    public void TheFirstTutorialLeadsThroughTheFirstShopsToItsEnd()
+    {
+        using var game = new Game();
+        const string Item1 = "MiddlePanel/ScrollRect/ItemPanel/item1";
+        string screen = game.Play(
+            "show Canvas/TutorialPanel/TalkText",
+            "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
+            "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
+            "click " + Item1 + "/UnLockButton", "click Canvas/TutorialPanel/TalkButton",
+            "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton",
+            "click MiddlePanel/ScrollRect/ItemPanel/item2/UnLockButton",
+            "show Canvas/TutorialPanel/TalkText",
+            // the shop's building, as the shop item holds it
+            "add " + Item1 + "/Building testForAn", "click " + Item1 + "/UpgradeButton",
+            "call " + Item1 + "/Building testForAn.TextForAn 1", "call " + Item1 + "/Building testForAn.TextForAn 1",
+            "call " + Item1 + "/Building testForAn.TextForAn 1", "call " + Item1 + "/Building testForAn.TextForAn 1",
+            "call " + Item1 + "/Building testForAn.TextForAn 1", "call " + Item1 + "/Building testForAn.TextForAn 1",
+            "call " + Item1 + "/Building testForAn.TextForAn 1", "call " + Item1 + "/Building testForAn.TextForAn 1",
+            "call " + Item1 + "/Building testForAn.TextForAn 1", "call " + Item1 + "/Building testForAn.TextForAn 1",
+            "show Canvas/TutorialPanel/TalkText",
+            "click Canvas/TutorialPanel/TalkButton", "show Canvas/TutorialPanel/TalkButton", "quit");
+
+        Assert.Equal("少爷，老爷子给了你一笔零花钱，让你出来历练历练。", Game.TextOf(screen, "Canvas/TutorialPanel/TalkText"));
+        Assert.Contains("点击店铺也能赚钱，<color=red>连续点击10次</color>试试！", screen);
+        Assert.Contains("干得漂亮！接下来就看少爷你怎么败家了！", screen);
+        Assert.Equal(1, (int)game.Prefs["新手教程-6"]);
+        // the next start opens no tutorial
+        Assert.DoesNotContain("Canvas/TutorialPanel/TalkText", game.Play("show Canvas/TutorialPanel"));
+    }
+}
+
+internal static class ScriptExtensions
+{
+    public static string[] Concat(this string[] first, params string[] rest) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(first, rest));
+}
