@@ -64,6 +64,16 @@ public class MainUI
         ExpandPanelMediator.Instance.Init();
         FlyMoneyPanelMediator.Instance.Init();
         RandomPanelMediator.Instance.Init();
+        HaitianPanelMediator.Instance.Init();
+        BaiJiaTianTuanPanelMeidiator.Instance.Init();
+        GamePanelMediator.Instance.Init();
+        LivePanelMediator.Instance.Init();
+        LivePanelMediator.Instance.Load();
+        LiveRockTipsMediator.Instance.Init();
+        PlayMoviePanelMediator.Instance.Init();
+        TravelPanelMediator.Instance.Init();
+        TutorialPanelMediator.Instance.Init();
+        UnLockNewFunctionMediator.Instance.Init();
 
         MainCommand.Register("MainScenceLoaded", onMainScenceLoaded);
 
