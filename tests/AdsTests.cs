@@ -27,9 +27,9 @@ public class AdsTests
         string screen = game.Play(
             "click " + TitleUp + "/ADSButton",
             "show RewardVideoAd",
-            "show TopPanel/HeiKaText",
+            "show Canvas/TopPanel/HeiKaText",
             "wait 2",
-            "show TopPanel/HeiKaText",
+            "show Canvas/TopPanel/HeiKaText",
             "show RewardVideoAd",
             "quit");
 
@@ -46,9 +46,9 @@ public class AdsTests
     {
         using var game = TitlePassed();
         game.Environment["AD_NETWORK_FAIL"] = failure;
-        string screen = game.Play("click " + TitleUp + "/ADSButton", "wait 3", "show TopPanel/HeiKaText", "show " + TitleUp, "quit");
+        string screen = game.Play("click " + TitleUp + "/ADSButton", "wait 3", "show Canvas/TopPanel/HeiKaText", "show " + TitleUp, "quit");
 
-        Assert.Equal("0", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("0", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         Assert.Contains(TitleUp + "/ADSButton", screen);
         Assert.Equal(0, (int)game.Prefs["LookADSVideoTimesSum"]);
     }

@@ -22,10 +22,10 @@ public class FeaturesTests
 
     private static readonly string[] HaitianPrefab =
     {
-        "add HaitianPanel/Time/HImage0 Image",
-        "add HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText Text",
-        "set HaitianPanel HaitianPanel.HImage0 @HaitianPanel/Time/HImage0",
-        "set HaitianPanel HaitianPanel.TimePanelUseHekaNumText @HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText",
+        "add Canvas/HaitianPanel/Time/HImage0 Image",
+        "add Canvas/HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText Text",
+        "set Canvas/HaitianPanel HaitianPanel.HImage0 @Canvas/HaitianPanel/Time/HImage0",
+        "set Canvas/HaitianPanel HaitianPanel.TimePanelUseHekaNumText @Canvas/HaitianPanel/TimePanel/UseHeika/TimePanelUseHekaNumText",
     };
 
     [Fact]
@@ -35,13 +35,13 @@ public class FeaturesTests
         Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "5"), ("currentBurnedMoneyMultiple", "12"),
              ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
         string screen = game.Play(HaitianPrefab.Concat(
-            "click Canvas/DownBtnPanel/FenghuiButton", "show HaitianPanel",
-            "click HaitianPanel/SureButton", "wait 3", "click HaitianPanel/BlackPanelSureButton", "wait 5",
-            "show HaitianPanel/RenqiText", "quit"));
+            "click Canvas/DownBtnPanel/FenghuiButton", "show Canvas/HaitianPanel",
+            "click Canvas/HaitianPanel/SureButton", "wait 3", "click Canvas/HaitianPanel/BlackPanelSureButton", "wait 5",
+            "show Canvas/HaitianPanel/RenqiText", "quit"));
 
         // burned 5兆 against 250 × 160亿/s before the party: the multiplier is 1.25
-        Assert.Contains("HaitianPanel/GainRenQiText text=\"获得人气值\n0.25\"", screen);
-        Assert.Contains("HaitianPanel/RenqiText text=\"1.25\"", screen);
+        Assert.Contains("Canvas/HaitianPanel/GainRenQiText text=\"获得人气值\n0.25\"", screen);
+        Assert.Contains("Canvas/HaitianPanel/RenqiText text=\"1.25\"", screen);
         JsonObject prefs = game.Prefs;
         Assert.Equal(1, (int)prefs["HaiTian_IsOnCD"]);
         Assert.Equal("1", (string)prefs["haiTianPartyNumber"]);
@@ -56,11 +56,11 @@ public class FeaturesTests
         Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "3"), ("currentBurnedMoneyMultiple", "12"),
              ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
         string screen = game.Play(HaitianPrefab.Concat(
-            "click Canvas/DownBtnPanel/FenghuiButton", "click HaitianPanel/SureButton", "wait 3",
-            "show HaitianPanel/SureButton", "show HaitianPanel/NeedCoinText", "quit"));
+            "click Canvas/DownBtnPanel/FenghuiButton", "click Canvas/HaitianPanel/SureButton", "wait 3",
+            "show Canvas/HaitianPanel/SureButton", "show Canvas/HaitianPanel/NeedCoinText", "quit"));
 
-        Assert.Contains("HaitianPanel/SureButton [button] sprite=海天举办按钮灰", screen);
-        Assert.Contains("HaitianPanel/NeedCoinText text=\"还需赚取\n1.00兆\"", screen);
+        Assert.Contains("Canvas/HaitianPanel/SureButton [button] sprite=海天举办按钮灰", screen);
+        Assert.Contains("Canvas/HaitianPanel/NeedCoinText text=\"还需赚取\n1.00兆\"", screen);
         Assert.Equal(0, (int)game.Prefs["HaiTian_IsOnCD"]);
     }
 
@@ -69,10 +69,10 @@ public class FeaturesTests
     {
         using var game = new Game();
         Save(game, ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
-        string screen = game.Play("show UnLockNewFunction", "click UnLockNewFunction/CloseButton", "show UnLockNewFunction", "quit");
+        string screen = game.Play("show Canvas/UnLockNewFunction", "click Canvas/UnLockNewFunction/CloseButton", "show Canvas/UnLockNewFunction", "quit");
 
-        Assert.Equal("已解锁峰会", Game.TextOf(screen, "UnLockNewFunction/UnLockText"));
-        Assert.Single(screen.Split('\n'), l => l.StartsWith("UnLockNewFunction/UnLockText"));
+        Assert.Equal("已解锁峰会", Game.TextOf(screen, "Canvas/UnLockNewFunction/UnLockText"));
+        Assert.Single(screen.Split('\n'), l => l.StartsWith("Canvas/UnLockNewFunction/UnLockText"));
         Assert.Equal(1, (int)game.Prefs["HaitianLock"]);
     }
 
@@ -81,19 +81,19 @@ public class FeaturesTests
     {
         using var game = new Game();
         Save(game, ("heiKaNumber", "600"));
-        string screen = game.Play("show TopPanel/PerScondsText",
+        string screen = game.Play("show Canvas/TopPanel/PerScondsText",
             "click Canvas/DownBtnPanel/JiaZuButon", "click \"Canvas/HaoMenPanel(Clone)/BaijiatiantuanButton\"",
-            "call BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard",
-            "show BaiJiaTianTuanPanel/BaiJiaTianTuan", "show TopPanel",
-            "call BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard", "show TipsCanvas", "quit");
+            "call Canvas/BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard",
+            "show Canvas/BaiJiaTianTuanPanel/BaiJiaTianTuan", "show Canvas/TopPanel",
+            "call Canvas/BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard", "show Canvas/TipsCanvas", "quit");
 
-        Assert.Equal("已招募1人", Game.TextOf(screen, "BaiJiaTianTuanPanel/BaiJiaTianTuan/TopPanel/Logo/Text"));
-        string member = Game.TextOf(screen, "BaiJiaTianTuanPanel/BaiJiaTianTuan/Gain/Title/Text");
+        Assert.Equal("已招募1人", Game.TextOf(screen, "Canvas/BaiJiaTianTuanPanel/BaiJiaTianTuan/TopPanel/Logo/Text"));
+        string member = Game.TextOf(screen, "Canvas/BaiJiaTianTuanPanel/BaiJiaTianTuan/Gain/Title/Text");
         Assert.Contains(member, new[] { "王小锤", "顾理", "小当家", "冯大缸", "唛兜", "旱泥拔", "大聪明", "冰雪女王", "钢筋侠", "朱一蛋", "了不起的盖瓷比" });
-        Assert.Equal("100", Game.TextOf(screen, "TopPanel/HeiKaText"));
-        Assert.Equal("1.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
-        Assert.NotEqual("1.00/s", Game.TextOf(screen.Substring(screen.IndexOf("TopPanel\n")), "TopPanel/PerScondsText"));
-        Assert.Equal("剩余黑卡不足!", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("100", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("1.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.NotEqual("1.00/s", Game.TextOf(screen.Substring(screen.IndexOf("Canvas/TopPanel\n")), "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("剩余黑卡不足!", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal("100", (string)game.Prefs["heiKaNumber"]);
     }
 
@@ -113,9 +113,9 @@ public class FeaturesTests
             "call " + Live + "\" LiveShowMainCode.JoinMatch",
             "call " + Live + "\" LiveShowMatch.CandyGiftCost",
             "call " + Live + "\" LiveShowMatch.SingleGiftCost",
-            "wait 4", "show " + Live + "\"", "show TopPanel/HeiKaText",
+            "wait 4", "show " + Live + "\"", "show Canvas/TopPanel/HeiKaText",
             "call " + Live + "\" LiveShowMainCode.MatchTimeOver",
-            "click " + Live + "/SureButton\"", "show TopPanel/HeiKaText",
+            "click " + Live + "/SureButton\"", "show Canvas/TopPanel/HeiKaText",
         });
         string screen = game.Play(script.ToArray());
 
@@ -124,7 +124,7 @@ public class FeaturesTests
         Assert.Equal("501", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Match/MiddlePanel/Rank&Platform/Display/Content/Member10/Text3"));
         Assert.Equal("3", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Rank/Text2"));
         Assert.Equal("150", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Reward/Text2"));
-        Assert.Equal("160", Game.TextOf(screen.Substring(screen.LastIndexOf("TopPanel/HeiKaText")), "TopPanel/HeiKaText"));
+        Assert.Equal("160", Game.TextOf(screen.Substring(screen.LastIndexOf("Canvas/TopPanel/HeiKaText")), "Canvas/TopPanel/HeiKaText"));
     }
 
     [Fact]
@@ -136,26 +136,26 @@ public class FeaturesTests
         var script = new System.Collections.Generic.List<string>
         {
             "click Canvas/DownBtnPanel/GameBtn", "show Canvas/GamePanel/Text1", "click Canvas/GamePanel/PlayMovieButton",
-            "add PlayMoviePanel PlayMovieLoad",
-            "call PlayMoviePanel PlayMovieMain.ChooseMovie 1",
-            "show PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1",
-            "call PlayMoviePanel PlayMovieMain.Filming",
+            "add Canvas/PlayMoviePanel PlayMovieLoad",
+            "call Canvas/PlayMoviePanel PlayMovieMain.ChooseMovie 1",
+            "show Canvas/PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1",
+            "call Canvas/PlayMoviePanel PlayMovieMain.Filming",
         };
         // each day's bar starts the next one on the panel
-        for (int i = 1; i <= 10; i++) script.Add("set PlayMoviePanel/Pillar" + i + " Histogram.PlayMoviePanel @PlayMoviePanel");
+        for (int i = 1; i <= 10; i++) script.Add("set Canvas/PlayMoviePanel/Pillar" + i + " Histogram.PlayMoviePanel @Canvas/PlayMoviePanel");
         script.AddRange(new[]
         {
-            "call PlayMoviePanel PlayMovieMain.StartUpPillar 1", "wait 10",
-            "show PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1",
-            "call PlayMoviePanel PlayMovieMain.CheckResult",
-            "call PlayMoviePanel PlayMovieMain.GetMovieEarning 1", "show TipsCanvas", "quit",
+            "call Canvas/PlayMoviePanel PlayMovieMain.StartUpPillar 1", "wait 10",
+            "show Canvas/PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1",
+            "call Canvas/PlayMoviePanel PlayMovieMain.CheckResult",
+            "call Canvas/PlayMoviePanel PlayMovieMain.GetMovieEarning 1", "show Canvas/TipsCanvas", "quit",
         });
         string screen = game.Play(script.ToArray());
 
         Assert.Equal("今日剩余 3次", Game.TextOf(screen, "Canvas/GamePanel/Text1"));
-        Assert.NotEqual("", Game.TextOf(screen, "PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1"));
-        Assert.Equal("还将上<color=#ee4b13>0</color>天", Game.TextOf(screen, "PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1"));
-        Assert.StartsWith("获得败家币：", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.NotEqual("", Game.TextOf(screen, "Canvas/PlayMoviePanel/PlayMovie/MakingMovie/ChoosePlayPanel/DownPanel/Text1"));
+        Assert.Equal("还将上<color=#ee4b13>0</color>天", Game.TextOf(screen, "Canvas/PlayMoviePanel/PlayMovie/MovieResult/MovieResultPanel/MiddlePanel/ResultTable/Text1"));
+        Assert.StartsWith("获得败家币：", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal("2", (string)game.Prefs["FreeMovieTime"]);
     }
 
@@ -165,16 +165,16 @@ public class FeaturesTests
         using var game = new Game();
         Save(game, ("shop_ID10IsLock", "0"), ("shop_ID10Level", "5"), ("YuLeYeLock", "1"), ("新手教程-3", "1"));
         string screen = game.Play(
-            "add TravelPanel/travelfull/contentfull/lineParent/Slider Slider",
-            "set TravelPanel RoomBuild.slider_Room @TravelPanel/travelfull/contentfull/lineParent/Slider",
+            "add Canvas/TravelPanel/travelfull/contentfull/lineParent/Slider Slider",
+            "set Canvas/TravelPanel RoomBuild.slider_Room @Canvas/TravelPanel/travelfull/contentfull/lineParent/Slider",
             "click Canvas/DownBtnPanel/GameBtn", "click Canvas/GamePanel/Travel", "wait 2",
-            "show TravelPanel/travelfull/2/5/0", "click TravelPanel/travelfull/1", "show TravelPanel",
-            "click TravelPanel/travelfull/1", "show TipsCanvas", "quit");
+            "show Canvas/TravelPanel/travelfull/2/5/0", "click Canvas/TravelPanel/travelfull/1", "show Canvas/TravelPanel",
+            "click Canvas/TravelPanel/travelfull/1", "show Canvas/TipsCanvas", "quit");
 
-        Assert.Equal("x1", Game.TextOf(screen, "TravelPanel/travelfull/2/5/0"));
-        Assert.Equal("x0", Game.TextOf(screen.Substring(screen.IndexOf("TravelPanel\n")), "TravelPanel/travelfull/2/5/0"));
-        Assert.Equal("我的黄金雕像", Game.TextOf(screen, "TravelPanel/openRoomText"));
-        Assert.Equal("许可证不足", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("x1", Game.TextOf(screen, "Canvas/TravelPanel/travelfull/2/5/0"));
+        Assert.Equal("x0", Game.TextOf(screen.Substring(screen.IndexOf("Canvas/TravelPanel\n")), "Canvas/TravelPanel/travelfull/2/5/0"));
+        Assert.Equal("我的黄金雕像", Game.TextOf(screen, "Canvas/TravelPanel/openRoomText"));
+        Assert.Equal("许可证不足", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         string file = System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDir, "GameFile.json"));
         Assert.Contains("\"roomLevel\":1", file);
         Assert.Contains("\"cardBuild\":0", file);
@@ -184,14 +184,14 @@ public class FeaturesTests
     public void TheFirstTutorialLeadsThroughTheFirstShopsToItsEnd()
     {
         using var game = new Game();
-        const string Item1 = "MiddlePanel/ScrollRect/ItemPanel/item1";
+        const string Item1 = "Canvas/MiddlePanel/ScrollRect/ItemPanel/item1";
         string screen = game.Play(
             "show Canvas/TutorialPanel/TalkText",
             "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
             "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
             "click " + Item1 + "/UnLockButton", "click Canvas/TutorialPanel/TalkButton",
             "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton", "click " + Item1 + "/UpgradeButton",
-            "click MiddlePanel/ScrollRect/ItemPanel/item2/UnLockButton",
+            "click Canvas/MiddlePanel/ScrollRect/ItemPanel/item2/UnLockButton",
             "show Canvas/TutorialPanel/TalkText",
             // the shop's building, as the shop item holds it
             "add " + Item1 + "/Building testForAn", "click " + Item1 + "/UpgradeButton",

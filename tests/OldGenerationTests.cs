@@ -275,8 +275,8 @@ public class OldGenerationTests
     public void ExpandingSpendsBlackCardsOnHoursOfIncomeOrAPermanentMultiplier()
     {
         using var game = Saved(("baijia", "100000"), ("heika", "1000"), ("unLock0", "1"), ("level0", "10"));
-        string screen = Play(game, GM + "openExpandBtn", GM + "expandBtn 1", "show TipsCanvas", "show GameManager/topPanel/CoinImgBG",
-            GM + "expandBtn 4", GM + "expandBtn 6", "show TipsCanvas", "show GameManager/expandPanel",
+        string screen = Play(game, GM + "openExpandBtn", GM + "expandBtn 1", "show Canvas/TipsCanvas", "show GameManager/topPanel/CoinImgBG",
+            GM + "expandBtn 4", GM + "expandBtn 6", "show Canvas/TipsCanvas", "show GameManager/expandPanel",
             "show GameManager/itemGameObjectList0/SpeedImgBG", "show GameManager/heikaText");
 
         Assert.Contains("text=\"获得收益+21.60万\"", screen);                                             // 6 h of 10/s
@@ -334,9 +334,9 @@ public class OldGenerationTests
     public void TheAirdropFliesInAndPaysSecondsOfIncome()
     {
         using var game = Saved(("shopflg", 1), ("shop_ID1IsLock", 0));                                  // a shop of 1.00/s
-        string screen = Play(game, "wait 31", "show Canvas/flyMoneyObj", "show TopPanel/BaijiaText",
+        string screen = Play(game, "wait 31", "show Canvas/flyMoneyObj", "show Canvas/TopPanel/BaijiaText",
             "click Canvas/flyMoneyObj/FlyMoneyObjMore", "click Canvas/flyMoneyObj/FlyMoneyObjLittle", "wait 2.5",
-            "show Canvas/flyMoneyObj", "show TopPanel/BaijiaText");
+            "show Canvas/flyMoneyObj", "show Canvas/TopPanel/BaijiaText");
         string[] air = screen.Split("Canvas/flyMoneyObj\n").Skip(1).ToArray();
 
         string flyer = air[0].Contains("FlyMoneyObjMore [button]") ? "FlyMoneyObjMore" : "FlyMoneyObjLittle";
@@ -344,7 +344,7 @@ public class OldGenerationTests
         Assert.Equal(flyer == "FlyMoneyObjMore" ? 300 : 60, amount);                                     // big by ad: 300 s, little: 60 s
         Assert.DoesNotContain("Canvas/flyMoneyObj/" + flyer + " ", air[1]);
         Assert.DoesNotContain("Canvas/flyMoneyObj/" + flyer + "\n", air[1]);                             // caught
-        double[] money = screen.Split('\n').Where(l => l.StartsWith("TopPanel/BaijiaText")).Select(l => Number(l.Split('"')[1])).ToArray();
+        double[] money = screen.Split('\n').Where(l => l.StartsWith("Canvas/TopPanel/BaijiaText")).Select(l => Number(l.Split('"')[1])).ToArray();
         Assert.InRange(money[1] - money[0], amount, amount + 5);
     }
 

@@ -8,7 +8,7 @@ using Xunit;
 // then the rules they rest on (upgrade cost at the level cap, income with buffers, a target completed once only).
 public class ShopTests
 {
-    private const string Item = "MiddlePanel/ScrollRect/ItemPanel/item";
+    private const string Item = "Canvas/MiddlePanel/ScrollRect/ItemPanel/item";
 
     /// <summary>Every text at the path in a show output, in order (one per show).</summary>
     private static string[] Texts(string screen, string path) =>
@@ -62,21 +62,21 @@ public class ShopTests
         using var game = new Game();
         string screen = game.Play(
             "click " + Item + "1/UnLockButton",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "wait 2.5",
-            "show TopPanel",
+            "show Canvas/TopPanel",
             "show " + Item + "1",
             "click " + Item + "3/UnLockButton",
-            "show TipsCanvas",
+            "show Canvas/TipsCanvas",
             "quit");
 
-        string[] money = Texts(screen, "TopPanel/BaijiaText");
+        string[] money = Texts(screen, "Canvas/TopPanel/BaijiaText");
         Assert.Equal("149.00", money[0]);
         Assert.InRange(Money(money[1]), 151, 153);
-        Assert.Equal("1.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        Assert.Equal("1.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
         Assert.Equal("光头理发店", Game.TextOf(screen, Item + "1/ShopNameText"));
         Assert.Equal("LV 1", Game.TextOf(screen, Item + "1/LevelText"));
-        Assert.Equal("败家币不够，无法解锁。", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("败家币不够，无法解锁。", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal(1, (int)game.Prefs["shop_ID3IsLock"]);
         Assert.Equal(0, (int)game.Prefs["shop_ID1IsLock"]);
     }
@@ -88,21 +88,21 @@ public class ShopTests
         Save(game, p => { Shop(p, 1, 1, 1); SetMoney(p, "100"); });
         string screen = game.Play(
             "wait 1",
-            "show " + Item + "1/UpdaradeTimesText", "show " + Item + "1/UpgradeCostText", "show TopPanel/BaijiaText",
+            "show " + Item + "1/UpdaradeTimesText", "show " + Item + "1/UpgradeCostText", "show Canvas/TopPanel/BaijiaText",
             "click " + Item + "1/UpgradeButton",
-            "show " + Item + "1/LevelText", "show TopPanel/PerScondsText", "show TopPanel/BaijiaText",
-            "click MiddleTopLine/BuyTimesBtn",
+            "show " + Item + "1/LevelText", "show Canvas/TopPanel/PerScondsText", "show Canvas/TopPanel/BaijiaText",
+            "click Canvas/MiddleTopLine/BuyTimesBtn",
             "wait 1",
-            "show " + Item + "1/UpdaradeTimesText", "show " + Item + "1/UpgradeCostText", "show TopPanel/BaijiaText",
+            "show " + Item + "1/UpdaradeTimesText", "show " + Item + "1/UpgradeCostText", "show Canvas/TopPanel/BaijiaText",
             "click " + Item + "1/UpgradeButton",
-            "show " + Item + "1/LevelText", "show TopPanel/PerScondsText", "show TopPanel/BaijiaText",
+            "show " + Item + "1/LevelText", "show Canvas/TopPanel/PerScondsText", "show Canvas/TopPanel/BaijiaText",
             "quit");
 
         Assert.Equal(new[] { "升级+1", "升级+10" }, Texts(screen, Item + "1/UpdaradeTimesText"));
         Assert.Equal(new[] { "4.58", "67.70" }, Texts(screen, Item + "1/UpgradeCostText"));
         Assert.Equal(new[] { "LV 2", "LV 12" }, Texts(screen, Item + "1/LevelText"));
-        Assert.Equal(new[] { "2.00/s", "12.00/s" }, Texts(screen, "TopPanel/PerScondsText"));
-        double[] money = Texts(screen, "TopPanel/BaijiaText").Select(Money).ToArray();
+        Assert.Equal(new[] { "2.00/s", "12.00/s" }, Texts(screen, "Canvas/TopPanel/PerScondsText"));
+        double[] money = Texts(screen, "Canvas/TopPanel/BaijiaText").Select(Money).ToArray();
         Assert.InRange(money[0] - money[1], 4.58 - 2 * 2, 4.58);      // the cost, less the income while the coins fall
         Assert.InRange(money[2] - money[3], 67.70 - 2 * 12, 67.70);
     }
@@ -113,15 +113,15 @@ public class ShopTests
         using var game = new Game();
         Save(game, p => { Shop(p, 1, 1, 1); SetMoney(p, "145"); });   // 17 levels cost 141.24, 18 cost 155.70
         string screen = game.Play(
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show Canvas/MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show Canvas/MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show Canvas/MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show Canvas/MiddleTopLine/BuyTimesImage", "show " + Item + "1/UpdaradeTimesText",
             "quit");
 
-        Assert.Equal(new[] { "MiddleTopLine/BuyTimesImage sprite=购买次数2", "MiddleTopLine/BuyTimesImage sprite=购买次数3",
-                "MiddleTopLine/BuyTimesImage sprite=购买次数4", "MiddleTopLine/BuyTimesImage sprite=购买次数1" },
-            screen.Split('\n').Where(l => l.StartsWith("MiddleTopLine/BuyTimesImage")).ToArray());
+        Assert.Equal(new[] { "Canvas/MiddleTopLine/BuyTimesImage sprite=购买次数2", "Canvas/MiddleTopLine/BuyTimesImage sprite=购买次数3",
+                "Canvas/MiddleTopLine/BuyTimesImage sprite=购买次数4", "Canvas/MiddleTopLine/BuyTimesImage sprite=购买次数1" },
+            screen.Split('\n').Where(l => l.StartsWith("Canvas/MiddleTopLine/BuyTimesImage")).ToArray());
         Assert.Equal(new[] { "升级+10", "升级+100", "升级+17", "升级+1" }, Texts(screen, Item + "1/UpdaradeTimesText"));
         Assert.Equal(1, (int)game.Prefs["UpgradeStep"]);
     }
@@ -134,16 +134,16 @@ public class ShopTests
         string screen = game.Play(
             "click " + Item + "2/UnLockButton",
             "show Canvas/NewShopOpenPanel(Clone)",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "click Canvas/NewShopOpenPanel(Clone)/GetButton2",
-            "show TopPanel/BaijiaText",
-            "show TipsCanvas",
+            "show Canvas/TopPanel/BaijiaText",
+            "show Canvas/TipsCanvas",
             "show Canvas",
             "quit");
 
         Assert.Equal("榴莲味香水店", Game.TextOf(screen, "Canvas/NewShopOpenPanel(Clone)/NewShopNameText"));
-        Assert.Equal(new[] { "90.00", "270.00" }, Texts(screen, "TopPanel/BaijiaText"));   // 150 - 60, then + 1800 / 10
-        Assert.Equal("获得败家币：180.00", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal(new[] { "90.00", "270.00" }, Texts(screen, "Canvas/TopPanel/BaijiaText"));   // 150 - 60, then + 1800 / 10
+        Assert.Equal("获得败家币：180.00", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Contains("\nCanvas/AddMoney(Clone)\n", screen);
         Assert.DoesNotContain("\nCanvas/NewShopOpenPanel(Clone)\n", screen.Substring(screen.LastIndexOf("\nCanvas\n")));
     }
@@ -161,12 +161,12 @@ public class ShopTests
         game.Prefs = prefs;
         screen = game.Play(
             "click " + Item + "6/UnLockButton",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "click Canvas/NewShopOpenPanel(Clone)/GetAdsButton",
             "wait 3",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "quit");
-        double[] money = Texts(screen, "TopPanel/BaijiaText").Select(Money).ToArray();
+        double[] money = Texts(screen, "Canvas/TopPanel/BaijiaText").Select(Money).ToArray();
         Assert.InRange(money[1] - money[0], 15e8 - 1e6, 15e8 + 1e6);   // 10 × (1.5e9 / 10), the next shop's price, and a little income
     }
 
@@ -176,14 +176,14 @@ public class ShopTests
         using var game = new Game();
         Save(game, p => { Shop(p, 1, 24, 24); SetMoney(p, "1000"); });
         string screen = game.Play(
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "click " + Item + "1/UpgradeButton",
-            "show TipsCanvas",
-            "show TopPanel/PerScondsText",
+            "show Canvas/TipsCanvas",
+            "show Canvas/TopPanel/PerScondsText",
             "quit");
 
-        Assert.Equal(new[] { "24.00/s", "50.00/s" }, Texts(screen, "TopPanel/PerScondsText"));   // level 25 gains 25, ×2 speed
-        Assert.Equal("达成目标:LV25\n光头理发店\n速度×2.00", Text(screen, "TipsCanvas/TargetTips(Clone)/TipsText"));
+        Assert.Equal(new[] { "24.00/s", "50.00/s" }, Texts(screen, "Canvas/TopPanel/PerScondsText"));   // level 25 gains 25, ×2 speed
+        Assert.Equal("达成目标:LV25\n光头理发店\n速度×2.00", Text(screen, "Canvas/TipsCanvas/TargetTips(Clone)/TipsText"));
         Assert.Equal(25, (int)game.Prefs["shop_ID1TargetButton_Level"]);
     }
 
@@ -198,11 +198,11 @@ public class ShopTests
             "wait 1.5",
             "call " + building + " testForAn.TextForAn 1",
             "show " + Item + "1/AN/Text",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "quit");
 
         Assert.Equal("2.00", Game.TextOf(screen, Item + "1/AN/Text"));
-        double money = Money(Game.TextOf(screen, "TopPanel/BaijiaText"));
+        double money = Money(Game.TextOf(screen, "Canvas/TopPanel/BaijiaText"));
         Assert.Equal(2, (money - 100) % 10, 6);   // 10 a second, and the tap's 2
     }
 
@@ -221,7 +221,7 @@ public class ShopTests
         for (int i = 0; i < 5; i++) commands.Add("add Canvas/TargetPanel(Clone)/TargetPanelTransform/" + i + " Image");
         commands.AddRange(new[]
         {
-            "click MiddleTopLine/BuyTimesBtn",   // any update of the player's data refreshes the open panel
+            "click Canvas/MiddleTopLine/BuyTimesBtn",   // any update of the player's data refreshes the open panel
             "show Canvas/TargetPanel(Clone)/TargetPanelTransform",
             "click Canvas/TargetPanel(Clone)/AllSelectButton",
             "show Canvas/TargetPanel(Clone)/TargetPanelTransform",
@@ -247,17 +247,17 @@ public class ShopTests
         using var game = new Game();
         Save(game, p => { Shop(p, 1, 1, 1); Shop(p, 2, 1, 60); SetMoney(p, "12000"); });   // 1/s + 60 every 3 s
         string screen = game.Play(
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "click Canvas/DownBtnPanel/InvesBtn",
             "click Canvas/InvestPanel(Clone)/InvestGridLayoutGroup/InvestItem(Clone)/InvestButton",
-            "show TopPanel/PerScondsText",
-            "show TipsCanvas",
+            "show Canvas/TopPanel/PerScondsText",
+            "show Canvas/TipsCanvas",
             "click Canvas/InvestPanel(Clone)/AllInvestBtn",
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "quit");
 
-        Assert.Equal(new[] { "21.00/s", "22.00/s", "42.00/s" }, Texts(screen, "TopPanel/PerScondsText"));
-        Assert.Equal("投资回报：光头理发店利润×2", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal(new[] { "21.00/s", "22.00/s", "42.00/s" }, Texts(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("投资回报：光头理发店利润×2", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal(1, (int)game.Prefs["invest_id_0IsInversted"]);
         Assert.Equal(1, (int)game.Prefs["invest_id_1IsInversted"]);
         JsonObject prefs = game.Prefs;
@@ -275,26 +275,26 @@ public class ShopTests
         string times = Item + "1/UpdaradeTimesText", cost = Item + "1/UpgradeCostText";
         string screen = game.Play(
             "wait 1", "show " + times, "show " + cost,                                          // ×1
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×10
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×100
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // max
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×10
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×100
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // max
             "click " + Item + "1/UpgradeButton",
             "show " + Item + "1/LevelText",
             "wait 1",
-            "show TopPanel/BaijiaText",
+            "show Canvas/TopPanel/BaijiaText",
             "click " + Item + "1/UpgradeButton",                                               // at the cap
-            "show TopPanel/BaijiaText",
-            "show TipsCanvas/TipsPanel(Clone)",
-            "click MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×1 at the cap
+            "show Canvas/TopPanel/BaijiaText",
+            "show Canvas/TipsCanvas/TipsPanel(Clone)",
+            "click Canvas/MiddleTopLine/BuyTimesBtn", "wait 1", "show " + times, "show " + cost,     // ×1 at the cap
             "quit");
 
         Assert.Equal(new[] { "升级+1", "升级+5", "升级+5", "升级+5", "升级+0" }, Texts(screen, times));
         // levels 196..200 cost 229.76万, 245.85万, 263.06万, 281.47万, 301.17万
         Assert.Equal(new[] { "229.76万", "1321.31万", "1321.31万", "1321.31万", "0" }, Texts(screen, cost));
         Assert.Equal("LV 200", Game.TextOf(screen, Item + "1/LevelText"));
-        double[] money = Texts(screen, "TopPanel/BaijiaText").Select(Money).ToArray();
+        double[] money = Texts(screen, "Canvas/TopPanel/BaijiaText").Select(Money).ToArray();
         Assert.True(money[1] >= money[0], "the capped upgrade took " + (money[0] - money[1]));
-        Assert.Equal("已达到等级上限！", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("已达到等级上限！", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal(200, (int)game.Prefs["shop_ID1Level"]);
     }
 
@@ -309,17 +309,17 @@ public class ShopTests
             SetMoney(p, "2000");
         });
         string screen = game.Play(
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "click " + Item + "1/UpgradeButton",                                          // level 25: gain 25, target speed ×2
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "click Canvas/DownBtnPanel/InvesBtn",
             "click Canvas/InvestPanel(Clone)/InvestGridLayoutGroup/InvestItem(Clone)/InvestButton",   // profit ×2
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "quit");
-        Assert.Equal(new[] { "72.00/s", "150.00/s", "300.00/s" }, Texts(screen, "TopPanel/PerScondsText"));
+        Assert.Equal(new[] { "72.00/s", "150.00/s", "300.00/s" }, Texts(screen, "Canvas/TopPanel/PerScondsText"));
 
-        screen = game.Play("show TopPanel/PerScondsText", "quit");
-        Assert.Equal("300.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        screen = game.Play("show Canvas/TopPanel/PerScondsText", "quit");
+        Assert.Equal("300.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]
@@ -338,24 +338,24 @@ public class ShopTests
         });
         string openTargets = "click Canvas/InvestPanel(Clone)/SwitchTargetButton";   // opening the targets checks the all-shops target
         string screen = game.Play(
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "click Canvas/DownBtnPanel/InvesBtn", openTargets,
-            "show TopPanel/PerScondsText",
-            "show TipsCanvas",
+            "show Canvas/TopPanel/PerScondsText",
+            "show Canvas/TipsCanvas",
             "click Canvas/TargetPanel(Clone)/SwitchInvstButton", openTargets,
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "quit");
-        Assert.Equal(new[] { "10.00/s", "20.00/s", "20.00/s" }, Texts(screen, "TopPanel/PerScondsText"));
-        Assert.Equal("达成目标:LV25\n全体公司\n利润×2.00", Text(screen, "TipsCanvas/TargetTips(Clone)/TipsText"));
+        Assert.Equal(new[] { "10.00/s", "20.00/s", "20.00/s" }, Texts(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("达成目标:LV25\n全体公司\n利润×2.00", Text(screen, "Canvas/TipsCanvas/TargetTips(Clone)/TipsText"));
 
         screen = game.Play(
             "click Canvas/DownBtnPanel/InvesBtn", openTargets,
             "click " + Item + "1/UpgradeButton",            // level 26: gain 2, no target again
             "wait 1",
-            "show TopPanel/PerScondsText",
-            "show TipsCanvas",
+            "show Canvas/TopPanel/PerScondsText",
+            "show Canvas/TipsCanvas",
             "quit");
-        Assert.Equal("22.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        Assert.Equal("22.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
         Assert.DoesNotContain("TargetTips", screen);
         Assert.Equal(1, (int)game.Prefs["TargetCompletedTimesSum"]);
     }

@@ -33,10 +33,10 @@ public class SocialTests
     {
         using var game = new Game();
         string screen = game.Play(
-            "click TopPanel/HeadImg",
+            "click Canvas/TopPanel/HeadImg",
             "show " + Player,
             "click " + Player + "/ChangeBtn",
-            "show TopPanel/HeadImg",
+            "show Canvas/TopPanel/HeadImg",
             "click " + Player + "/NameChangeBtn",
             "type " + Player + "/PlayerNameInputField 败家子",
             "click " + Player + "/SubmitPlayerName",
@@ -50,7 +50,7 @@ public class SocialTests
         Assert.Equal("富二代", Game.TextOf(screen, Player + "/NameText"));
         Assert.Equal("26", Game.TextOf(screen, Player + "/RankingText"));
         Assert.Contains(Player + "/TitleGridLayoutGroup/titleItem0/NowImage sprite=个人信息称号选中", screen);
-        Assert.Contains("TopPanel/HeadImg [button] sprite=人物头像2", screen);
+        Assert.Contains("Canvas/TopPanel/HeadImg [button] sprite=人物头像2", screen);
         Assert.Equal(2, Count(screen, Player + "/NameText text=\"败家子\""));
         Assert.Equal("败家子", (string)game.Prefs["playerName"]);
         Assert.Equal(1, (int)game.Prefs["headImageIndex"]);
@@ -62,22 +62,22 @@ public class SocialTests
         using var game = new Game();
         string first = game.Play(
             "show MusicManager",
-            "click TopPanel/HeadImg",
+            "click Canvas/TopPanel/HeadImg",
             "click " + Player + "/SettingButton",
-            "click SettingPanel/MusicButton",
-            "click SettingPanel/MusicEffectButton",
+            "click Canvas/SettingPanel/MusicButton",
+            "click Canvas/SettingPanel/MusicEffectButton",
             "quit");
         Assert.Contains("audio=十个亿BGM playing", first);
 
         string again = game.Play(
-            "click TopPanel/HeadImg",
+            "click Canvas/TopPanel/HeadImg",
             "click " + Player + "/SettingButton",
-            "show SettingPanel",
+            "show Canvas/SettingPanel",
             "show MusicManager",
             "quit");
 
-        Assert.Contains("SettingPanel/MusicButton/1 sprite=guan", again);
-        Assert.Contains("SettingPanel/MusicEffectButton/1 sprite=guan", again);
+        Assert.Contains("Canvas/SettingPanel/MusicButton/1 sprite=guan", again);
+        Assert.Contains("Canvas/SettingPanel/MusicEffectButton/1 sprite=guan", again);
         Assert.DoesNotContain("playing", again);
         Assert.Equal(0, (int)game.Prefs["canPlayMusic"]);
         Assert.Equal(0, (int)game.Prefs["canPlayMusicEffect"]);
@@ -93,14 +93,14 @@ public class SocialTests
             "click " + TitleUp + "/ADSButton",
             "wait 3",
             "show " + TitleUp,
-            "show TopPanel",
+            "show Canvas/TopPanel",
             "quit");
 
         Assert.Equal("小有名气", Game.TextOf(screen, TitleUp + "/TitleText"));
         Assert.Equal("200.00万", Game.TextOf(screen, TitleUp + "/FireText"));
         Assert.Equal(1, Count(screen, TitleUp + "/ADSButton")); // closed after the ad
-        Assert.Equal("小有名气", Game.TextOf(screen, "TopPanel/TitleText"));
-        Assert.Equal("30", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("小有名气", Game.TextOf(screen, "Canvas/TopPanel/TitleText"));
+        Assert.Equal("30", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         Assert.Equal("小有名气", (string)game.Prefs["currentTitle"]);
     }
 
@@ -150,15 +150,15 @@ public class SocialTests
         string first = game.Play(
             "show " + RankingUp,
             "click " + RankingUp + "/CloseButton",
-            "show TipsCanvas",
-            "show TopPanel",
+            "show Canvas/TipsCanvas",
+            "show Canvas/TopPanel",
             "quit");
 
         Assert.Contains(RankingUp + "/RankingImageDoubleFirst sprite=2", first);
         Assert.Contains(RankingUp + "/RankingImageDoubleEnd sprite=5", first);
-        Assert.Equal("获得黑卡X5", Game.TextOf(first, "TipsCanvas/TipsPanel(Clone)/TipsText"));
-        Assert.Equal("5", Game.TextOf(first, "TopPanel/HeiKaText"));
-        Assert.Equal("25", Game.TextOf(first, "TopPanel/RankingText"));
+        Assert.Equal("获得黑卡X5", Game.TextOf(first, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("5", Game.TextOf(first, "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("25", Game.TextOf(first, "Canvas/TopPanel/RankingText"));
 
         // 20000 burned: past 张大户 (10000) too
         var prefs = game.Prefs;
@@ -169,12 +169,12 @@ public class SocialTests
             "click " + RankingUp + "/GetButton",
             "wait 3",
             "show " + RankingUp,
-            "show TopPanel",
+            "show Canvas/TopPanel",
             "quit");
 
         Assert.DoesNotContain(RankingUp, second);
-        Assert.Equal("55", Game.TextOf(second, "TopPanel/HeiKaText"));
-        Assert.Equal("24", Game.TextOf(second, "TopPanel/RankingText"));
+        Assert.Equal("55", Game.TextOf(second, "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("24", Game.TextOf(second, "Canvas/TopPanel/RankingText"));
     }
 
     [Fact]
@@ -183,8 +183,8 @@ public class SocialTests
         using var game = new Game();
         Burned(game, "2", "6");
         string screen = game.Play(
-            "show TipsCanvas",
-            "click MiddleTopLine/SuccessEffortButton",
+            "show Canvas/TipsCanvas",
+            "click Canvas/MiddleTopLine/SuccessEffortButton",
             "show " + Achievements + "/GridLayoutGroup",
             "click " + Achievements + "/BarPanelButton3",
             "show " + Achievements + "/GridLayoutGroup",
@@ -193,7 +193,7 @@ public class SocialTests
             "quit");
 
         string item = Achievements + "/GridLayoutGroup/SuccessEffortPanelItem(Clone)";
-        Assert.Contains("TipsCanvas/TargetTips(Clone)/TipsText text=\"成就：小有积蓄\n榴莲味香水店\n价格×2\"", screen);
+        Assert.Contains("Canvas/TipsCanvas/TargetTips(Clone)/TipsText text=\"成就：小有积蓄\n榴莲味香水店\n价格×2\"", screen);
         string[] titles = screen.Split('\n').Where(l => l.StartsWith(item + "/TitleText")).Select(l => l.Split('"')[1]).ToArray();
         Assert.Equal(new[] { "开张大吉", "小有积蓄", "升级狂人", "广告达人", "富甲天下", "排行第一", "存钱罐", "金戒指", "招财猫" }, titles);
         string[] progress = screen.Split('\n').Where(l => l.StartsWith(item + "/ProgressText")).Select(l => l.Split('"')[1]).ToArray();
@@ -213,7 +213,7 @@ public class SocialTests
             "click Canvas/DownBtnPanel/JiaZuButon",
             "show " + Hub,
             "click " + Hub + "/JiazuButton",
-            "show TipsCanvas",
+            "show Canvas/TipsCanvas",
             "click " + Hub + "/RankingButton",
             "show " + Rank + "/MyRankingNumText",
             "click " + Rank + "/CloseButton",
@@ -226,7 +226,7 @@ public class SocialTests
 
         Assert.DoesNotContain(Hub + "/SuoImage", screen);
         Assert.Contains(Hub + "/RankingRedImage", screen);
-        Assert.Equal("功能开发中，敬请期待！", Game.TextOf(screen, "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        Assert.Equal("功能开发中，敬请期待！", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal("1", Game.TextOf(screen, Rank + "/MyRankingNumText"));
         Assert.Contains(Achievements + "/CloseButton", screen);
         Assert.Equal(1, Count(screen, Hub + "/IcoImage"));
@@ -249,9 +249,9 @@ public class SocialTests
             prefs["cumulativeBurnedMoneyValue"] = c.value;
             prefs["cumulativeBurnedMoneyMultiple"] = c.multiple;
             game.Prefs = prefs;
-            string screen = game.Play("show TopPanel", "quit");
-            Assert.Equal(c.title, Game.TextOf(screen, "TopPanel/TitleText"));
-            Assert.Equal(c.rank, Game.TextOf(screen, "TopPanel/RankingText"));
+            string screen = game.Play("show Canvas/TopPanel", "quit");
+            Assert.Equal(c.title, Game.TextOf(screen, "Canvas/TopPanel/TitleText"));
+            Assert.Equal(c.rank, Game.TextOf(screen, "Canvas/TopPanel/RankingText"));
             Assert.Equal(c.rank, (string)game.Prefs["ranking"]);
         }
     }
@@ -262,8 +262,8 @@ public class SocialTests
         using var game = new Game();
         Burned(game, "2", "6");
         string first = game.Play(
-            "show TipsCanvas",
-            "click TopPanel/HeadImg",
+            "show Canvas/TipsCanvas",
+            "click Canvas/TopPanel/HeadImg",
             "click " + Player + "/ChangeBtn",
             "quit");
         Assert.Contains("成就：小有积蓄", first);
@@ -272,8 +272,8 @@ public class SocialTests
         Assert.Equal("12", (string)game.Prefs["shop_ID2Gain_v"]);
 
         string again = game.Play(
-            "show TipsCanvas",
-            "click TopPanel/HeadImg",
+            "show Canvas/TipsCanvas",
+            "click Canvas/TopPanel/HeadImg",
             "click " + Player + "/ChangeBtn",
             "quit");
         Assert.DoesNotContain("成就", again);

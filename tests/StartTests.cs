@@ -7,19 +7,19 @@ public class StartTests
     public void TheStartShowsMoneyTitleAndRankOnTheTopBar()
     {
         using var game = new Game();
-        string screen = game.Play("show TopPanel");
+        string screen = game.Play("show Canvas/TopPanel");
 
-        Assert.Equal("150.00", Game.TextOf(screen, "TopPanel/BaijiaText"));
-        Assert.Equal("默默无闻", Game.TextOf(screen, "TopPanel/TitleText"));
-        Assert.Equal("26", Game.TextOf(screen, "TopPanel/RankingText"));
-        Assert.Equal("0/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
+        Assert.Equal("150.00", Game.TextOf(screen, "Canvas/TopPanel/BaijiaText"));
+        Assert.Equal("默默无闻", Game.TextOf(screen, "Canvas/TopPanel/TitleText"));
+        Assert.Equal("26", Game.TextOf(screen, "Canvas/TopPanel/RankingText"));
+        Assert.Equal("0/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]
     public void AButtonSoundReachesTheMusicManager()
     {
         using var game = new Game();
-        string screen = game.Play("click TopPanel/TaskButton", "show MusicManager");
+        string screen = game.Play("click Canvas/TopPanel/TaskButton", "show MusicManager");
 
         Assert.Contains("audio=十个亿BGM playing", screen);
         Assert.Contains("audio=确定 playing", screen);
@@ -29,10 +29,10 @@ public class StartTests
     public void AToastShowsAndIsGoneAfterOneAndAHalfSeconds()
     {
         using var game = new Game();
-        string screen = game.Play("click Canvas/DownBtnPanel/GameBtn", "show TipsCanvas", "wait 1.5", "show TipsCanvas");
+        string screen = game.Play("click Canvas/DownBtnPanel/GameBtn", "show Canvas/TipsCanvas", "wait 1.5", "show Canvas/TipsCanvas");
 
-        string[] shows = screen.Split("TipsCanvas\n");
-        Assert.Equal("沙漠房地产5级解锁", Game.TextOf(shows[1], "TipsCanvas/TipsPanel(Clone)/TipsText"));
+        string[] shows = screen.Split("Canvas/TipsCanvas\n");
+        Assert.Equal("沙漠房地产5级解锁", Game.TextOf(shows[1], "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Equal("", shows[2]);
     }
 }

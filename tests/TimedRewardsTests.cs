@@ -11,11 +11,11 @@ using Xunit;
 public class TimedRewardsTests
 {
     private const string Task = "Canvas/TaskPanel(Clone)";
-    private const string Tips = "TipsCanvas/TipsPanel(Clone)/TipsText";
+    private const string Tips = "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText";
     private const string Random = "Canvas/RandomPanel(Clone)";
 
     /// <summary>A show that marks where the next part of a run's screen begins.</summary>
-    private const string Mark = "show TopPanel/TitleText";
+    private const string Mark = "show Canvas/TopPanel/TitleText";
 
     /// <summary>
     /// A game as a long play leaves it: every tutorial done, shops 1 and 2 open at level 1
@@ -65,13 +65,13 @@ public class TimedRewardsTests
         // no shop open: no income updates that would move the rows between the show and the tap
         using var game = PlayedGame(("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1));
         string[] parts = Parts(game.Play(
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "show " + Task + "/GridLayoutGroup",
             "click " + Task + "/CloseButton",
-            "click TopPanel/SupButton",
-            "click SUPPanel/LookVideoButton",
-            "click SUPPanel/CloseButton",
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/SupButton",
+            "click Canvas/SUPPanel/LookVideoButton",
+            "click Canvas/SUPPanel/CloseButton",
+            "click Canvas/TopPanel/TaskButton",
             Mark,
             "show " + Task + "/GridLayoutGroup",
             "quit"));
@@ -81,13 +81,13 @@ public class TimedRewardsTests
 
         // a new run opens the tasks as the last one did, so the row has the same path
         string screen = game.Play(
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "click " + row + "/GetButton",
             "show " + Tips,
-            "show TopPanel/HeiKaText",
+            "show Canvas/TopPanel/HeiKaText",
             "quit");
         Assert.Equal("黑卡+10 许可证+1", Game.TextOf(screen, Tips));
-        Assert.Equal("10", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("10", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         Assert.Equal(1, (int)game.Prefs["LicenseNumber"]);
         Assert.Equal("4", (string)game.Prefs["task_AlreadyReceiveTaskList"]);
     }
@@ -97,28 +97,28 @@ public class TimedRewardsTests
     {
         using var game = PlayedGame();
         string screen = game.Play(
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "click " + Task + "/BaijiazhiluButton",
-            "click BaijiaRoadPanel/GetButton",
+            "click Canvas/BaijiaRoadPanel/GetButton",
             "show " + Tips,
             "quit");
         Assert.Equal("条件不足，还需努力败家！", Game.TextOf(screen, Tips));
 
         Save(game, ("ranking", "25"));
         screen = game.Play(
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "show " + Task + "/BaijiazhiluButtonRedPointImage",
             "click " + Task + "/BaijiazhiluButton",
             "show " + Task,
-            "show BaijiaRoadPanel",
-            "click BaijiaRoadPanel/GetButton",
-            "show TopPanel/HeiKaText",
+            "show Canvas/BaijiaRoadPanel",
+            "click Canvas/BaijiaRoadPanel/GetButton",
+            "show Canvas/TopPanel/HeiKaText",
             "quit");
         Assert.True(Shows(screen, Task + "/BaijiazhiluButtonRedPointImage"));
         Assert.False(Shows(screen, Task), "the baijia road closes the tasks");
-        Assert.Equal("日赚万亿", Game.TextOf(screen, "BaijiaRoadPanel/TitleText"));
-        Assert.Equal("已完成", Game.TextOf(screen, "BaijiaRoadPanel/ValueText"));
-        Assert.Equal("30", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("日赚万亿", Game.TextOf(screen, "Canvas/BaijiaRoadPanel/TitleText"));
+        Assert.Equal("已完成", Game.TextOf(screen, "Canvas/BaijiaRoadPanel/ValueText"));
+        Assert.Equal("30", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         Assert.Equal(1, (int)game.Prefs["败家之路-1日赚万亿"]);
     }
 
@@ -153,25 +153,25 @@ public class TimedRewardsTests
     {
         using var game = PlayedGame();
         string screen = game.Play(
-            "click TopPanel/DoubleButton",
-            "click DoubleSpeedPanel/DoubleSpeedButton",
+            "click Canvas/TopPanel/DoubleButton",
+            "click Canvas/DoubleSpeedPanel/DoubleSpeedButton",
             "wait 2.5",
-            "show TopPanel",
+            "show Canvas/TopPanel",
             "quit");
-        Assert.Equal("42.00/s", Game.TextOf(screen, "TopPanel/PerScondsText"));
-        Assert.StartsWith("01:59:5", Game.TextOf(screen, "TopPanel/DoubleTimeText"));
+        Assert.Equal("42.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.StartsWith("01:59:5", Game.TextOf(screen, "Canvas/TopPanel/DoubleTimeText"));
 
         // the end comes by the real clock: a run that starts 2-3 s before it and goes on for seconds
         Save(game, ("DoubleSpeedEndDateTime", SecondsFromNow(3)));
         screen = game.Play(
             "wait 1",
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "wait 2400",
             Mark,
-            "show TopPanel/PerScondsText",
+            "show Canvas/TopPanel/PerScondsText",
             "quit");
-        Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "TopPanel/PerScondsText"));
-        Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "TopPanel/PerScondsText"));
+        Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]
@@ -179,35 +179,35 @@ public class TimedRewardsTests
     {
         using var game = PlayedGame(("heiKaNumber", "50"));
         string[] parts = Parts(game.Play(
-            "click TopPanel/SupButton",
-            "click SUPPanel/LookVideoButton",
+            "click Canvas/TopPanel/SupButton",
+            "click Canvas/SUPPanel/LookVideoButton",
             "show " + Tips,
             "wait 1",
-            "show SUPPanel",
+            "show Canvas/SUPPanel",
             Mark,
-            "click SUPPanel/HeiKaButton",
-            "show TopPanel/HeiKaText",
-            "show SUPPanel",
+            "click Canvas/SUPPanel/HeiKaButton",
+            "show Canvas/TopPanel/HeiKaText",
+            "show Canvas/SUPPanel",
             Mark,
-            "click SUPPanel/LookVideoButton",
+            "click Canvas/SUPPanel/LookVideoButton",
             "wait 3",
-            "show SUPPanel/TimeText",
-            "click SUPPanel/HeiKaButton",
+            "show Canvas/SUPPanel/TimeText",
+            "click Canvas/SUPPanel/HeiKaButton",
             "show " + Tips,
-            "show TopPanel/HeiKaText",
+            "show Canvas/TopPanel/HeiKaText",
             "quit"));
         // the free one: an hour of income, then three hours to wait or 30 black cards
         Assert.Equal("获得败家币：7.56万  获得建筑许可证+1", Game.TextOf(parts[0], Tips));
-        Assert.Equal("03:00:00", Game.TextOf(parts[0], "SUPPanel/TimeText"));
-        Assert.Equal("30", Game.TextOf(parts[0], "SUPPanel/HeikaNumText"));
+        Assert.Equal("03:00:00", Game.TextOf(parts[0], "Canvas/SUPPanel/TimeText"));
+        Assert.Equal("30", Game.TextOf(parts[0], "Canvas/SUPPanel/HeikaNumText"));
         // the black cards skip the wait
-        Assert.Equal("20", Game.TextOf(parts[1], "TopPanel/HeiKaText"));
-        Assert.Equal("疯狂撒币立即获取", Game.TextOf(parts[1], "SUPPanel/DescText"));
-        Assert.True(Shows(parts[1], "SUPPanel/LookVideoButton"));
+        Assert.Equal("20", Game.TextOf(parts[1], "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("疯狂撒币立即获取", Game.TextOf(parts[1], "Canvas/SUPPanel/DescText"));
+        Assert.True(Shows(parts[1], "Canvas/SUPPanel/LookVideoButton"));
         // the next one is by ad; then 20 black cards are not enough to skip
-        Assert.Equal("03:00:00", Game.TextOf(parts[2], "SUPPanel/TimeText"));
+        Assert.Equal("03:00:00", Game.TextOf(parts[2], "Canvas/SUPPanel/TimeText"));
         Assert.Equal("黑卡不足", Game.TextOf(parts[2], Tips));
-        Assert.Equal("20", Game.TextOf(parts[2], "TopPanel/HeiKaText"));
+        Assert.Equal("20", Game.TextOf(parts[2], "Canvas/TopPanel/HeiKaText"));
         Assert.Equal(2, (int)game.Prefs["Task_SUPTimes"]);
         Assert.Equal(1, (int)game.Prefs["SUPPanel_IsOnCD"]);
     }
@@ -217,21 +217,21 @@ public class TimedRewardsTests
     {
         using var game = PlayedGame();
         string screen = game.Play(
-            "click TopPanel/BlackCardAdd",
-            "show BlackCardPanel/UnButton",
-            "click BlackCardPanel/Button",
+            "click Canvas/TopPanel/BlackCardAdd",
+            "show Canvas/BlackCardPanel/UnButton",
+            "click Canvas/BlackCardPanel/Button",
             "wait 2",
             "show " + Tips,
-            "show TopPanel/HeiKaText",
-            "click TopPanel/BlackCardAdd",
-            "show BlackCardPanel/UnButton",
+            "show Canvas/TopPanel/HeiKaText",
+            "click Canvas/TopPanel/BlackCardAdd",
+            "show Canvas/BlackCardPanel/UnButton",
             "quit");
         string tip = Game.TextOf(screen, Tips);
         Assert.StartsWith("获得黑卡：", tip);
         int cards = int.Parse(tip.Substring("获得黑卡：".Length));
         Assert.InRange(cards, 20, 99);
-        Assert.Equal(cards.ToString(), Game.TextOf(screen, "TopPanel/HeiKaText"));
-        Assert.Single(screen.Split('\n'), l => l.StartsWith("BlackCardPanel/UnButton"));
+        Assert.Equal(cards.ToString(), Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
+        Assert.Single(screen.Split('\n'), l => l.StartsWith("Canvas/BlackCardPanel/UnButton"));
         Assert.Equal(1, (int)game.Prefs["BlackCardTime"]);
     }
 
@@ -240,24 +240,24 @@ public class TimedRewardsTests
     {
         using var game = PlayedGame(("heiKaNumber", "600"));
         string[] parts = Parts(game.Play(
-            "click TopPanel/KuoZhangButton",
-            "click ExpandPanel/ExpandButton4",
+            "click Canvas/TopPanel/KuoZhangButton",
+            "click Canvas/ExpandPanel/ExpandButton4",
             "show " + Tips,
-            "show ExpandPanel/HelpText",
-            "show TopPanel/PerScondsText",
-            "show TopPanel/HeiKaText",
+            "show Canvas/ExpandPanel/HelpText",
+            "show Canvas/TopPanel/PerScondsText",
+            "show Canvas/TopPanel/HeiKaText",
             "wait 2",
-            "click ExpandPanel/ExpandButton4",
+            "click Canvas/ExpandPanel/ExpandButton4",
             Mark,
             "show " + Tips,
-            "show ExpandPanel/HeikaTextExpand",
+            "show Canvas/ExpandPanel/HeikaTextExpand",
             "quit"));
         Assert.Equal("全公司收益 × 3", Game.TextOf(parts[0], Tips));
-        Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[0], "ExpandPanel/HelpText"));
-        Assert.Equal("84.00/s", Game.TextOf(parts[0], "TopPanel/PerScondsText"));
-        Assert.Equal("100", Game.TextOf(parts[0], "TopPanel/HeiKaText"));
+        Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[0], "Canvas/ExpandPanel/HelpText"));
+        Assert.Equal("84.00/s", Game.TextOf(parts[0], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("100", Game.TextOf(parts[0], "Canvas/TopPanel/HeiKaText"));
         Assert.Equal("黑卡不足", Game.TextOf(parts[1], Tips));
-        Assert.Equal("100", Game.TextOf(parts[1], "ExpandPanel/HeikaTextExpand"));
+        Assert.Equal("100", Game.TextOf(parts[1], "Canvas/ExpandPanel/HeikaTextExpand"));
     }
 
     [Fact]
@@ -338,11 +338,11 @@ public class TimedRewardsTests
         // yesterday's claimed SUP task is open again; today's SUP stays counted seconds after the day changed
         string screen = game.Play(
             "wait 2",
-            "click TopPanel/SupButton",
-            "click SUPPanel/LookVideoButton",
-            "click SUPPanel/CloseButton",
+            "click Canvas/TopPanel/SupButton",
+            "click Canvas/SUPPanel/LookVideoButton",
+            "click Canvas/SUPPanel/CloseButton",
             "wait 3",
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "show " + Task + "/GridLayoutGroup",
             "quit");
         string row = TaskRow(screen, "疯狂撒币");
@@ -352,11 +352,11 @@ public class TimedRewardsTests
         Assert.Equal(0, (int)game.Prefs["BlackCardTime"]);
 
         screen = game.Play(
-            "click TopPanel/TaskButton",
+            "click Canvas/TopPanel/TaskButton",
             "click " + row + "/GetButton",
-            "show TopPanel/HeiKaText",
+            "show Canvas/TopPanel/HeiKaText",
             "quit");
-        Assert.Equal("10", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.Equal("10", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         Assert.Equal("4", (string)game.Prefs["task_AlreadyReceiveTaskList"]);
     }
 
@@ -379,17 +379,17 @@ public class TimedRewardsTests
     {
         // six clicks: the sixth stops at 10 h; passing 8 h with the panel open pays its 500 black cards
         using var game = PlayedGame();
-        var commands = new List<string> { "click TopPanel/DoubleButton" };
+        var commands = new List<string> { "click Canvas/TopPanel/DoubleButton" };
         for (int i = 0; i < 6; i++)
         {
-            commands.Add("click DoubleSpeedPanel/DoubleSpeedButton");
+            commands.Add("click Canvas/DoubleSpeedPanel/DoubleSpeedButton");
             commands.Add("wait 2.5");
         }
-        commands.Add("show TopPanel");
+        commands.Add("show Canvas/TopPanel");
         commands.Add("quit");
         string screen = game.Play(commands.ToArray());
-        Assert.StartsWith("09:59:5", Game.TextOf(screen, "TopPanel/DoubleTimeText"));
-        Assert.Equal("500", Game.TextOf(screen, "TopPanel/HeiKaText"));
+        Assert.StartsWith("09:59:5", Game.TextOf(screen, "Canvas/TopPanel/DoubleTimeText"));
+        Assert.Equal("500", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
         long end = long.Parse((string)game.Prefs["DoubleSpeedEndDateTime"]);
         Assert.InRange(end - DateTimeOffset.Now.ToUnixTimeSeconds(), 35990, 36000);
     }
@@ -398,15 +398,15 @@ public class TimedRewardsTests
     public void SupCoolsDownForThreeHoursAtOneBlackCardPerSixMinutes()
     {
         using var game = PlayedGame(("SUPPanel_IsOnCD", 1), ("SUPPanel_SUP_StartCDTime", SecondsFromNow(-10800 + 60)));
-        string screen = game.Play("click TopPanel/SupButton", "wait 1", "show SUPPanel", "quit");
-        Assert.InRange(TimeSpan.Parse(Game.TextOf(screen, "SUPPanel/TimeText")).TotalSeconds, 55, 60);
-        Assert.Equal("1", Game.TextOf(screen, "SUPPanel/HeikaNumText"));
-        Assert.Equal("充电中...", Game.TextOf(screen, "SUPPanel/DescText"));
+        string screen = game.Play("click Canvas/TopPanel/SupButton", "wait 1", "show Canvas/SUPPanel", "quit");
+        Assert.InRange(TimeSpan.Parse(Game.TextOf(screen, "Canvas/SUPPanel/TimeText")).TotalSeconds, 55, 60);
+        Assert.Equal("1", Game.TextOf(screen, "Canvas/SUPPanel/HeikaNumText"));
+        Assert.Equal("充电中...", Game.TextOf(screen, "Canvas/SUPPanel/DescText"));
 
         Save(game, ("SUPPanel_SUP_StartCDTime", SecondsFromNow(-10800 - 5)));
-        screen = game.Play("click TopPanel/SupButton", "wait 1", "show SUPPanel", "quit");
-        Assert.True(Shows(screen, "SUPPanel/LookVideoButton"));
-        Assert.Equal("一小时收益", Game.TextOf(screen, "SUPPanel/TimeText"));
+        screen = game.Play("click Canvas/TopPanel/SupButton", "wait 1", "show Canvas/SUPPanel", "quit");
+        Assert.True(Shows(screen, "Canvas/SUPPanel/LookVideoButton"));
+        Assert.Equal("一小时收益", Game.TextOf(screen, "Canvas/SUPPanel/TimeText"));
         Assert.Equal(0, (int)game.Prefs["SUPPanel_IsOnCD"]);
     }
 }
