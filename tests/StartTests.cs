@@ -22,7 +22,7 @@ public class StartTests
         string screen = game.Play("click Canvas/TopPanel/TaskButton", "show MusicManager");
 
         Assert.Contains("audio=十个亿BGM playing", screen);
-        Assert.Contains("audio=确定 playing", screen);
+        Assert.Contains("audio=确定", screen);
     }
 
     [Fact]

@@ -28,7 +28,6 @@ namespace UnityEngine
         private static readonly ConcurrentQueue<Action> mainThreadQueue = new ConcurrentQueue<Action>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static int mainThreadId = Environment.CurrentManagedThreadId;
-        private static int changes;
         private static bool inEndOfFrame;
         private static int workers;
 
@@ -110,16 +109,19 @@ namespace UnityEngine
             do Frame(); while (Time.time < end);
         }
 
-        /// <summary>Runs frames until nothing is pending and the scene stopped changing, at most for that much game time.</summary>
+        /// <summary>
+        /// Runs frames until nothing the last command set going is pending (work handed to the main thread or to worker
+        /// threads, asynchronous operations, Start messages, due destroys, short tweens) for three frames, at most for
+        /// that much game time. Coroutines and Update keep the game going meanwhile but are not waited for.
+        /// </summary>
         public static void Settle(float maxSeconds)
         {
             float end = Time.time + maxSeconds;
             int quiet = 0;
             do
             {
-                int before = changes;
                 Frame();
-                quiet = changes == before && !Busy() ? quiet + 1 : 0;
+                quiet = Busy() ? 0 : quiet + 1;
             }
             while (quiet < 3 && Time.time < end);
         }
@@ -129,8 +131,7 @@ namespace UnityEngine
             if (!mainThreadQueue.IsEmpty || workers > 0 || operations.Count > 0) return true;
             if (destroys.Any(d => d.at <= Time.time)) return true;
             if (behaviours.Any(b => !b.started && b.awoken && !b.destroyed && b.enabled && b.go.activeInHierarchy)) return true;
-            if (routines.Any(r => !(r.wait is WaitForSeconds || r.wait is WaitForSecondsRealtime))) return true;
-            return systems.Count > 0 && busySystems.Any(s => s());
+            return busySystems.Any(s => s());
         }
 
         private static readonly List<Func<bool>> busySystems = new List<Func<bool>>();
@@ -247,8 +248,6 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- scene graph
 
-        internal static void Changed() => changes++;
-
         internal static void AddRoot(GameObject go) => roots.Add(go);
 
         internal static int RootIndex(GameObject go) => roots.IndexOf(go);
@@ -274,7 +273,6 @@ namespace UnityEngine
             t.parentT = parent;
             if (parent != null) parent.children.Add(t);
             else if (!t.go.asset) roots.Add(t.go);
-            Changed();
             ActivationChanged(t.go, wasActive);
         }
 
@@ -323,7 +321,6 @@ namespace UnityEngine
             if (go.activeFlag == value) return;
             bool wasActive = go.activeInHierarchy;
             go.activeFlag = value;
-            Changed();
             ActivationChanged(go, wasActive);
         }
 
@@ -375,7 +372,6 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = go;
             go.components.Add(c);
-            Changed();
             serialized?.Invoke(c);
             if (go.placeholder) FillFields(c);
             if (go.placeholder && c is UI.Image image)
@@ -570,7 +566,6 @@ namespace UnityEngine
                     if (!b.awoken && !b.destroyed && b.go.activeInHierarchy) Awaken(b);
                 }
             }
-            Changed();
             return root;
         }
 
@@ -659,7 +654,6 @@ namespace UnityEngine
             {
                 obj.destroyed = true;
             }
-            Changed();
         }
 
         private static void Teardown(MonoBehaviour b, bool active)

@@ -94,7 +94,6 @@ namespace UnityEngine
             transform.go = this;
             components.Add(transform);
             if (!asset) Host.AddRoot(this);
-            Host.Changed();
         }
 
         public GameObject gameObject => this;

@@ -78,7 +78,6 @@ namespace UnityEngine
             if (parentT == null) return;
             parentT.children.Remove(this);
             parentT.children.Insert(Mathf.Clamp(index, 0, parentT.children.Count), this);
-            Host.Changed();
         }
 
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);

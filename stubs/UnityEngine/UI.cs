@@ -1,23 +1,12 @@
 // Stand-in for the UnityEngine.UI module: Text, Image, Button, InputField, ScrollRect, Slider and the layout groups
-// as data holders with consistent values (no drawing, no layout engine). A change of what the screen shows
-// (text, sprite, colour) counts as a scene change for the host's settling.
+// as data holders with consistent values (no drawing, no layout engine).
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        private Color _color = Color.white;
-
-        public Color color
-        {
-            get => _color;
-            set
-            {
-                if (_color != value) Host.Changed();
-                _color = value;
-            }
-        }
+        public Color color { get; set; } = Color.white;
 
         public Material material { get; set; } = new Material { name = "Default UI Material" };
 
@@ -32,17 +21,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        private Sprite _sprite;
-
-        public Sprite sprite
-        {
-            get => _sprite;
-            set
-            {
-                if (_sprite != value) Host.Changed();
-                _sprite = value;
-            }
-        }
+        public Sprite sprite { get; set; }
 
         public float fillAmount { get; set; } = 1f;
 
@@ -56,17 +35,7 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        private string _text = "";
-
-        public string text
-        {
-            get => _text;
-            set
-            {
-                if (_text != value) Host.Changed();
-                _text = value;
-            }
-        }
+        public string text { get; set; } = "";
     }
 
     public class Selectable : MonoBehaviour
@@ -89,17 +58,7 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        private string _text = "";
-
-        public string text
-        {
-            get => _text;
-            set
-            {
-                if (_text != value) Host.Changed();
-                _text = value;
-            }
-        }
+        public string text { get; set; } = "";
     }
 
     public class ScrollRect : MonoBehaviour
