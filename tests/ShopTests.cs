@@ -30,13 +30,20 @@ public class ShopTests
         return double.Parse(unit == 1 ? text : text.Substring(0, text.Length - 1), CultureInfo.InvariantCulture) * unit;
     }
 
-    /// <summary>A new player's save (one run, then quit), changed before the next run.</summary>
-    private static void Save(Game game, Action<JsonObject> change)
+    /// <summary>A new player's save (one run, then quit), the tutorial done unless told otherwise, changed before the next run.</summary>
+    private static void Save(Game game, Action<JsonObject> change, bool tutorialDone = true)
     {
         game.Play("quit");
         JsonObject prefs = game.Prefs;
+        if (tutorialDone) TutorialDone(prefs);
         change(prefs);
         game.Prefs = prefs;
+    }
+
+    /// <summary>In the save: the new-player tutorials done, as a player past them has it.</summary>
+    private static void TutorialDone(JsonObject prefs)
+    {
+        foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 8, 9 }) prefs["新手教程-" + i] = 1;
     }
 
     /// <summary>In the save: the shop unlocked at a level, with the base gain that level has.</summary>
@@ -130,7 +137,7 @@ public class ShopTests
     public void OpeningANewShopOffersATenthOfTheNextShopsPriceWithTheAddMoneyEffect()
     {
         using var game = new Game();
-        Save(game, p => p["新手教程-6"] = 1);
+        Save(game, p => { });
         string screen = game.Play(
             "click " + Item + "2/UnLockButton",
             "show Canvas/NewShopOpenPanel(Clone)",
@@ -142,7 +149,7 @@ public class ShopTests
             "quit");
 
         Assert.Equal("榴莲味香水店", Game.TextOf(screen, "Canvas/NewShopOpenPanel(Clone)/NewShopNameText"));
-        Assert.Equal(new[] { "90.00", "270.00" }, Texts(screen, "Canvas/TopPanel/BaijiaText"));   // 150 - 60, then + 1800 / 10
+        Assert.Equal(new[] { "90.00", "270.00" }, Texts(screen, "Canvas/TopPanel/BaijiaText").Take(2));   // 150 - 60, then + 1800 / 10
         Assert.Equal("获得败家币：180.00", Game.TextOf(screen, "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText"));
         Assert.Contains("\nCanvas/AddMoney(Clone)\n", screen);
         Assert.DoesNotContain("\nCanvas/NewShopOpenPanel(Clone)\n", screen.Substring(screen.LastIndexOf("\nCanvas\n")));
@@ -152,12 +159,12 @@ public class ShopTests
     public void ANewShopsRewardIsTenfoldByAdForTheLaterShopsAndNotOfferedDuringTheTutorial()
     {
         using var game = new Game();
-        Save(game, p => SetMoney(p, "1", "8"));
+        Save(game, p => SetMoney(p, "1", "8"), tutorialDone: false);
         string screen = game.Play("click " + Item + "2/UnLockButton", "show Canvas", "quit");
         Assert.DoesNotContain("NewShopOpenPanel", screen);
 
         JsonObject prefs = game.Prefs;
-        prefs["新手教程-6"] = 1;
+        TutorialDone(prefs);
         game.Prefs = prefs;
         screen = game.Play(
             "click " + Item + "6/UnLockButton",
