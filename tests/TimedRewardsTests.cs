@@ -55,7 +55,10 @@ public class TimedRewardsTests
     }
 
     /// <summary>The parts of a run's screen between the marks.</summary>
-    private static string[] Parts(string screen) => Regex.Split(screen, "^TopPanel/TitleText .*\n", RegexOptions.Multiline);
+    private static string[] Parts(string screen) => Regex.Split(screen, "^Canvas/TopPanel/TitleText .*\n", RegexOptions.Multiline);
+
+    /// <summary>An amount shown in 万.</summary>
+    private static double Wan(string shown) => double.Parse(shown.TrimEnd('万'), System.Globalization.CultureInfo.InvariantCulture);
 
     private static bool Shows(string screen, string path) => screen.Split('\n').Any(l => l == path || l.StartsWith(path + " "));
 
@@ -125,25 +128,32 @@ public class TimedRewardsTests
     [Fact]
     public void OfflineEarningsAreClaimedAndDoubledByAnAd()
     {
+        // two hours away at 21/s: 15.12万, and a little more for the seconds the game takes to start
+        const string amount = "Canvas/OffLineMoneyPanel(Clone)/BaijiaText";
         using var game = PlayedGame(("LastOffLineTime", SecondsFromNow(-7200)));
         string screen = game.Play(
             "wait 1",
-            "show Canvas/OffLineMoneyPanel(Clone)/BaijiaText",
+            "show " + amount,
             "click Canvas/OffLineMoneyPanel(Clone)/CloseButton",
             "show " + Tips,
             "quit");
-        Assert.Equal("15.12万", Game.TextOf(screen, "Canvas/OffLineMoneyPanel(Clone)/BaijiaText"));
-        Assert.Equal("获得离线收益：15.12万", Game.TextOf(screen, Tips));
+        string shown = Game.TextOf(screen, amount);
+        Assert.InRange(Wan(shown), 15.12, 15.14);
+        Assert.Equal("获得离线收益：" + shown, Game.TextOf(screen, Tips));
 
         Save(game, ("LastOffLineTime", SecondsFromNow(-7200)));
         screen = game.Play(
             "wait 1",
+            "show " + amount,
             "click Canvas/OffLineMoneyPanel(Clone)/DoubleGetButton",
             "wait 2",
             "show " + Tips,
             "show Canvas/OffLineMoneyPanel(Clone)",
             "quit");
-        Assert.Equal("获得离线收益：30.24万", Game.TextOf(screen, Tips));
+        string tip = Game.TextOf(screen, Tips);
+        double doubled = 2 * Wan(Game.TextOf(screen, amount));
+        Assert.StartsWith("获得离线收益：", tip);
+        Assert.InRange(Wan(tip.Substring(7)), doubled - 0.01, doubled + 0.01);
         Assert.False(Shows(screen, "Canvas/OffLineMoneyPanel(Clone)"));
         Assert.Equal(1, (int)game.Prefs["Task_OffLineDoubleMoneyTimes"]);
     }
@@ -151,6 +161,8 @@ public class TimedRewardsTests
     [Fact]
     public void DoubleSpeedDoublesTheIncomeUntilItEnds()
     {
+        // a start works the income out before the squad's levels are known (21/s); a recalculation holds the squad's
+        // base (every member at level 1: (1+1) × (1+1)), 21/s × 4 = 84/s
         using var game = PlayedGame();
         string screen = game.Play(
             "click Canvas/TopPanel/DoubleButton",
@@ -158,7 +170,7 @@ public class TimedRewardsTests
             "wait 2.5",
             "show Canvas/TopPanel",
             "quit");
-        Assert.Equal("42.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("168.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
         Assert.StartsWith("01:59:5", Game.TextOf(screen, "Canvas/TopPanel/DoubleTimeText"));
 
         // the end comes by the real clock: a run that starts 2-3 s before it and goes on for seconds
@@ -170,8 +182,9 @@ public class TimedRewardsTests
             Mark,
             "show Canvas/TopPanel/PerScondsText",
             "quit");
+        // still doubled at the start (21/s × 2); the end recalculates without the double (84/s, not 168/s)
         Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "Canvas/TopPanel/PerScondsText"));
-        Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("84.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]
@@ -215,32 +228,44 @@ public class TimedRewardsTests
     [Fact]
     public void TheBlackCardBagPaysOnceADayByAnAd()
     {
+        // the bag opens on the first object GameObject.Find("BlackCardPanel") finds: here a shop item's placeholder for
+        // its field BlackCardPanel; the first run finds where, the bag not yet taken today
         using var game = PlayedGame();
-        string screen = game.Play(
+        string screen = game.Play("click Canvas/TopPanel/BlackCardAdd", "show Canvas", "quit");
+        string bag = screen.Split('\n').Single(l => l.EndsWith("BlackCardPanel/Button [button]"));
+        bag = bag.Substring(0, bag.LastIndexOf("/Button"));
+        Assert.DoesNotContain(screen.Split('\n'), l => l.Contains("BlackCardPanel/UnButton"));
+
+        screen = game.Play(
             "click Canvas/TopPanel/BlackCardAdd",
-            "show Canvas/BlackCardPanel/UnButton",
-            "click Canvas/BlackCardPanel/Button",
+            "click " + bag + "/Button",
             "wait 2",
             "show " + Tips,
             "show Canvas/TopPanel/HeiKaText",
             "click Canvas/TopPanel/BlackCardAdd",
-            "show Canvas/BlackCardPanel/UnButton",
+            "show Canvas",
             "quit");
         string tip = Game.TextOf(screen, Tips);
         Assert.StartsWith("获得黑卡：", tip);
         int cards = int.Parse(tip.Substring("获得黑卡：".Length));
         Assert.InRange(cards, 20, 99);
         Assert.Equal(cards.ToString(), Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
-        Assert.Single(screen.Split('\n'), l => l.StartsWith("Canvas/BlackCardPanel/UnButton"));
+        Assert.Single(screen.Split('\n'), l => l.Contains("BlackCardPanel/UnButton"));
         Assert.Equal(1, (int)game.Prefs["BlackCardTime"]);
     }
 
     [Fact]
     public void ExpandTradesBlackCardsForIncomeAndRefusesWithoutEnough()
     {
-        using var game = PlayedGame(("heiKaNumber", "600"));
+        using var game = PlayedGame(("heiKaNumber", "720"));
         string[] parts = Parts(game.Play(
             "click Canvas/TopPanel/KuoZhangButton",
+            "click Canvas/ExpandPanel/ExpandButton1",
+            "show " + Tips,
+            "show Canvas/AddMoney(Clone)",
+            "show Canvas/CoinAn",
+            "wait 2",
+            Mark,
             "click Canvas/ExpandPanel/ExpandButton4",
             "show " + Tips,
             "show Canvas/ExpandPanel/HelpText",
@@ -252,12 +277,16 @@ public class TimedRewardsTests
             "show " + Tips,
             "show Canvas/ExpandPanel/HeikaTextExpand",
             "quit"));
-        Assert.Equal("全公司收益 × 3", Game.TextOf(parts[0], Tips));
-        Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[0], "Canvas/ExpandPanel/HelpText"));
-        Assert.Equal("84.00/s", Game.TextOf(parts[0], "Canvas/TopPanel/PerScondsText"));
-        Assert.Equal("100", Game.TextOf(parts[0], "Canvas/TopPanel/HeiKaText"));
-        Assert.Equal("黑卡不足", Game.TextOf(parts[1], Tips));
-        Assert.Equal("100", Game.TextOf(parts[1], "Canvas/ExpandPanel/HeikaTextExpand"));
+        // 120 black cards: six hours of 21/s, with the add-money and the coin effects
+        Assert.Equal("获得败家币：45.36万", Game.TextOf(parts[0], Tips));
+        Assert.True(Shows(parts[0], "Canvas/AddMoney(Clone)") && Shows(parts[0], "Canvas/CoinAn"));
+        // 500: the income × 3 for good (with the squad's base × 4: 21/s × 4 × 4)
+        Assert.Equal("全公司收益 × 3", Game.TextOf(parts[1], Tips));
+        Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[1], "Canvas/ExpandPanel/HelpText"));
+        Assert.Equal("336.00/s", Game.TextOf(parts[1], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("100", Game.TextOf(parts[1], "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("黑卡不足", Game.TextOf(parts[2], Tips));
+        Assert.Equal("100", Game.TextOf(parts[2], "Canvas/ExpandPanel/HeikaTextExpand"));
     }
 
     [Fact]
