@@ -161,8 +161,6 @@ public class TimedRewardsTests
     [Fact]
     public void DoubleSpeedDoublesTheIncomeUntilItEnds()
     {
-        // a start works the income out before the squad's levels are known (21/s); a recalculation holds the squad's
-        // base (every member at level 1: (1+1) × (1+1)), 21/s × 4 = 84/s
         using var game = PlayedGame();
         string screen = game.Play(
             "click Canvas/TopPanel/DoubleButton",
@@ -170,7 +168,7 @@ public class TimedRewardsTests
             "wait 2.5",
             "show Canvas/TopPanel",
             "quit");
-        Assert.Equal("168.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("42.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
         Assert.StartsWith("01:59:5", Game.TextOf(screen, "Canvas/TopPanel/DoubleTimeText"));
 
         // the end comes by the real clock: a run that starts 2-3 s before it and goes on for seconds
@@ -182,9 +180,9 @@ public class TimedRewardsTests
             Mark,
             "show Canvas/TopPanel/PerScondsText",
             "quit");
-        // still doubled at the start (21/s × 2); the end recalculates without the double (84/s, not 168/s)
+        // still doubled at the start; the end recalculates without the double
         Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "Canvas/TopPanel/PerScondsText"));
-        Assert.Equal("84.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]
@@ -280,10 +278,10 @@ public class TimedRewardsTests
         // 120 black cards: six hours of 21/s, with the add-money and the coin effects
         Assert.Equal("获得败家币：45.36万", Game.TextOf(parts[0], Tips));
         Assert.True(Shows(parts[0], "Canvas/AddMoney(Clone)") && Shows(parts[0], "Canvas/CoinAn"));
-        // 500: the income × 3 for good (with the squad's base × 4: 21/s × 4 × 4)
+        // 500: the income × 3 for good (the expand buffer goes from 1 to 4)
         Assert.Equal("全公司收益 × 3", Game.TextOf(parts[1], Tips));
         Assert.Equal("当前效果：全公司收益永久 × 4.00", Game.TextOf(parts[1], "Canvas/ExpandPanel/HelpText"));
-        Assert.Equal("336.00/s", Game.TextOf(parts[1], "Canvas/TopPanel/PerScondsText"));
+        Assert.Equal("84.00/s", Game.TextOf(parts[1], "Canvas/TopPanel/PerScondsText"));
         Assert.Equal("100", Game.TextOf(parts[1], "Canvas/TopPanel/HeiKaText"));
         Assert.Equal("黑卡不足", Game.TextOf(parts[2], Tips));
         Assert.Equal("100", Game.TextOf(parts[2], "Canvas/ExpandPanel/HeikaTextExpand"));

@@ -403,9 +403,10 @@ namespace UnityEngine
 
         /// <summary>
         /// A component placed on a placeholder object gets what its prefab would have given it: for each null
-        /// serialized field of a GameObject or component type an object (a child named after the field; a script of the
-        /// game that the object already holds is that one), for a null array of them that many objects, blank art for
-        /// art fields and arrays, and an empty array or list for one of plain values (Unity never leaves those null).
+        /// serialized field of a GameObject or component type an object (a child named after the field; for a script of
+        /// the game, the one the object or an ancestor holds, else see OwnScript), for a null array of them that many
+        /// objects, blank art for art fields and arrays, and an empty array or list for one of plain values (Unity never
+        /// leaves those null).
         /// </summary>
         private static void FillFields(Component c)
         {
@@ -422,8 +423,8 @@ namespace UnityEngine
                     if (IsObject(ft))
                     {
                         if (filling.Contains(ft)) continue;
-                        Component own = IsEngineType(ft) ? null : c.go.components.FirstOrDefault(x => ft.IsInstanceOfType(x) && !x.destroyed);
-                        f.SetValue(c, own != null ? own : Item(Child(c, f.Name).go, ft));
+                        Component held = IsEngineType(ft) ? null : Held(c.transform, ft);
+                        f.SetValue(c, held != null ? held : Item((OwnScript(type, f) ? c.transform : Child(c, f.Name)).go, ft));
                     }
                     else if (IsArt(ft)) f.SetValue(c, Art(ft, f.Name));
                     else if (element != null && (IsArt(element) || IsObject(element)))
@@ -443,6 +444,51 @@ namespace UnityEngine
             {
                 filling.Remove(type);
             }
+        }
+
+        /// <summary>A script of the type on the object or the nearest ancestor holding one (the prefab's panel).</summary>
+        private static Component Held(Transform t, Type type)
+        {
+            for (; t != null; t = t.parentT)
+            {
+                Component c = t.go.components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.destroyed);
+                if (c != null) return c;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A field named after the game script it holds (LivePanel.LiveShowMainCode) holds one of the prefab's own
+        /// scripts, on the same object; unless the owner shows, hides or styles that script's object (reads its
+        /// gameObject, as TutorialPanel does with MaskPanel): then it is an object of its own, a child.
+        /// </summary>
+        private static bool OwnScript(Type owner, FieldInfo f)
+        {
+            Type ft = f.FieldType;
+            if (IsEngineType(ft) || !typeof(MonoBehaviour).IsAssignableFrom(ft) || !string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase)) return false;
+            MethodInfo getGameObject = typeof(Component).GetProperty("gameObject").GetMethod;
+            foreach (Type t in owner.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic).Append(owner))
+            {
+                foreach (MethodBase m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+                    if (il == null) continue;
+                    // ldfld <the field> followed by callvirt get_gameObject
+                    for (int i = 0; i + 10 <= il.Length; i++)
+                    {
+                        if (il[i] != 0x7B || il[i + 5] != 0x6F) continue;
+                        try
+                        {
+                            if (m.Module.ResolveField(BitConverter.ToInt32(il, i + 1)) == f &&
+                                m.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)) == getGameObject) return false;
+                        }
+                        catch (ArgumentException)
+                        {
+                        }
+                    }
+                }
+            }
+            return true;
         }
 
         private static bool IsObject(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
