@@ -1080,7 +1080,7 @@ public class PlayInfoDataManager
     /// <param name="shopdata"></param>
     private void setShopValues(ShopData shopdata)
     {
-        shopdata.BaiJiaTianTuanBuffer = (_playerInfo.BaijiaTianTuanLevel[shopdata.ID - 1] + 1) * (_playerInfo.BaijiaTianTuanLevel[10] + 1);
+        shopdata.BaiJiaTianTuanBuffer = _playerInfo.BaijiaTianTuanLevel[shopdata.ID - 1] * _playerInfo.BaijiaTianTuanLevel[10];
         shopdata.Gain = shopdata.SuccessEffortBuffer * shopdata.InverstBuffer * shopdata.TargetBuffer.Profit * shopdata.ExpandBuffer * shopdata.BaiJiaTianTuanBuffer * shopdata.DefaultGain * _playerInfo.CurrentHotValue;
         shopdata.GainWithoutInverst = shopdata.ExpandBuffer * shopdata.SuccessEffortBuffer * shopdata.BaiJiaTianTuanBuffer * shopdata.TargetBuffer.Profit * shopdata.DefaultGain * _playerInfo.CurrentHotValue;
         if (shopdata.CycleTime <= 1)

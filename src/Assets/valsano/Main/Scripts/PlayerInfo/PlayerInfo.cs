@@ -172,7 +172,7 @@ public class PlayerInfo
     public bool Tutorial_9_IsCompleted = false;
 
     public int Tutorial_index = 0;
-    public int[] BaijiaTianTuanLevel = new int[11];
+    public int[] BaijiaTianTuanLevel = new int[11] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 
     public TargetDataManager _targetDataManager = new TargetDataManager();
 
