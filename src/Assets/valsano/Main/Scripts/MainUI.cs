@@ -80,11 +80,6 @@ public class MainUI
         //需要预先加载资源的界面，全部加载完成后回调
         BaseMediator[] loadMediators = { InvestPanelMediator.Instance, PlayerPanelMediator.Instance, RankPanelMediator.Instance, SuccessEffortPanelMediator.Instance };
         int count = loadMediators.Length;
-        if (count == 0)
-        {
-            completed();
-            return;
-        }
         foreach (BaseMediator mediator in loadMediators)
         {
             mediator.Load(() =>
