@@ -11,7 +11,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, OutBounce }
+    public enum Ease { InQuad, OutQuad, OutBounce }
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
@@ -59,9 +59,7 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear: return t;
                 case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
                 case Ease.OutBounce:
                     const float n = 7.5625f, d = 2.75f;
                     if (t < 1f / d) return n * t * t;

@@ -45,7 +45,7 @@ namespace UnityEngine
         public static int height => 1920;
     }
 
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { OSXEditor, LinuxPlayer, IPhonePlayer, Android }
 
     public static class Application
     {

@@ -197,8 +197,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => Host.StopRoutines(this, r => r.handle == routine);
 
-        public void StopAllCoroutines() => Host.StopRoutines(this, r => true);
-
         public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time, -1f);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.AddInvoke(this, methodName, time, repeatRate);
