@@ -76,18 +76,15 @@ public class FeaturesTests
         Assert.Equal(1, (int)game.Prefs["HaitianLock"]);
     }
 
-    // The squad's scripts share the panel's object in the prefab: the recruit button's script is placed there before the
-    // panel opens. TianTuanEffect cannot be: placed in the scene it would start before the panel hands it the player's
-    // data, so it is the panel's placeholder child and shows its texts under it.
-    private const string Squad = "Canvas/BaiJiaTianTuanPanel/TianTuanEffect/BaiJiaTianTuan";
+    // the squad's scripts (the panel, the recruit buttons' WatchTianTuanAd, TianTuanEffect) share the panel's object
+    private const string Squad = "Canvas/BaiJiaTianTuanPanel/BaiJiaTianTuan";
 
     [Fact]
     public void RecruitingASquadMemberCostsFiveHundredBlackCards()
     {
         using var game = new Game();
         Save(game, ("heiKaNumber", "600"));
-        string screen = game.Play("add Canvas/BaiJiaTianTuanPanel WatchTianTuanAd",
-            "click Canvas/DownBtnPanel/JiaZuButon", "click \"Canvas/HaoMenPanel(Clone)/BaijiatiantuanButton\"",
+        string screen = game.Play("click Canvas/DownBtnPanel/JiaZuButon", "click \"Canvas/HaoMenPanel(Clone)/BaijiatiantuanButton\"",
             "call Canvas/BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard",
             "show " + Squad, "show Canvas/TopPanel/HeiKaText",
             "call Canvas/BaiJiaTianTuanPanel WatchTianTuanAd.TianTuanCostBlackCard", "show Canvas/TipsCanvas", "quit");
@@ -118,15 +115,29 @@ public class FeaturesTests
 
     private const string Live = "\"Canvas/LivePanel(Clone)";
     private const string Rank = Live + "/Live/Match/MiddlePanel/Rank&Platform/Display/Content";
+    // the panel's clock of the time away: its own script on its object, which no field names
+    private const string LiveClock = "add " + Live + "\" LiveShowOfflineTimeManager";
+    private const string Tips = "Canvas/TipsCanvas/TipsPanel(Clone)/TipsText";
 
-    [Fact(Skip = "needs the prefab's wiring: LivePanel's scripts are made at the first PlayerInfo_Update, before any command " +
-                 "can place LiveShowMainCode, LiveShowMatch and OpenAndCloseLiveShow on its object, so they are separate " +
-                 "placeholder children and the match's own LiveShowMatch never gets the player's data")]
+    [Fact]
     public void TheLiveShowFromTheGameHubRanksTheGiftsAndRewardsByRank()
     {
         using var game = new Game();
         Save(game, ("shop_ID10IsLock", "0"), ("shop_ID10Level", "5"), ("YuLeYeLock", "1"), ("heiKaNumber", "10"));
-        var script = new System.Collections.Generic.List<string> { "click Canvas/DownBtnPanel/GameBtn", "show Canvas/GamePanel" };
+        // the hosts rest five hours before a match
+        string screen = game.Play(LiveClock, "click Canvas/DownBtnPanel/GameBtn", "click Canvas/GamePanel/LiveShowButton",
+            "show Canvas/TipsCanvas", "show " + Live + "/Live\"", "quit");
+        Assert.Equal("未到参赛时间！", Game.TextOf(screen, Tips));
+        Assert.DoesNotContain("Canvas/LivePanel(Clone)/Live", screen);
+
+        // back 80 hours later
+        JsonObject prefs = game.Prefs;
+        prefs["LiveShowLastTime"] = System.DateTime.Now.AddHours(-80).ToBinary().ToString();
+        game.Prefs = prefs;
+        var script = new System.Collections.Generic.List<string>
+        {
+            LiveClock, "wait 1", "click Canvas/DownBtnPanel/GameBtn", "click Canvas/GamePanel/LiveShowButton", "show Canvas/TipsCanvas",
+        };
         // the prefab's contest list starts with zero points
         for (int i = 1; i <= 9; i++) script.Add("call " + Rank + "/Member" + i + "/Text3\" Text.set_text 0");
         script.AddRange(new[]
@@ -134,22 +145,30 @@ public class FeaturesTests
             "call " + Live + "\" LiveShowMainCode.JoinMatch",
             "call " + Live + "\" LiveShowMatch.CandyGiftCost",
             "call " + Live + "\" LiveShowMatch.SingleGiftCost",
-            "wait 4", "show " + Live + "\"", "show Canvas/TopPanel/HeiKaText",
-            "call " + Live + "\" LiveShowMainCode.MatchTimeOver",
-            "click " + Live + "/SureButton\"", "show Canvas/TopPanel/HeiKaText",
+            "wait 4", "show " + Rank + "/Member10\"",
+            // the match's 72 hours pass: the clock's claim of the time away, as when the app comes back
+            "call " + Live + "\" LiveShowOfflineTimeManager.GetOffLine", "wait 4", "show " + Live + "/Live\"",
+            "click " + Live + "/SureButton\"", "show Canvas/TopPanel/HeiKaText", "show Canvas/TipsCanvas", "quit",
         });
-        string screen = game.Play(script.ToArray());
+        screen = game.Play(script.ToArray());
 
-        Assert.Equal("主播休息中", Game.TextOf(screen, "Canvas/GamePanel/LiveShow/LiveShowGameText"));
-        // a candy (1) and a rocket (500) against the hosts' 5000, 1000, 500, ...: third
+        Assert.DoesNotContain("未到参赛时间", screen);
+        // a candy (1) and a rocket (500) against the hosts' 5000, 1000, 500, ... at the start: third
         Assert.Equal("501", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Match/MiddlePanel/Rank&Platform/Display/Content/Member10/Text3"));
-        Assert.Equal("3", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Rank/Text2"));
-        Assert.Equal("150", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Reward/Text2"));
-        Assert.Equal("160", Game.TextOf(screen.Substring(screen.LastIndexOf("Canvas/TopPanel/HeiKaText")), "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("3", Game.TextOf(screen, "Canvas/LivePanel(Clone)/Live/Match/MiddlePanel/Rank&Platform/Display/Content/Member10/Text1"));
+        // at the end the result shows instead of the match; the hosts have 5020 and more by then: last, 50 black cards
+        string result = screen.Substring(screen.IndexOf("Canvas/LivePanel(Clone)/Live\n"));
+        Assert.DoesNotContain("Canvas/LivePanel(Clone)/Live/Match", result);
+        Assert.Equal("10", Game.TextOf(result, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Rank/Text2"));
+        Assert.Equal("50", Game.TextOf(result, "Canvas/LivePanel(Clone)/Live/Result/MiddlePanel/Reward/Text2"));
+        Assert.Equal("60", Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
+        Assert.Equal("获得50黑卡！", Game.TextOf(screen, Tips));
+        Assert.Equal("60", (string)game.Prefs["heiKaNumber"]);
     }
 
-    // PlayMovieMain is the panel's placeholder child (the panel's field); its own scripts and layout are found there
-    private const string Movie = "Canvas/PlayMoviePanel/PlayMovieMain";
+    // the panel's scripts (PlayMoviePanel, PlayMovieMain, PlayMovieLoad) share its object; no field names PlayMovieLoad,
+    // so it is placed once the panel is open, as the prefab holds it, before it is first asked for
+    private const string Movie = "Canvas/PlayMoviePanel";
 
     [Fact]
     public void AMovieIsChosenFilmedAndPaysItsBoxOffice()
