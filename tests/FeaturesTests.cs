@@ -33,15 +33,16 @@ public class FeaturesTests
     {
         using var game = new Game();
         Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "5"), ("currentBurnedMoneyMultiple", "12"),
-             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"));
+             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"), ("shop_ID1DefaultGain_v", "10"));
         string screen = game.Play(HaitianPrefab.Concat(
             "click Canvas/DownBtnPanel/FenghuiButton", "show Canvas/HaitianPanel",
             "click Canvas/HaitianPanel/SureButton", "wait 3", "click Canvas/HaitianPanel/BlackPanelSureButton", "wait 5",
-            "show Canvas/HaitianPanel/RenqiText", "quit"));
+            "show Canvas/HaitianPanel/RenqiText", "show Canvas/TopPanel/PerScondsText", "quit"));
 
         // burned 5兆 against 250 × 160亿/s before the party: the multiplier is 1.25
         Assert.Contains("Canvas/HaitianPanel/GainRenQiText text=\"获得人气值\n0.25\"", screen);
         Assert.Contains("Canvas/HaitianPanel/RenqiText text=\"1.25\"", screen);
+        Assert.Equal("12.50/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));   // the shop's 10/s × 1.25, not added on
         JsonObject prefs = game.Prefs;
         Assert.Equal(1, (int)prefs["HaiTian_IsOnCD"]);
         Assert.Equal("1", (string)prefs["haiTianPartyNumber"]);

@@ -1484,6 +1484,7 @@ public class PlayInfoDataManager
         {
             kv.Value.IsInversted = false;
         }
+        _playerInfo.EarningsPerSecond = 0;
         foreach (System.Collections.Generic.KeyValuePair<int, ShopData> kv in _playerInfo.CurrentShopDataDic)
         {
             kv.Value.InverstBuffer = 1;
