@@ -24,7 +24,7 @@ public sealed class Game : IDisposable
     /// <summary>What the game logged in the last run (Debug.Log goes to standard error).</summary>
     public string Log { get; private set; }
 
-    /// <summary>Runs the game through the commands, one a line; returns what the player printed.</summary>
+    /// <summary>Runs the game through the commands, one a line (and `sleep SECONDS`); returns what the player printed.</summary>
     public string Play(params string[] commands)
     {
         var start = new ProcessStartInfo("dotnet")
@@ -44,7 +44,13 @@ public sealed class Game : IDisposable
         var output = process.StandardOutput.ReadToEndAsync();
         using (var input = new StreamWriter(process.StandardInput.BaseStream, new System.Text.UTF8Encoding(false)))
         {
-            foreach (string c in commands) input.WriteLine(c);
+            foreach (string c in commands)
+            {
+                // sleep SECONDS: real time passes while the game waits for its next command (the real clock it reads moves on)
+                if (c.StartsWith("sleep ")) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(double.Parse(c.Substring(6), System.Globalization.CultureInfo.InvariantCulture)));
+                else input.WriteLine(c);
+                input.Flush();
+            }
         }
         Assert.True(process.WaitForExit(120000), "the game did not end");
         Log = error.Result;

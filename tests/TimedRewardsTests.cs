@@ -171,12 +171,13 @@ public class TimedRewardsTests
         Assert.Equal("42.00/s", Game.TextOf(screen, "Canvas/TopPanel/PerScondsText"));
         Assert.StartsWith("01:59:5", Game.TextOf(screen, "Canvas/TopPanel/DoubleTimeText"));
 
-        // the end comes by the real clock: a run that starts 2-3 s before it and goes on for seconds
-        Save(game, ("DoubleSpeedEndDateTime", SecondsFromNow(3)));
+        // the end comes by the real clock: a run that starts before it and goes on after it
+        Save(game, ("DoubleSpeedEndDateTime", SecondsFromNow(5)));
         screen = game.Play(
             "wait 1",
             "show Canvas/TopPanel/PerScondsText",
-            "wait 2400",
+            "sleep 6",
+            "wait 2",
             Mark,
             "show Canvas/TopPanel/PerScondsText",
             "quit");
