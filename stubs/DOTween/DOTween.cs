@@ -101,7 +101,7 @@ namespace DG.Tweening
             return tween;
         }
 
-        private static bool Update()
+        private static void Update()
         {
             foreach (Tween t in running.ToArray())
             {
@@ -117,7 +117,6 @@ namespace DG.Tweening
                 }
                 if (ended) running.Remove(t);
             }
-            return true;
         }
 
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)

@@ -24,7 +24,7 @@ namespace UnityEngine
         private static readonly List<Timed> invokes = new List<Timed>();
         private static readonly List<Timed> destroys = new List<Timed>();
         private static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
-        private static readonly List<Func<bool>> systems = new List<Func<bool>>();
+        private static readonly List<Action> systems = new List<Action>();
         private static readonly ConcurrentQueue<Action> mainThreadQueue = new ConcurrentQueue<Action>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static int mainThreadId = Environment.CurrentManagedThreadId;
@@ -137,7 +137,7 @@ namespace UnityEngine
         private static readonly List<Func<bool>> busySystems = new List<Func<bool>>();
 
         /// <summary>Lets an outside library (DOTween) run each frame; busy tells whether it still has short work.</summary>
-        public static void AddSystem(Func<bool> tick, Func<bool> busy)
+        public static void AddSystem(Action tick, Func<bool> busy)
         {
             systems.Add(tick);
             busySystems.Add(busy);
