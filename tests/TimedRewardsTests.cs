@@ -227,29 +227,25 @@ public class TimedRewardsTests
     [Fact]
     public void TheBlackCardBagPaysOnceADayByAnAd()
     {
-        // the bag opens on the first object GameObject.Find("BlackCardPanel") finds: here a shop item's placeholder for
-        // its field BlackCardPanel; the first run finds where, the bag not yet taken today
         using var game = PlayedGame();
-        string screen = game.Play("click Canvas/TopPanel/BlackCardAdd", "show Canvas", "quit");
-        string bag = screen.Split('\n').Single(l => l.EndsWith("BlackCardPanel/Button [button]"));
-        bag = bag.Substring(0, bag.LastIndexOf("/Button"));
-        Assert.DoesNotContain(screen.Split('\n'), l => l.Contains("BlackCardPanel/UnButton"));
-
-        screen = game.Play(
+        string screen = game.Play(
             "click Canvas/TopPanel/BlackCardAdd",
-            "click " + bag + "/Button",
+            "show Canvas/BlackCardPanel",
+            "click Canvas/BlackCardPanel/Button",
             "wait 2",
             "show " + Tips,
             "show Canvas/TopPanel/HeiKaText",
             "click Canvas/TopPanel/BlackCardAdd",
-            "show Canvas",
+            "show Canvas/BlackCardPanel",
             "quit");
+        string[] bag = screen.Split("Canvas/BlackCardPanel\n");
+        Assert.DoesNotContain("Canvas/BlackCardPanel/UnButton", bag[1]);                    // not yet taken today
         string tip = Game.TextOf(screen, Tips);
         Assert.StartsWith("获得黑卡：", tip);
         int cards = int.Parse(tip.Substring("获得黑卡：".Length));
         Assert.InRange(cards, 20, 99);
         Assert.Equal(cards.ToString(), Game.TextOf(screen, "Canvas/TopPanel/HeiKaText"));
-        Assert.Single(screen.Split('\n'), l => l.Contains("BlackCardPanel/UnButton"));
+        Assert.Contains("Canvas/BlackCardPanel/UnButton", bag[2]);                           // taken: shown so on reopening
         Assert.Equal(1, (int)game.Prefs["BlackCardTime"]);
     }
 

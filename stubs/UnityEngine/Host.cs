@@ -296,11 +296,18 @@ namespace UnityEngine
                 return t != null && t.go.activeInHierarchy ? t.go : null;
             }
             GameObject any = null;
-            foreach (GameObject go in AllObjects())
+            var stack = new Stack<Transform>(roots.Select(r => r.transform).Reverse());
+            while (stack.Count > 0)
             {
-                if (go.name != name) continue;
-                if (go.activeInHierarchy) return go;
-                any = go;
+                Transform t = stack.Pop();
+                // what the stand-in made for a component's own field is that component's, not a scene object by that name
+                if (t.go.fieldMade) continue;
+                if (t.go.name == name)
+                {
+                    if (t.go.activeInHierarchy) return t.go;
+                    any = any ?? t.go;
+                }
+                for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
             }
             if (any != null) return null;
             // the game's scenes hold their panels in the Canvas: a panel found by its name alone is made there
@@ -519,7 +526,9 @@ namespace UnityEngine
             {
                 if (t.go.name == name) return t;
             }
-            return NewPlaceholderChild(c.transform, name);
+            Transform made = NewPlaceholderChild(c.transform, name);
+            made.go.fieldMade = true;
+            return made;
         }
 
         private static bool IsArt(Type t) => t == typeof(Sprite) || t == typeof(AudioClip) || t == typeof(Material) || t == typeof(Texture2D) || t == typeof(Texture);
@@ -571,7 +580,7 @@ namespace UnityEngine
             var pairs = new List<(Component from, Component to)>();
             GameObject Make(GameObject src)
             {
-                var go = new GameObject(src.name, src.placeholder, true) { activeFlag = src.activeFlag };
+                var go = new GameObject(src.name, src.placeholder, true) { activeFlag = src.activeFlag, fieldMade = src.fieldMade };
                 map[src] = go;
                 map[src.transform] = go.transform;
                 pairs.Add((src.transform, go.transform));

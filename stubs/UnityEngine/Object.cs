@@ -78,6 +78,8 @@ namespace UnityEngine
         internal bool placeholder;
         /// <summary>A prefab asset: not in the scene, gets no lifecycle messages.</summary>
         internal bool asset;
+        /// <summary>Made by the stand-in for a component's serialized field: GameObject.Find by a name alone passes it by.</summary>
+        internal bool fieldMade;
 
         public Transform transform { get; }
 
