@@ -43,7 +43,6 @@ public class SUPPanel : MonoBehaviour
                 valsano.Core.MainCommand.Send("SUPPanel_SetIsOnCD",true);
                 valsano.Core.MainCommand.Send("AddMoneyEffectPanel_Open",LookVideoButton.GetComponent<RectTransform>().anchoredPosition);
                 valsano.Core.MainCommand.Send("TipsPanel_ShowTextTips", "获得败家币：" + (_playerInfo.EarningsPerSecond * _playerInfo.SUP_DefaultAddTimeDur).ToViewString() + "  获得建筑许可证+1");
-                valsano.Core.MainCommand.Send("PlayInfo_Add_BaijiaMoney", _playerInfo.EarningsPerSecond * _playerInfo.SUP_DefaultAddTimeDur);
                 Game_JsonWrite.gameSaveInstance.game_Status.cardBuild++;
                 valsano.Core.MainCommand.Send("金币音效");
                 _playerInfo.SUP_StartCDTime = DateTime.Now;
@@ -60,6 +59,7 @@ public class SUPPanel : MonoBehaviour
                 }
                 else
                 {
+                    valsano.Core.MainCommand.Send("PlayInfo_Add_BaijiaMoney", _playerInfo.EarningsPerSecond * _playerInfo.SUP_DefaultAddTimeDur);
                     valsano.Core.MainCommand.Send("SUPPanel_FreeSUPButtonClicked");
                 }
             }

@@ -65,8 +65,9 @@ public class TimedRewardsTests
     [Fact]
     public void ATaskDoneIsClaimedForBlackCardsAndALicence()
     {
-        // no shop open: no income updates that would move the rows between the show and the tap
-        using var game = PlayedGame(("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1));
+        // no shop open: no income updates that would move the rows between the show and the tap;
+        // the party task can be claimed, and a later task still shows its own count
+        using var game = PlayedGame(("shop_ID1IsLock", 1), ("shop_ID2IsLock", 1), ("Task_HaitianNumber", 1), ("Task_AllLevl", 27));
         string[] parts = Parts(game.Play(
             "click Canvas/TopPanel/TaskButton",
             "show " + Task + "/GridLayoutGroup",
@@ -79,6 +80,7 @@ public class TimedRewardsTests
             "show " + Task + "/GridLayoutGroup",
             "quit"));
         Assert.Equal("0/1", Game.TextOf(parts[0], TaskRow(parts[0], "疯狂撒币") + "/TaskRateText"));
+        Assert.Equal("27/30", Game.TextOf(parts[0], TaskRow(parts[0], "今日累计升级30级") + "/TaskRateText"));
         string row = TaskRow(parts[1], "疯狂撒币");
         Assert.Equal("已完成", Game.TextOf(parts[1], row + "/TaskRateText"));
 
@@ -194,6 +196,7 @@ public class TimedRewardsTests
             "click Canvas/TopPanel/SupButton",
             "click Canvas/SUPPanel/LookVideoButton",
             "show " + Tips,
+            "show Canvas/TopPanel/BaijiaText",
             "wait 1",
             "show Canvas/SUPPanel",
             Mark,
@@ -210,6 +213,7 @@ public class TimedRewardsTests
             "quit"));
         // the free one: an hour of income, then three hours to wait or 30 black cards
         Assert.Equal("获得败家币：7.56万  获得建筑许可证+1", Game.TextOf(parts[0], Tips));
+        Assert.InRange(Wan(Game.TextOf(parts[0], "Canvas/TopPanel/BaijiaText")), 7.56, 7.6);
         Assert.Equal("03:00:00", Game.TextOf(parts[0], "Canvas/SUPPanel/TimeText"));
         Assert.Equal("30", Game.TextOf(parts[0], "Canvas/SUPPanel/HeikaNumText"));
         // the black cards skip the wait

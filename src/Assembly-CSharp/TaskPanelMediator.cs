@@ -229,7 +229,6 @@ public class TaskPanelMediator : BaseMediator
             {
 
                 canget = true;
-                break;
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Transform and RectTransform: parent, ordered children, '/' paths, sibling order,
 // and positions and sizes kept consistent with each other (no layout engine). Every object's transform is a
-// RectTransform, as on a UI canvas.
+// RectTransform, as on a UI canvas. Also RectTransformUtility's hit test and ICanvasRaycastFilter, on a screen-space
+// overlay canvas, where a screen point is a world position.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -129,6 +130,22 @@ namespace UnityEngine
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
+        }
+    }
+
+    /// <summary>Lets a component decide whether a raycast at a screen point hits it (true) or passes on.</summary>
+    public interface ICanvasRaycastFilter
+    {
+        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
+    }
+
+    public static class RectTransformUtility
+    {
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            Vector2 p = rect.InverseTransformPoint(screenPoint);
+            Rect r = rect.rect;
+            return p.x >= r.x && p.x <= r.x + r.width && p.y >= r.y && p.y <= r.y + r.height;
         }
     }
 }

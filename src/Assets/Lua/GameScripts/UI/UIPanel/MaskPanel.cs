@@ -5,7 +5,7 @@ using UnityEngine;
 /// 新手引导遮罩：整屏压暗，只在目标处留一个镂空（由 ks/Mask 材质画出）；
 /// 只有落在 RaycastRectTransform 里的点击能穿透到下面的按钮
 /// </summary>
-public class MaskPanel : MonoBehaviour
+public class MaskPanel : MonoBehaviour, ICanvasRaycastFilter
 {
     /// <summary>
     /// 允许点击穿透的区域，为空时整屏都拦截
@@ -16,6 +16,14 @@ public class MaskPanel : MonoBehaviour
     /// </summary>
     const float moveTime = 0.5f;
     Tween holeTween;
+
+    /// <summary>
+    /// 点击过滤：落在 RaycastRectTransform 里的点穿透下去，其余的点都被遮罩拦下
+    /// </summary>
+    public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+    {
+        return RaycastRectTransform == null || !RectTransformUtility.RectangleContainsScreenPoint(RaycastRectTransform, sp, eventCamera);
+    }
 
     /// <summary>
     /// 重置遮罩：停掉还在移动的镂空（它的回调不再执行），点击全部拦截
