@@ -229,6 +229,24 @@ public class TimedRewardsTests
     }
 
     [Fact]
+    public void TheSupTutorialOnARestartedSavePlaysToItsFreeSup()
+    {
+        using var game = PlayedGame(("新手教程-8", 0));
+        string screen = game.Play(
+            "click Canvas/TopPanel/SupButton",
+            "show Canvas/TutorialPanel/TalkText",
+            "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
+            // the tutorial's cooldown is skipped for free, then the free SUP
+            "click Canvas/SUPPanel/HeiKaButton", "click Canvas/SUPPanel/LookVideoButton",
+            "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
+            "show Canvas/TopPanel/BaijiaText", "quit");
+
+        Assert.Equal("这里可以<color=red>撒币</color>，一次就能撒出一小时的收益！", Game.TextOf(screen, "Canvas/TutorialPanel/TalkText"));
+        Assert.InRange(Wan(Game.TextOf(screen, "Canvas/TopPanel/BaijiaText")), 7.56, 7.6);
+        Assert.Equal(1, (int)game.Prefs["新手教程-8"]);
+    }
+
+    [Fact]
     public void TheBlackCardBagPaysOnceADayByAnAd()
     {
         using var game = PlayedGame();

@@ -64,7 +64,7 @@ public class PlayInfoDataManager
         _playerInfo.Tutorial_8_IsCompleted = UnityEngine.PlayerPrefs.GetInt(tutorialStr + 8, 0) == 0 ? false : true;
         _playerInfo.Tutorial_9_IsCompleted = UnityEngine.PlayerPrefs.GetInt(tutorialStr + 9, 0) == 0 ? false : true;
         _playerInfo.Tutorial_index = UnityEngine.PlayerPrefs.GetInt(tutorialStr + "index", 0);
-        if (!_playerInfo.Tutorial_3_IsCompleted || !_playerInfo.Tutorial_4_IsCompleted || !_playerInfo.Tutorial_2_IsCompleted || !_playerInfo.Tutorial_1_IsCompleted || !_playerInfo.Tutorial_5_IsCompleted || !_playerInfo.Tutorial_6_IsCompleted)
+        if (!_playerInfo.Tutorial_3_IsCompleted || !_playerInfo.Tutorial_4_IsCompleted || !_playerInfo.Tutorial_2_IsCompleted || !_playerInfo.Tutorial_1_IsCompleted || !_playerInfo.Tutorial_5_IsCompleted || !_playerInfo.Tutorial_6_IsCompleted || !_playerInfo.Tutorial_8_IsCompleted || !_playerInfo.Tutorial_9_IsCompleted)
         {
             TutorialPanelDataManager m = new TutorialPanelDataManager();
             _playerInfo.TutorialDataList = m.LoadXml(null);
