@@ -238,10 +238,13 @@ public class TimedRewardsTests
             "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
             // the tutorial's cooldown is skipped for free, then the free SUP
             "click Canvas/SUPPanel/HeiKaButton", "click Canvas/SUPPanel/LookVideoButton",
-            "click Canvas/TutorialPanel/TalkButton", "click Canvas/TutorialPanel/TalkButton",
+            "show Canvas/TutorialPanel/TalkText",
+            "click Canvas/TutorialPanel/TalkButton",
             "show Canvas/TopPanel/BaijiaText", "quit");
 
         Assert.Equal("这里可以<color=red>撒币</color>，一次就能撒出一小时的收益！", Game.TextOf(screen, "Canvas/TutorialPanel/TalkText"));
+        // the free SUP moves the tutorial on to its last line
+        Assert.Contains("Canvas/TutorialPanel/TalkText text=\"好好享受撒钱的快乐吧！\"", screen);
         Assert.InRange(Wan(Game.TextOf(screen, "Canvas/TopPanel/BaijiaText")), 7.56, 7.6);
         Assert.Equal(1, (int)game.Prefs["新手教程-8"]);
     }

@@ -65,6 +65,7 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
        
        
         MainCommand.Register("SUPPanel_Open", supOpend);
+        MainCommand.Register("SUPPanel_FreeSUPButtonClicked", SUPPanel_FreeSUPButtonClicked);
         MainCommand.Register("PlayInfo_SuccessEffortCompleted", PlayInfo_SuccessEffortCompleted);
     }
 
