@@ -33,7 +33,8 @@ public class FeaturesTests
     {
         using var game = new Game();
         Save(game, ("新手教程-2", "1"), ("HaitianLock", "1"), ("currentBurnedMoneyValue", "5"), ("currentBurnedMoneyMultiple", "12"),
-             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"), ("shop_ID1DefaultGain_v", "10"));
+             ("cumulativeBurnedMoneyValue", "3"), ("cumulativeBurnedMoneyMultiple", "14"), ("shop_ID1DefaultGain_v", "10"),
+             ("invest_id_0IsInversted", "1"));
         string screen = game.Play(HaitianPrefab.Concat(
             "click Canvas/DownBtnPanel/FenghuiButton", "show Canvas/HaitianPanel",
             "click Canvas/HaitianPanel/SureButton", "wait 3", "click Canvas/HaitianPanel/BlackPanelSureButton", "wait 5",
@@ -47,6 +48,7 @@ public class FeaturesTests
         Assert.Equal(1, (int)prefs["HaiTian_IsOnCD"]);
         Assert.Equal("1", (string)prefs["haiTianPartyNumber"]);
         Assert.Equal(1, (int)prefs["shop_ID1Level"]);
+        Assert.Equal(0, (int)prefs["invest_id_0IsInversted"]);   // the party takes the investments back
         Assert.True(double.Parse((string)prefs["currentBurnedMoneyValue"]) * System.Math.Pow(10, double.Parse((string)prefs["currentBurnedMoneyMultiple"])) < 1000);
     }
 

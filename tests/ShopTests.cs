@@ -335,10 +335,10 @@ public class ShopTests
         using var game = new Game();
         Save(game, p =>
         {
+            int[] cycleTimes = { 1, 3, 8, 20, 45, 100, 220, 480, 1000, 2000 };   // the table's cycles
             for (int id = 1; id <= 10; id++)
             {
-                Shop(p, id, 25, 1);                          // every shop earns 1 a second; its own level-25 target is taken
-                p["shop_ID" + id + "CycleTime"] = "1";
+                Shop(p, id, 25, cycleTimes[id - 1]);         // every shop earns 1 a second; its own level-25 target is taken
                 p["shop_ID" + id + "TargetButton_Level"] = 25;
             }
             p["alreadyCompletedSuccessEffortList"] = "101|103|201";   // the achievements for shops and levels are taken too

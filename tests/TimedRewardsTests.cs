@@ -186,6 +186,10 @@ public class TimedRewardsTests
         // still doubled at the start; the end recalculates without the double
         Assert.Equal("42.00/s", Game.TextOf(Parts(screen)[0], "Canvas/TopPanel/PerScondsText"));
         Assert.Equal("21.00/s", Game.TextOf(Parts(screen)[1], "Canvas/TopPanel/PerScondsText"));
+
+        // a cycle that a speed-up cut to the one-second floor comes back from the table's 3 s
+        Save(game, ("shop_ID2CycleTime", "1"));
+        Assert.Equal("21.00/s", Game.TextOf(game.Play("show Canvas/TopPanel/PerScondsText", "quit"), "Canvas/TopPanel/PerScondsText"));
     }
 
     [Fact]

@@ -867,9 +867,9 @@ public class PlayInfoDataManager
         System.Collections.Generic.List<string> keys = new System.Collections.Generic.List<string>();
         foreach (System.Collections.Generic.KeyValuePair<string, InverstData> kv in _playerInfo.InverstDataDic)
         {
+            UnityEngine.PlayerPrefs.SetInt(kv.Value.ID + "IsInversted", kv.Value.IsInversted ? 1 : 0);
             if (kv.Value.IsInversted)
             {
-                UnityEngine.PlayerPrefs.SetInt(kv.Value.ID + "IsInversted", 1);
                 keys.Add(kv.Key);
             }
         }
@@ -1083,6 +1083,7 @@ public class PlayInfoDataManager
         shopdata.BaiJiaTianTuanBuffer = _playerInfo.BaijiaTianTuanLevel[shopdata.ID - 1] * _playerInfo.BaijiaTianTuanLevel[10];
         shopdata.Gain = shopdata.SuccessEffortBuffer * shopdata.InverstBuffer * shopdata.TargetBuffer.Profit * shopdata.ExpandBuffer * shopdata.BaiJiaTianTuanBuffer * shopdata.DefaultGain * _playerInfo.CurrentHotValue;
         shopdata.GainWithoutInverst = shopdata.ExpandBuffer * shopdata.SuccessEffortBuffer * shopdata.BaiJiaTianTuanBuffer * shopdata.TargetBuffer.Profit * shopdata.DefaultGain * _playerInfo.CurrentHotValue;
+        shopdata.CycleTime = shopdata.DefaultCycleTime / (double)shopdata.TargetBuffer.Speed / _playerInfo.DoubleSpeedBuffer;
         if (shopdata.CycleTime <= 1)
         {
             shopdata.CycleTime = 1f;
@@ -1300,6 +1301,7 @@ public class PlayInfoDataManager
                     if (_playerInfo.BaiJiaMoney - (shop.LevelDataDic[key - 1].MaxUpgradeCost - shop.LevelDataDic[currentLevel].MaxUpgradeCost) < 0f)
                     {
                         shop.UpgradeTimes = 1;
+                        shop.UpgradeCost = shop.LevelDataDic[currentLevel + 1].UpgradeCost;
                     }
                     break;
                 }
