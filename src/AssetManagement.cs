@@ -128,6 +128,7 @@ namespace RenreVo.core.AssetManagement
                 }
             };
 
+            if (length == 0) complate();
             for (int i = 0; i < length; i++)
             {
                 LoadAssetAsync(paths[i], (ar) =>
