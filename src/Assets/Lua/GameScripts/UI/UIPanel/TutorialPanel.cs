@@ -975,6 +975,7 @@ public class TutorialPanel : MonoBehaviour
         {
             Debug.Log("正在进行新手教程：" + id);
             ID = id;
+            isbaijiashowd = false;
             index = 0;
             StartPanel.SetActive(ID == 0);
             if (ID == 0)
@@ -1226,6 +1227,10 @@ public class TutorialPanel : MonoBehaviour
             if (text)
             {
                 text.enabled = true;
+            }
+            if (child.childCount != 0)
+            {
+                open(child);
             }
            
         }
