@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -40,9 +41,9 @@ public class RandomEventDataManager
             data.Description = idDescription;
             data.PicID = int.Parse(idPicIDStr);
             data.LevelEffect = int.Parse(idLevelEffectStr);
-            data.CoinEffect = double.Parse(idCoinEffectStr);
+            data.CoinEffect = double.Parse(idCoinEffectStr, CultureInfo.InvariantCulture);
             data.ShopID = int.Parse(idShopID);
-            data.Weights = float.Parse(idWeights);
+            data.Weights = float.Parse(idWeights, CultureInfo.InvariantCulture);
             if (eachItem != null)
             {
                 eachItem(data);
