@@ -129,15 +129,20 @@ public class RandomPanelMediator : BaseMediator
             List<RandomEventData> result = null;
             if (1 <= num && num <= 10)
             {
-                result = _dic[10];
+                _dic.TryGetValue(10, out result);
             }
             else if (11 <= num && num <= 50)
             {
-                result = _dic[40];
+                _dic.TryGetValue(40, out result);
             }
             else if (51 <= num && num <= 100)
             {
-                result = _dic[50];
+                _dic.TryGetValue(50, out result);
+            }
+            if (result == null)
+            {
+                start();
+                return;
             }
             num = UnityEngine.Random.Range(0, result.Count);
             RandomEventData dataItem = result[num];
