@@ -97,7 +97,9 @@ public class Game_JsonWrite : MonoBehaviour    //游戏存盘级 全局 信息�
     }
     public void Load_Game()
     {
-        game_Status = LoadJsonFormIosFile();    //读取存储到文件游戏进度信息
+        Game_Status loadedStatus = LoadJsonFormIosFile();    //读取存储到文件游戏进度信息
+        if (loadedStatus != null)
+            game_Status = loadedStatus;
 
         //载入游戏进度信息
         LoadStageInfoToGame(game_Status);
