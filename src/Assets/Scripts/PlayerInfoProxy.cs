@@ -40,7 +40,7 @@ public class PlayerInfoProxy : BaseProxy
             Debug.Log("程序数据已经保存");
         }));
 
-        MainCommand.Register("ApplicationFocus", new Action<Action>(applicationFocus));
+        MainCommand.Register("ApplicationFocus", new Action<object>(applicationFocus));
         
         MainCommand.Register("PlayerInfo_Get", new Action<Action>(_playerInfoGet));
 
