@@ -107,6 +107,7 @@ public class RankPanel : MonoBehaviour
 
           
 
+                var oldPlayerUI = _playerUI;
                 if (Sprite2 != null)
                 {
                     _playerUI.GetComponent<Image>().sprite = Sprite2;
@@ -126,7 +127,7 @@ public class RankPanel : MonoBehaviour
                             if (string.IsNullOrEmpty(ar.Error))
                             {
                                 Sprite2 = ar.Get<Sprite>("排行榜通用背景");
-                                _playerUI.GetComponent<Image>().sprite = Sprite2;
+                                oldPlayerUI.GetComponent<Image>().sprite = Sprite2;
                             }
                             else
                             {
