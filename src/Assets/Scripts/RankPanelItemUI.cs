@@ -90,6 +90,7 @@ public class RankPanelItemUI : MonoBehaviour {
         {
             RankingText.gameObject.SetActive(false);
             RankingImage.gameObject.SetActive(true);
+            string badgeName = imagename;
             if (RankingImage.sprite == null || RankingImage.sprite.name != imagename)
             {
                 AssetManagement.LoadAssetAsync(
@@ -104,7 +105,7 @@ public class RankPanelItemUI : MonoBehaviour {
                     {
                         if (string.IsNullOrEmpty(ar.Error))
                         {
-                            RankingImage.sprite = ar.Get<Sprite>(imagename);
+                            RankingImage.sprite = ar.Get<Sprite>(badgeName);
                         }
                         else
                         {
@@ -118,6 +119,7 @@ public class RankPanelItemUI : MonoBehaviour {
         if (rankItemData.num <= 2)
         {
             imagename = "排行榜前二背景";
+            string bgName = imagename;
             if (RankingImage.sprite == null || RankingImage.sprite.name != imagename)
             {
                 AssetManagement.LoadAssetAsync(
@@ -132,7 +134,7 @@ public class RankPanelItemUI : MonoBehaviour {
                     {
                         if (string.IsNullOrEmpty(ar.Error))
                         {
-                            SelfImage.sprite = ar.Get<Sprite>(imagename);
+                            SelfImage.sprite = ar.Get<Sprite>(bgName);
                         }
                         else
                         {
@@ -145,6 +147,7 @@ public class RankPanelItemUI : MonoBehaviour {
         else
         {
             imagename = "排行榜通用背景";
+            string bgName = imagename;
             if (RankingImage.sprite == null || RankingImage.sprite.name != imagename)
             {
                 AssetManagement.LoadAssetAsync(
@@ -159,7 +162,7 @@ public class RankPanelItemUI : MonoBehaviour {
                     {
                         if (string.IsNullOrEmpty(ar.Error))
                         {
-                            SelfImage.sprite = ar.Get<Sprite>(imagename);
+                            SelfImage.sprite = ar.Get<Sprite>(bgName);
                         }
                         else
                         {
