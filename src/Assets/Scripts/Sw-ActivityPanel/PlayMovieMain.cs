@@ -17,6 +17,7 @@ public class PlayMovieMain : MonoBehaviour
     public GameObject Combo1;
     public GameObject Combo2;
     public float MovieBuff;
+    private float _supportBuff;
 
     public GameObject BackDoor;
 
@@ -113,6 +114,7 @@ public class PlayMovieMain : MonoBehaviour
 
         transform.Find("PlayMovie/ChoosePlay").gameObject.SetActive(false);
         transform.Find("PlayMovie/ChooseActors").gameObject.SetActive(true);
+        _supportBuff = 0;
 
         MovieBuff = 1;
         
@@ -420,6 +422,7 @@ public class PlayMovieMain : MonoBehaviour
     //设置男演员种类
     public void SetMainType(int MainNum)
             {
+                MovieBuff = 1;
                 switch (MainNum)
                 {
                     case 1:
@@ -548,6 +551,7 @@ public class PlayMovieMain : MonoBehaviour
                         }
                         break;
                 }
+                MovieBuff = MovieBuff + _supportBuff;
             }
     
     //设置组合方式、效果
@@ -679,6 +683,8 @@ public class PlayMovieMain : MonoBehaviour
     {
         Transform SupportActorList = transform.Find("PlayMovie/ChooseActors/ChooseActorsPanel/MiddlePanel/SupportActorList/List/Content").transform;
         Transform ChooseSupportActor = transform.Find("PlayMovie/ChooseActors/ChooseActorsPanel/MiddlePanel/ChooseSupportActor").transform;
+        var baseBuff = MovieBuff - _supportBuff;
+        MovieBuff = baseBuff;
 
         Combo2.transform.Find("FigureImgContent/FigureImg1").gameObject.SetActive(false);
         Combo2.transform.Find("FigureImgContent/FigureImg2").gameObject.SetActive(false);
@@ -802,6 +808,7 @@ public class PlayMovieMain : MonoBehaviour
             Combo2.transform.Find("FigureImgContent/FigureImg3").gameObject.SetActive(true);
             MovieBuff = MovieBuff + 1.5F;
         }
+        _supportBuff = MovieBuff - baseBuff;
     }
 
     public void CloseSupportFigureImg(int Num, int SupportNum)
