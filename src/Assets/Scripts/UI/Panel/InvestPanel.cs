@@ -142,6 +142,7 @@ public class InvestPanel : MonoBehaviour
                     item = Instantiate(perfab,InvestGridLayoutGroup.transform).GetComponent<InverstPanelItem>();
                 }
 
+                item.gameObject.SetActive(true);
                 item.UpdateData(VARIABLE.Value,_playerInfo);
                 if (item.CanInverst)
                 {
@@ -151,16 +152,21 @@ public class InvestPanel : MonoBehaviour
                 childCount++;
             }
 
+            for (int i = childCount; i < InvestGridLayoutGroup.transform.childCount; i++)
+            {
+                InvestGridLayoutGroup.transform.GetChild(i).gameObject.SetActive(false);
+            }
+
             var rt = InvestGridLayoutGroup.GetComponent<RectTransform>();
-            if (InvestGridLayoutGroup.transform.childCount == 0)
+            if (childCount == 0)
             {
                 rt.sizeDelta = new Vector2(rt.sizeDelta.x,0);
             }
             else
             {
                 var itemheight = InvestGridLayoutGroup.transform.GetChild(0).GetComponent<RectTransform>().rect.height;
-                var height = itemheight * (InvestGridLayoutGroup.transform.childCount) +
-                             (InvestGridLayoutGroup.spacing.y) * (InvestGridLayoutGroup.transform.childCount - 1);
+                var height = itemheight * (childCount) +
+                             (InvestGridLayoutGroup.spacing.y) * (childCount - 1);
 
                 if (height != rt.sizeDelta.y)
                 {
