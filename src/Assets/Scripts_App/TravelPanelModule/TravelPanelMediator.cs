@@ -94,7 +94,7 @@ public class TravelPanelMediator : BaseMediator
         }
         _travelPanel.UpdateData(_playerInfo);
 
-        if (!_playerInfo.Tutorial_3_IsCompleted && !isRunningTutorial)
+        if (_playerInfo != null && !_playerInfo.Tutorial_3_IsCompleted && !isRunningTutorial)
         {
             isRunningTutorial = true;
             _travelPanel.MaskAll.SetActive(true);
