@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,7 +29,7 @@ public partial class GameManager : MonoBehaviour
     {
         if (nowBaijiaNum == 8)
         {
-            if (itemList[6].level < 100)
+            if (itemList[6].level < 150)
             {
                 baijiaList[8].nowRate = itemList[6].level;
                 baijiaUpdate();
@@ -465,19 +466,19 @@ public class LoadItemXml : MonoBehaviour
             thisItemData.id = ele.GetAttribute("id");
             thisItemData.name = ele.GetAttribute("name");
             thisItemData.unLock = int.Parse(ele.GetAttribute("unLock"));
-            thisItemData.needTime = float.Parse(ele.GetAttribute("needTime"));
-            thisItemData.nowTime = float.Parse(ele.GetAttribute("nowTime"));
+            thisItemData.needTime = float.Parse(ele.GetAttribute("needTime"), CultureInfo.InvariantCulture);
+            thisItemData.nowTime = float.Parse(ele.GetAttribute("nowTime"), CultureInfo.InvariantCulture);
             thisItemData.level = int.Parse(ele.GetAttribute("level"));
             thisItemData.maxBuyTimes = int.Parse(ele.GetAttribute("maxBuyTimes"));
             thisItemData.startLevelBaijia = long.Parse(ele.GetAttribute("startLevelBaijia"));
             thisItemData.nowlevelUpBaijia = long.Parse(ele.GetAttribute("nowlevelUpBaijia"));
-            thisItemData.baijiaFactor = float.Parse(ele.GetAttribute("baijiaFactor"));
+            thisItemData.baijiaFactor = float.Parse(ele.GetAttribute("baijiaFactor"), CultureInfo.InvariantCulture);
             thisItemData.startCoin = long.Parse(ele.GetAttribute("startCoin"));
-            thisItemData.coin = double.Parse(ele.GetAttribute("coin"));
+            thisItemData.coin = double.Parse(ele.GetAttribute("coin"), CultureInfo.InvariantCulture);
             thisItemData.coinFactor = long.Parse(ele.GetAttribute("coinFactor"));
-            thisItemData.timeMultiple = float.Parse(ele.GetAttribute("timeMultiple"));
-            thisItemData.coinMultiple = float.Parse(ele.GetAttribute("coinMultiple"));
-            thisItemData.investCoinMultiple = float.Parse(ele.GetAttribute("investCoinMultiple"));
+            thisItemData.timeMultiple = float.Parse(ele.GetAttribute("timeMultiple"), CultureInfo.InvariantCulture);
+            thisItemData.coinMultiple = float.Parse(ele.GetAttribute("coinMultiple"), CultureInfo.InvariantCulture);
+            thisItemData.investCoinMultiple = float.Parse(ele.GetAttribute("investCoinMultiple"), CultureInfo.InvariantCulture);
             thisItemData.meiriLevelUp = int.Parse(ele.GetAttribute("meiriLevelUp"));
             itemList.Add(thisItemData);
         }
