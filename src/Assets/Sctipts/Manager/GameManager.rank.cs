@@ -27,6 +27,8 @@ public partial class GameManager : MonoBehaviour {
                 rankGameObjectList[i].transform.Find("HeadImg").GetComponent<Image>().sprite = Resources.Load("Textures/主界面/大厅头像"+ headImgNum, typeof(Sprite)) as Sprite;
                 rankList[i].name = playerName;
                 rankGameObjectList[i].transform.Find("NameText").GetComponent<Text>().text = playerName;
+                simplifyLongNum(rankList[i].coin);
+                rankGameObjectList[i].transform.Find("CoinText").GetComponent<Text>().text = longNum;
             }
             if (rankList[i].num > playerRank && rankList[i].isGet == 0) {
                 rankGameObjectList[i].transform.Find("MoreBtn/Image").gameObject.SetActive(true);
