@@ -37,6 +37,7 @@ public class LargeValueTests
         Assert.True(new LargeValue(1, 4) >= new LargeValue(1, 4));
         Assert.True(new LargeValue(-1, 5) < 0);
         Assert.True((LargeValue)0 < new LargeValue(1, -3));
+        Assert.True(new LargeValue(1, 3) >= new LargeValue(1000, 0), "equal sums written apart are equal");
     }
 
     [Fact]

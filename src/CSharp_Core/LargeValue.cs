@@ -26,6 +26,9 @@ namespace valsano.Core
                 _value = 0;
                 _multiple = 0;
             }
+            else if (TryParseExponent(valueString, out _value, out _multiple))
+            {
+            }
             else if (double.TryParse(valueString, out _value))
             {
                 _multiple = 0;
@@ -37,6 +40,23 @@ namespace valsano.Core
             }
         }
 
+
+        private static bool TryParseExponent(string s, out double value, out long multiple)
+        {
+            int index = s.IndexOfAny(new[] { 'E', 'e' });
+            value = 0;
+            multiple = 0;
+            return index > 0 && double.TryParse(s.Substring(0, index), out value) && long.TryParse(s.Substring(index + 1), out multiple);
+        }
+
+        private static bool AreEqual(LargeValue lv1, LargeValue lv2)
+        {
+            if (lv1.Multiple == lv2.Multiple || lv1.Value == 0 || lv2.Value == 0)
+                return lv1.Value == lv2.Value;
+            GetValueAndMultipleOfDouble(lv1.Value, out double v1, out long m1);
+            GetValueAndMultipleOfDouble(lv2.Value, out double v2, out long m2);
+            return v1 == v2 && m1 + lv1.Multiple == m2 + lv2.Multiple;
+        }
 
         /// <summary>
         /// 双精度浮点数的最大指数,又称：略大于2的 1024 次幂
@@ -218,8 +238,8 @@ namespace valsano.Core
             long multiple = multipleE + Multiple;
 
             StringBuilder builders = new StringBuilder();
-            long index = multiple / 4;
-            long ip = multiple % 4;
+            long index = multiple < 0 ? 0 : multiple / 4;
+            long ip = multiple < 0 ? multiple : multiple % 4;
 
             builders.Append((System.Math.Pow(10, ip) * valueE).ToString("f2"));
             if (index < _unit.Length)
@@ -358,7 +378,7 @@ namespace valsano.Core
                 return (lv1 - lv2).Value < 0;
             }
         }
-        public static bool operator ==(LargeValue lv1, LargeValue lv2) => lv1.Value == lv2.Value && lv1.Multiple == lv2.Multiple;
+        public static bool operator ==(LargeValue lv1, LargeValue lv2) => AreEqual(lv1, lv2);
         public static bool operator !=(LargeValue lv1, LargeValue lv2) => !(lv1 == lv2);
         public static bool operator >=(LargeValue lv1, LargeValue lv2) => lv1 == lv2 || lv1 > lv2;
         public static bool operator <=(LargeValue lv1, LargeValue lv2) => lv1 == lv2 || lv1 < lv2;
