@@ -197,7 +197,15 @@ public class HaitianPanel : MonoBehaviour
     long needHeika = 200;
     public IEnumerator init(Action completed)
     {
-        if (initd!=0)
+        if (initd > 0)
+        {
+            while (initd != 0)
+            {
+                yield return null;
+            }
+            completed();
+        }
+        else if (initd!=0)
         {
             initd = 1;
             AssetManagement.LoadAssetAsync("Assets/Resources/Textures/海天", ar =>
