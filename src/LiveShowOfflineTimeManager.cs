@@ -103,6 +103,7 @@ public class LiveShowOfflineTimeManager : MonoBehaviour {
                 case 2:
                     break;
             }
+            PlayerPrefs.SetString("LiveShowLastTime", System.DateTime.Now.ToBinary().ToString());
         }
     }
     /// <summary>
