@@ -57,7 +57,7 @@ public class Shop : MonoBehaviour
     public void Lock()
     {
         ShopEnabled = false;
-        bool isDark = Main.Instance.PlayerInfo.BaiJiaMoney >= ShopData.UnLockMoney;
+        bool isDark = Main.Instance.PlayerInfo.BaiJiaMoney < ShopData.UnLockMoney;
         ShopUI.SetLock(true, ShopData.ID, ShopData.Name,ShopData.UnLockMoney.ToViewString(), isDark);
         StopRun();
     }
