@@ -154,6 +154,7 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random

@@ -118,7 +118,7 @@ public partial class GameManager : MonoBehaviour
     ///目标界面显示
     public void TargetPanelUpdate()
     {
-        targetSelectItemGameObjectList[10].transform.Find("ItemLevelText").GetComponent<Text>().text = allItemTargetList[allItemLevelNum].level.ToString();
+        targetSelectItemGameObjectList[10].transform.Find("ItemLevelText").GetComponent<Text>().text = allItemTargetList[Mathf.Min(allItemLevelNum, allItemTargetList.Count - 1)].level.ToString();
 
         for (int i = 0; i < targetSelectItemGameObjectList.Count; i++)
         {
@@ -182,6 +182,7 @@ public partial class GameManager : MonoBehaviour
     /// 全体项目目标达成
     public void allItemLevelTarget()
     {
+        if (allItemLevelNum >= allItemTargetList.Count) return;
         var tempNum = 0;
         for (int i = 0; i < itemList.Count; i++)
         {
@@ -229,6 +230,7 @@ public partial class GameManager : MonoBehaviour
                 else if (nowItemTarget(itemTargetNum) != 0)
                 {
                     nowTargetItemGameObjectList[0].transform.Find("SelectImg").gameObject.SetActive(true);
+                    if (nowItemTarget(itemTargetNum) - 1 + i >= itemLevelUpOneList.Count) { clearTargetRow(i); continue; }
                     nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "Lv " + itemLevelUpOneList[nowItemTarget(1) - 1 + i].level.ToString();
 
                     if (itemLevelUpOneList[nowItemTarget(1) - 1 + i].num == 0)
@@ -265,6 +267,7 @@ public partial class GameManager : MonoBehaviour
                 else if (nowItemTarget(itemTargetNum) != 0)
                 {
                     nowTargetItemGameObjectList[0].transform.Find("SelectImg").gameObject.SetActive(true);
+                    if (nowItemTarget(itemTargetNum) - 1 + i >= itemLevelUpTwoList.Count) { clearTargetRow(i); continue; }
                     nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "Lv " + itemLevelUpTwoList[nowItemTarget(itemTargetNum) - 1 + i].level.ToString();
                     if (itemLevelUpTwoList[nowItemTarget(itemTargetNum) - 1 + i].time != 1)
                     {
@@ -298,6 +301,7 @@ public partial class GameManager : MonoBehaviour
                 else if (nowItemTarget(itemTargetNum) != 0)
                 {
                     nowTargetItemGameObjectList[0].transform.Find("SelectImg").gameObject.SetActive(true);
+                    if (nowItemTarget(itemTargetNum) - 1 + i >= itemLevelUpAllList.Count) { clearTargetRow(i); continue; }
                     nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "Lv " + itemLevelUpAllList[nowItemTarget(itemTargetNum) - 1 + i].level.ToString();
 
                     if (itemLevelUpAllList[nowItemTarget(itemTargetNum) - 1 + i].time != 1)
@@ -333,6 +337,7 @@ public partial class GameManager : MonoBehaviour
                 else if (nowItemTarget(itemTargetNum) != 0)
                 {
                     nowTargetItemGameObjectList[0].transform.Find("SelectImg").gameObject.SetActive(true);
+                    if (nowItemTarget(itemTargetNum) - 1 + i >= itemLevelUpNineList.Count) { clearTargetRow(i); continue; }
                     nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "Lv " + itemLevelUpNineList[nowItemTarget(itemTargetNum) - 1 + i].level.ToString();
                     if (itemLevelUpNineList[nowItemTarget(itemTargetNum) - 1 + i].time != 1)
                     {
@@ -359,6 +364,7 @@ public partial class GameManager : MonoBehaviour
                 else if (allItemLevelNum != 0)
                 {
                     nowTargetItemGameObjectList[0].transform.Find("SelectImg").gameObject.SetActive(true);
+                    if (allItemLevelNum - 1 + i >= allItemTargetList.Count) { clearTargetRow(i); continue; }
                     nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "Lv " + allItemTargetList[allItemLevelNum - 1 + i].level.ToString();
                     nowTargetItemGameObjectList[i].transform.Find("Text").GetComponent<Text>().text = "所有项目消耗*" + allItemTargetList[allItemLevelNum - 1 + i].coin;
                 }
@@ -453,7 +459,7 @@ public partial class GameManager : MonoBehaviour
     /// <param name="btnNum">投资按钮的编号</param>
     public void sureInvestBtn(int btnNum)
     {
-        int temp = 0;
+        int temp = -1;
         int tempNum = 0;
         for (int i = 0; i < investList.Count; i++)
         {
@@ -467,7 +473,7 @@ public partial class GameManager : MonoBehaviour
                 }
             }
         }
-        if (investList[temp].coin <= allCoin && investList[temp].coin <= baijia)
+        if (temp >= 0 && investList[temp].coin <= allCoin && investList[temp].coin <= baijia)
         {
             baijiaTextUpdate(-investList[temp].coin);
 
@@ -697,6 +703,12 @@ public partial class GameManager : MonoBehaviour
         }
         expandPanel.transform.Find("TopPanel/HelpImg/Text").GetComponent<Text>().text = "当前效果：全公司收益*" + expandMultiple;
         allItemViewUpdate();
+    }
+
+    private void clearTargetRow(int i)
+    {
+        nowTargetItemGameObjectList[i].transform.Find("TargetLevelText").GetComponent<Text>().text = "";
+        nowTargetItemGameObjectList[i].transform.Find("Text").GetComponent<Text>().text = "";
     }
 
     private void SetHaitianSpriteArr()
