@@ -214,6 +214,10 @@ public class LiveShowMainCode : MonoBehaviour
             {
                 MaxGiftTime = 3 * 60;
             }
+            if (SingleGiftTime >= 10 * 60)
+            {
+                SingleGiftTime = 10 * 60;
+            }
             
             int Minute = (10 * 60 - (int)SingleGiftTime) / 60;
             int Second = 10 * 60 - (int)SingleGiftTime - Minute * 60;
