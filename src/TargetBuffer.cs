@@ -10,6 +10,10 @@ public class TargetBuffer : Buffer
 
     public static bool operator ==(TargetBuffer data1, TargetBuffer data2)
     {
+        if (object.ReferenceEquals(data1, data2))
+            return true;
+        if (object.ReferenceEquals(data1, null) || object.ReferenceEquals(data2, null))
+            return false;
         if (data1.ShopID == data2.ShopID
             && data1.Speed == data2.Speed
             && data1.Profit == data2.Profit
