@@ -201,7 +201,7 @@ public class TargetPanel : MonoBehaviour
             var data = Target_DataList[i];
             if (!hasSetIndex)////第一次 设置偏移量
             {
-                if (data.Level > currentSelectedLevel)
+                if (data.Level > currentSelectedLevel || i == Target_DataList.Count - 1)
                 {
                     if (i + TargetPanelTransform.childCount > Target_DataList.Count - 1)
                     {
