@@ -156,9 +156,14 @@ public class TaskPanel : MonoBehaviour
 			if(taskGroupChildCount > tasks.Count)
 			{
 				List<GameObject> gos = new List<GameObject>();
-				for (int i = tasks.Count; i < taskGroupChildCount; i++)
+				for (int i = 0; i < taskGroupChildCount; i++)
 				{
-					gos.Add(GridLayoutGroup.transform.GetChild(i).gameObject);
+					GameObject child = GridLayoutGroup.transform.GetChild(i).gameObject;
+					TaskPanelItemUI childUI = child.GetComponent<TaskPanelItemUI>();
+					if(!gettedList.Contains(childUI) && !readyToGetList.Contains(childUI) && !isNotGetList.Contains(childUI))
+					{
+						gos.Add(child);
+					}
 				}
 				gos.ForEach(o => {GameObject.Destroy(o);});
 			}
