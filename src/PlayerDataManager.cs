@@ -1,6 +1,7 @@
 using valsano.Core;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class PlayerDataManager
@@ -32,7 +33,7 @@ public class PlayerDataManager
             PlayerPanelTitleData panelTitle = new PlayerPanelTitleData();
             panelTitle.title = title;
 
-            double big = double.Parse(coin);  //数据类型转换
+            double big = double.Parse(coin, CultureInfo.InvariantCulture);  //数据类型转换
             long little = long.Parse(pow);
             panelTitle.coin = new LargeValue(big, little);
 

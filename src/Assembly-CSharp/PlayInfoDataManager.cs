@@ -2,6 +2,7 @@ using valsano;
 using valsano.Core;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 
 public class PlayInfoDataManager
@@ -144,7 +145,7 @@ public class PlayInfoDataManager
                 string multipleStr = datas[2];
                 LevelData levl = new LevelData();
                 levl.Level = int.Parse(lvStr);
-                double value = double.Parse(valueStr);
+                double value = double.Parse(valueStr, CultureInfo.InvariantCulture);
                 long multiple = long.Parse(multipleStr);
                 levl.UpgradeCost = new valsano.Core.LargeValue(value, multiple);
                 MaxUpgradeCost += levl.UpgradeCost;
@@ -200,10 +201,10 @@ public class PlayInfoDataManager
                 string LevelMoney = datas[5];
                 shop.ID = int.Parse(IDStr);
                 shop.Name = InitValue;
-                shop.CycleTime = float.Parse(ShopCycleTime);
+                shop.CycleTime = float.Parse(ShopCycleTime, CultureInfo.InvariantCulture);
                 shop.DefaultCycleTime = shop.CycleTime;
                 shop.Level = 0;
-                double value = double.Parse(InitMultiple);
+                double value = double.Parse(InitMultiple, CultureInfo.InvariantCulture);
                 long multiple = long.Parse(CycleTime);
                 shop.Gain = new valsano.Core.LargeValue(value, multiple);
                 shop.DefaultGain = new valsano.Core.LargeValue(value, multiple);
@@ -270,7 +271,7 @@ public class PlayInfoDataManager
                     string K = "invest_id_" + key++;
                     InverstData invers = new InverstData();
                     invers.Coin = CostStr;
-                    invers.CoinLargeValue = new valsano.Core.LargeValue(double.Parse(CostStr), long.Parse(CostLevel));
+                    invers.CoinLargeValue = new valsano.Core.LargeValue(double.Parse(CostStr, CultureInfo.InvariantCulture), long.Parse(CostLevel));
                     invers.buffer = int.Parse(earningsStr);
                     Shop_Num++;
                     if (Shop_Num > 11)
@@ -334,7 +335,7 @@ public class PlayInfoDataManager
                     info.ID = int.Parse(IDStr);
                     info.Information = InformationStr;
                     info.Name = NameStr;
-                    info.Value = double.Parse(ValueStr);
+                    info.Value = double.Parse(ValueStr, CultureInfo.InvariantCulture);
 
                     list.Add(info);
                 }

@@ -246,8 +246,8 @@ public class LoadBaijiaXml : MonoBehaviour
             thisBaijiaList.ID = int.Parse(ele.GetAttribute("ID"));
             thisBaijiaList.name = ele.GetAttribute("name");
             thisBaijiaList.information = ele.GetAttribute("information");
-            thisBaijiaList.rate = double.Parse(ele.GetAttribute("rate"));
-            thisBaijiaList.nowRate = double.Parse(ele.GetAttribute("nowRate"));
+            thisBaijiaList.rate = double.Parse(ele.GetAttribute("rate"), CultureInfo.InvariantCulture);
+            thisBaijiaList.nowRate = double.Parse(ele.GetAttribute("nowRate"), CultureInfo.InvariantCulture);
             thisBaijiaList.isGet = int.Parse(ele.GetAttribute("isGet"));
             baijiaList.Add(thisBaijiaList);
         }
@@ -285,7 +285,7 @@ public class LoadInvestXml : MonoBehaviour
         foreach (XmlElement ele in nodeList)
         {
             Invest thisInvestList = new Invest();
-            thisInvestList.coin = double.Parse(ele.GetAttribute("coin"));
+            thisInvestList.coin = double.Parse(ele.GetAttribute("coin"), CultureInfo.InvariantCulture);
             thisInvestList.num = int.Parse(ele.GetAttribute("num"));
             thisInvestList.add = int.Parse(ele.GetAttribute("add"));
             thisInvestList.isInvest = int.Parse(ele.GetAttribute("isInvest"));
@@ -323,7 +323,7 @@ public class LoadItemLevelUpAllXml : MonoBehaviour
         {
             ItemLevelUpAll thisItemLevelUpAll = new ItemLevelUpAll();
             thisItemLevelUpAll.level = int.Parse(ele.GetAttribute("level"));
-            thisItemLevelUpAll.time = float.Parse(ele.GetAttribute("time"));
+            thisItemLevelUpAll.time = float.Parse(ele.GetAttribute("time"), CultureInfo.InvariantCulture);
             thisItemLevelUpAll.coin = long.Parse(ele.GetAttribute("coin"));
             itemLevelUpAllList.Add(thisItemLevelUpAll);
         }
@@ -356,7 +356,7 @@ public class LoadItemLevelUpNineXml : MonoBehaviour
         {
             ItemLevelUpNine thisItemLevelUpNineList = new ItemLevelUpNine();
             thisItemLevelUpNineList.level = int.Parse(ele.GetAttribute("level"));
-            thisItemLevelUpNineList.time = float.Parse(ele.GetAttribute("time"));
+            thisItemLevelUpNineList.time = float.Parse(ele.GetAttribute("time"), CultureInfo.InvariantCulture);
             thisItemLevelUpNineList.coin = long.Parse(ele.GetAttribute("coin"));
             itemLevelUpNineList.Add(thisItemLevelUpNineList);
         }
@@ -428,7 +428,7 @@ public class LoadItemLevelUpTwoXml : MonoBehaviour
         {
             ItemLevelUpTwo thisItemLevelUpTwo = new ItemLevelUpTwo();
             thisItemLevelUpTwo.level = int.Parse(ele.GetAttribute("level"));
-            thisItemLevelUpTwo.time = float.Parse(ele.GetAttribute("time"));
+            thisItemLevelUpTwo.time = float.Parse(ele.GetAttribute("time"), CultureInfo.InvariantCulture);
             thisItemLevelUpTwo.coin = long.Parse(ele.GetAttribute("coin"));
             itemLevelUpTwoList.Add(thisItemLevelUpTwo);
         }
@@ -612,7 +612,7 @@ public class LoadMovieStarXml : MonoBehaviour
             MovieStar thismovieStarList = new MovieStar();
             thismovieStarList.name = ele.GetAttribute("name");
             thismovieStarList.money = int.Parse(ele.GetAttribute("money"));
-            thismovieStarList.grade = float.Parse(ele.GetAttribute("grade"));
+            thismovieStarList.grade = float.Parse(ele.GetAttribute("grade"), CultureInfo.InvariantCulture);
             movieStarList.Add(thismovieStarList);
         }
     }
@@ -692,7 +692,7 @@ public class LoadRankXml : MonoBehaviour
             thisRankList.itemName = ele.GetAttribute("itemName");
             thisRankList.itemSay = ele.GetAttribute("itemSay");
             thisRankList.isGet = int.Parse(ele.GetAttribute("isGet"));
-            thisRankList.coin = double.Parse(ele.GetAttribute("coin"));
+            thisRankList.coin = double.Parse(ele.GetAttribute("coin"), CultureInfo.InvariantCulture);
             rankList.Add(thisRankList);
         }
     }
@@ -732,7 +732,7 @@ public class LoadTitleXml : MonoBehaviour
         {
             Title thisTitleList = new Title();
             thisTitleList.title = ele.GetAttribute("title");
-            thisTitleList.coin = double.Parse(ele.GetAttribute("coin"));
+            thisTitleList.coin = double.Parse(ele.GetAttribute("coin"), CultureInfo.InvariantCulture);
             titleList.Add(thisTitleList);
         }
     }

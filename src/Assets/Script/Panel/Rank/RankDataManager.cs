@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class RankDataManager
@@ -35,7 +36,7 @@ public class RankDataManager
             data.itemNum = int.Parse(IdItemNum);
             data.itemName = IdItemName;
             data.itemSay = IdItemSay;
-            double coinBase = double.Parse(IdCoinBase);
+            double coinBase = double.Parse(IdCoinBase, CultureInfo.InvariantCulture);
             long coinUnit = long.Parse(IdCoinBaseUnit);
             data.coin = new valsano.Core.LargeValue(coinBase, coinUnit);
             if (eachItem != null)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using valsano.Core;
 using UnityEngine;
 
@@ -30,7 +31,7 @@ public class SuccessEffortPanelDataManager
             data.title = title;
             data.desc = desc;
             data.type = _type;
-            data.num = double.Parse(num);
+            data.num = double.Parse(num, CultureInfo.InvariantCulture);
 
             data.buffer = int.Parse(buffer);
             data.shopID = int.Parse(shopID);
