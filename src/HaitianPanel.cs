@@ -467,16 +467,16 @@ public class HaitianPanel : MonoBehaviour
         }
         else
         {
-            long mi = 0;
-            long se = 0;
-            long min = 0;
+            long seconds = 0;
+            long minutes = 0;
+            long hours = 0;
 
-            long amin = _playerInfo.HaiTianDefaultCDTimeDur - (long) totalSeconds;
+            long remainingSeconds = _playerInfo.HaiTianDefaultCDTimeDur - (long) totalSeconds;
 
-            mi = amin % 60;
-            se = amin / 60 % 60;
-            min = amin / 3600;
-            string str = min.ToString("#00") + se.ToString("#00") + mi.ToString("#00");
+            seconds = remainingSeconds % 60;
+            minutes = remainingSeconds / 60 % 60;
+            hours = remainingSeconds / 3600;
+            string str = hours.ToString("#00") + minutes.ToString("#00") + seconds.ToString("#00");
             Debug.Log("时间："+str);
             
             HImage0.sprite = NumberSprites[int.Parse( str[0].ToString())];
@@ -499,8 +499,8 @@ public class HaitianPanel : MonoBehaviour
                     halfTime = 1;
                 }
 
-                long num = (amin / halfTime);
-                long home = (amin %  halfTime);
+                long num = (remainingSeconds / halfTime);
+                long home = (remainingSeconds %  halfTime);
                 if (home!=0)
                 {
                     num += 1;

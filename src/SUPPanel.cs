@@ -174,27 +174,27 @@ public class SUPPanel : MonoBehaviour
         {
             DescText.text = "充电中...";
             HeiKaButton.gameObject.SetActive(true);
-            long min = 0;
-            long si = 0;
-            long ms = 0;
-            long ImSi = _playerInfo.SUP_DefaultCDTimeDur - (long)diffTimeDouble;
-            min = ImSi % 60;
-            si = ImSi / 60 % 60;
-            ms = ImSi / 3600;
-            TimeText.text = $"{ms.ToString("#00")}:{si.ToString("#00")}:{min.ToString("#00")}";
+            long seconds = 0;
+            long minutes = 0;
+            long hours = 0;
+            long remainingSeconds = _playerInfo.SUP_DefaultCDTimeDur - (long)diffTimeDouble;
+            seconds = remainingSeconds % 60;
+            minutes = remainingSeconds / 60 % 60;
+            hours = remainingSeconds / 3600;
+            TimeText.text = $"{hours.ToString("#00")}:{minutes.ToString("#00")}:{seconds.ToString("#00")}";
             LineRT.sizeDelta = new Vector2(((float)(diffTimeDouble / _playerInfo.SUP_DefaultCDTimeDur)) * LineBackRT.rect.width, LineRT.sizeDelta.y);
             int costTimes = _playerInfo.SUP_DefaultCDTimeDur / 30;
             if(costTimes == 0)
             {
                 costTimes = 1;
             }
-            long neddMinuteTimes = ImSi / costTimes;
-            long temp = ImSi % costTimes;
+            long heikaCost = remainingSeconds / costTimes;
+            long temp = remainingSeconds % costTimes;
             if (temp != 0)
-                neddMinuteTimes++;
-            HeikaNumText.text = neddMinuteTimes.ToString();
+                heikaCost++;
+            HeikaNumText.text = heikaCost.ToString();
             string filename = "项目解锁按钮亮";
-            if ((long)_playerInfo.HeiKaNumber < neddMinuteTimes && _playerInfo.Tutorial_8_IsCompleted
+            if ((long)_playerInfo.HeiKaNumber < heikaCost && _playerInfo.Tutorial_8_IsCompleted
                 && !HeiKaButton.transform.GetChild(4).gameObject.activeSelf)
             {
                 filename = "项目解锁按钮灰";

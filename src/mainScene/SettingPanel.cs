@@ -107,13 +107,13 @@ public class SettingPanel : MonoBehaviour
             //片段里面的加载，添加到管理器中会出问题
             if (kai == null || guan == null)
             {
-                Image kguanSprite = MusicButton.transform.GetChild(1).GetComponent<Image>();
+                Image switchImage = MusicButton.transform.GetChild(1).GetComponent<Image>();
                 var str = "guan";
                 if (_playerInfo.canPlayMusic)
                 {
                     str = "kai";
                 }
-                setImage(kguanSprite, str);
+                setImage(switchImage, str);
             }
             else
             {
@@ -136,13 +136,13 @@ public class SettingPanel : MonoBehaviour
         {
             if (kai == null || guan == null)
             {
-                Image kguanSprite = MusicEffectButton.transform.GetChild(1).GetComponent<Image>();
+                Image switchImage = MusicEffectButton.transform.GetChild(1).GetComponent<Image>();
                 var str = "guan";
                 if (_playerInfo.canPlayMusicEffect)
                 {
                     str = "kai";
                 }
-                setImage(kguanSprite, str);
+                setImage(switchImage, str);
             }
             else
             {

@@ -145,18 +145,18 @@ public class DownBtnPanel : MonoBehaviour
             FenghuiButton.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, 1);
         }
         // 判断所有业务是否到达解锁点位
-        bool boxall = true;
+        bool allShopsUnlocked = true;
         int baijialock= PlayerPrefs.GetInt("BaijiaLock", 0);
         foreach (var val in _playerInfo.CurrentShopDataDic)
         {
             if (val.Value.IsLock)
             {
-                boxall = false;
+                allShopsUnlocked = false;
                 break;
             }
         }
         // 如果所有业务都到达解锁点位，则表示解锁百家
-        if (boxall)
+        if (allShopsUnlocked)
         {
             if(baijialock == 1)
             {

@@ -50,10 +50,10 @@ public class LivePanelMediator : valsano.Core.BaseMediator
     //打开界面
     private void GamePanel_LiveOpen(object show)
     {
-        var livePanel = (bool)show;
+        var openedByPlayer = (bool)show;
         Open();
-        blackPanel.SetActive(livePanel);
-        _livePanel.OpenLive(livePanel);
+        blackPanel.SetActive(openedByPlayer);
+        _livePanel.OpenLive(openedByPlayer);
         Debug.Log("直播界面打开");
     }
 

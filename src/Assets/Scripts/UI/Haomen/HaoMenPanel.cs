@@ -87,16 +87,16 @@ public class HaoMenPanel : MonoBehaviour
             });
         }
 
-        var s =true;
+        var allShopsUnlocked =true;
         foreach (var kvp in _playerInfo.CurrentShopDataDic)
         {
             if (kvp.Value.IsLock == true)
             {
-                s = false;
+                allShopsUnlocked = false;
                 break;
             }
         }
-        if (s==true && BaijiatiantuanButton.image.sprite.name== "4字灰")
+        if (allShopsUnlocked==true && BaijiatiantuanButton.image.sprite.name== "4字灰")
         {
             //所有的店铺都解锁了
             AssetManagement.LoadAssetAsync("Assets/Resources/Textures/00-通用", (ar) =>
@@ -118,7 +118,7 @@ public class HaoMenPanel : MonoBehaviour
                 }
             });
         }
-        else if (s == false && BaijiatiantuanButton.image.sprite.name == "4字广告")
+        else if (allShopsUnlocked == false && BaijiatiantuanButton.image.sprite.name == "4字广告")
         {
             AssetManagement.LoadAssetAsync("Assets/Resources/Textures/00-通用", (ar) =>
             {

@@ -126,17 +126,17 @@ public class HaoMenPanelMediator : BaseMediator
             baijiatiantuanRed_isok = false;
         }
 
-        var s = true;
+        var allShopsUnlocked = true;
         foreach (var kvp in _playerInfo.CurrentShopDataDic)
         {
             if (kvp.Value.IsLock == true)
             {
-                s = false;
+                allShopsUnlocked = false;
                 break;
             }
         }
 
-        if (s == false)
+        if (allShopsUnlocked == false)
         {
             baijiatiantuanRed_isok = false;
         }

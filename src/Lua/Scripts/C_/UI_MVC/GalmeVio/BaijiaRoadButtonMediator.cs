@@ -158,16 +158,16 @@ public class BaijiaRoadButtonMediator : BaseMediator
                 break;
             case 7: // 经济全面发展
 
-                bool isHasLockShop = true;
+                bool allShopsUnlocked = true;
                 foreach (var item in _playerInfo.CurrentShopDataDic)
                 {
                     if (item.Value.IsLock)
                     {
-                        isHasLockShop = false;
+                        allShopsUnlocked = false;
                         break;
                     }
                 }
-                Level = (isHasLockShop == true ? 1 : 0);
+                Level = (allShopsUnlocked == true ? 1 : 0);
                 progress = (double)Level;
                
                 currentValue = (valsano.Core.LargeValue)Level;
