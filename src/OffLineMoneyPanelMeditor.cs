@@ -156,7 +156,7 @@ public class OffLineMoneyPanelMeditor : BaseMediator
             {
                 if (_offLineMoneyPanel == null || !_offLineMoneyPanel.gameObject.activeSelf)
                 {
-                    Main.Instance.StartCoroutine(deaty());
+                    Main.Instance.StartCoroutine(delayOpen());
                 }
             }
         }
@@ -187,12 +187,12 @@ public class OffLineMoneyPanelMeditor : BaseMediator
         {
             if (_offLineMoneyPanel == null || !_offLineMoneyPanel.gameObject.activeSelf)
             {
-                Main.Instance.StartCoroutine(deaty());
+                Main.Instance.StartCoroutine(delayOpen());
             }
         }
     }
 
-   IEnumerator deaty()
+   IEnumerator delayOpen()
     {
         yield return new WaitForSeconds(0.5f);
         MainCommand.Send("OffLineMoneyPanel_Open");

@@ -8,7 +8,7 @@ public class OpenAndCloseLiveShow : MonoBehaviour {
     public GameObject LiveShowGameText;
     public GameObject LiveShowRedPot;
     public GameObject GameBtn;
-    private bool isfff;
+    private bool isOpeningGamePanel;
 
 
     void Start() {
@@ -21,9 +21,9 @@ public class OpenAndCloseLiveShow : MonoBehaviour {
     /// 初始打开计时
     /// </summary>
     public void OpenGamePanelFF() {
-        if (isfff)
+        if (isOpeningGamePanel)
             return;
-        isfff = true;
+        isOpeningGamePanel = true;
         this.InvokeRepeating("OpenGamePanel", 0, 1);
     }
 

@@ -42,8 +42,8 @@ public class NewShopOpenPanelMediator : BaseMediator
             }
         });
 
-        System.Action<object> bottomPanel_UnlockButton_Clicked_CanUnlock_Action = new System.Action<object>(middlePanel_UnLockButton_Clicked_CanUnLock);
-        MainCommand.Register("MiddlePanel_UnLockButton_Clicked_CanUnLock", bottomPanel_UnlockButton_Clicked_CanUnlock_Action);
+        System.Action<object> middlePanel_UnLockButton_Clicked_CanUnLock_Action = new System.Action<object>(middlePanel_UnLockButton_Clicked_CanUnLock);
+        MainCommand.Register("MiddlePanel_UnLockButton_Clicked_CanUnLock", middlePanel_UnLockButton_Clicked_CanUnLock_Action);
 
         ClosedAction = () =>
         {

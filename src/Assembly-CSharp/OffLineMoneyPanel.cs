@@ -95,11 +95,11 @@ public class OffLineMoneyPanel : MonoBehaviour
         
     }
 
-    void getMoney(LargeValue monry)
+    void getMoney(LargeValue money)
     {
-        MainCommand.Send("GetOffLineMoney", monry);
+        MainCommand.Send("GetOffLineMoney", money);
 
-        MainCommand.Send("TipsPanel_ShowTextTips", "获得离线收益：" + monry.ToViewString());
+        MainCommand.Send("TipsPanel_ShowTextTips", "获得离线收益：" + money.ToViewString());
         MainCommand.Send("金币音效");
     }
 

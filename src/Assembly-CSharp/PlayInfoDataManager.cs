@@ -631,19 +631,19 @@ public class PlayInfoDataManager
         var alreadyReceivedInfomationInRankPanelPlayerList = UnityEngine.PlayerPrefs.GetString("alreadyReceivedInfomationInRankPanelPlayerList", string.Empty);
         if (alreadyReceivedInfomationInRankPanelPlayerList != string.Empty)
         {
-            var testInfo1 = alreadyReceivedInfomationInRankPanelPlayerList.Split('|');
-            for (int i = 0; i < testInfo1.Length; i++)
+            var playerNames = alreadyReceivedInfomationInRankPanelPlayerList.Split('|');
+            for (int i = 0; i < playerNames.Length; i++)
             {
-                _playerInfo.AlreadyReceivedInfomationInRankPanelPlayerList.Add(testInfo1[i]);
+                _playerInfo.AlreadyReceivedInfomationInRankPanelPlayerList.Add(playerNames[i]);
             }
         }
         var alreadyCompletedSuccessEffortList = UnityEngine.PlayerPrefs.GetString("alreadyCompletedSuccessEffortList", string.Empty);
         if (alreadyCompletedSuccessEffortList != string.Empty)
         {
-            var testInfo2 = alreadyCompletedSuccessEffortList.Split('|');
-            for (int i = 0; i < testInfo2.Length; i++)
+            var effortIds = alreadyCompletedSuccessEffortList.Split('|');
+            for (int i = 0; i < effortIds.Length; i++)
             {
-                _playerInfo.AlreadyCompletedSuccessEffortList.Add(int.Parse(testInfo2[i]));
+                _playerInfo.AlreadyCompletedSuccessEffortList.Add(int.Parse(effortIds[i]));
             }
         }
 

@@ -54,9 +54,9 @@ public class LaunchBarrage : MonoBehaviour
     //切换弹幕随机俩种弹幕中的一条替换显示出来
     public void ChangeBarrageMessage()
     {
-        int TempFloat = Random.Range(1, PublicBarrage.Length);
-        Barrage1.transform.GetComponent<UnityEngine.UI.Text>().text = PublicBarrage[TempFloat];
-        TempFloat = Random.Range(1, AnchorBarrage1.Length);
-        Barrage2.transform.GetComponent<UnityEngine.UI.Text>().text = AnchorBarrage1[TempFloat];
+        int index = Random.Range(1, PublicBarrage.Length);
+        Barrage1.transform.GetComponent<UnityEngine.UI.Text>().text = PublicBarrage[index];
+        index = Random.Range(1, AnchorBarrage1.Length);
+        Barrage2.transform.GetComponent<UnityEngine.UI.Text>().text = AnchorBarrage1[index];
     }
 }

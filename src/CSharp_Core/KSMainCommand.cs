@@ -11,10 +11,10 @@ namespace valsano.Core
     {
         static object _commandDic_lock_obj = new object();
         static Dictionary<string, List<Action>> _commandDic = new Dictionary<string, List<Action>>();
-        static Dictionary<string, List<Action<object>>> _commandDicWidthParam = new Dictionary<string, List<Action<object>>>();
-        static Dictionary<string, List<Action<Action<object>>>> _commandDicWidthCallback = new Dictionary<string, List<Action<Action<object>>>>();
+        static Dictionary<string, List<Action<object>>> _commandDicWithParam = new Dictionary<string, List<Action<object>>>();
+        static Dictionary<string, List<Action<Action<object>>>> _commandDicWithCallback = new Dictionary<string, List<Action<Action<object>>>>();
 
-        static Dictionary<string, List<Action<Action>>> _commandDicWidthCallbackNotArgs = new Dictionary<string, List<Action<Action>>>();
+        static Dictionary<string, List<Action<Action>>> _commandDicWithCallbackNotArgs = new Dictionary<string, List<Action<Action>>>();
 
         private static MainCommand _instance;
         public static MainCommand Instance
@@ -68,19 +68,19 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (!_commandDicWidthParam.ContainsKey(commandName))
+                if (!_commandDicWithParam.ContainsKey(commandName))
                 {
                     Debug.LogWarning("不存在 Command：" + commandName);
                     return;
                 }
 
-                if (_commandDicWidthParam[commandName].Count == 0)
+                if (_commandDicWithParam[commandName].Count == 0)
                 {
                     Debug.LogWarning("已存在 Command：" + commandName + "，但未注册关联任何回调动作");
                     return;
                 }
 
-                _commandDicWidthParam[commandName].ForEach((Action<object> action) =>
+                _commandDicWithParam[commandName].ForEach((Action<object> action) =>
                 {
                     action(param);
                 });
@@ -95,13 +95,13 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (!_commandDicWidthCallbackNotArgs.ContainsKey(commandName))
+                if (!_commandDicWithCallbackNotArgs.ContainsKey(commandName))
                 {
                     Debug.LogWarning("不存在 Command：" + commandName);
                     return;
                 }
 
-                List<Action<Action>> _List = _commandDicWidthCallbackNotArgs[commandName];
+                List<Action<Action>> _List = _commandDicWithCallbackNotArgs[commandName];
 
                 if (_List == null || _List.Count == 0)
                 {
@@ -125,21 +125,21 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (!_commandDicWidthCallback.ContainsKey(commandName))
+                if (!_commandDicWithCallback.ContainsKey(commandName))
                 {
                     Debug.LogWarning("不存在 Command：" + commandName);
                     return;
                 }
 
-                if (_commandDicWidthCallback[commandName].Count == 0)
+                if (_commandDicWithCallback[commandName].Count == 0)
                 {
                     Debug.LogWarning("已存在 Command：" + commandName + "，但未注册关联任何回调动作");
                     return;
                 }
 
-                for (int i = 0; i < _commandDicWidthCallback[commandName].Count; i++)
+                for (int i = 0; i < _commandDicWithCallback[commandName].Count; i++)
                 {
-                    _commandDicWidthCallback[commandName][i](callback);
+                    _commandDicWithCallback[commandName][i](callback);
                 }
             }
 
@@ -154,9 +154,9 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (_commandDicWidthCallbackNotArgs.ContainsKey(commandName))
+                if (_commandDicWithCallbackNotArgs.ContainsKey(commandName))
                 {
-                    if (_commandDicWidthCallbackNotArgs[commandName] != null && _commandDicWidthCallbackNotArgs[commandName].Contains(action))
+                    if (_commandDicWithCallbackNotArgs[commandName] != null && _commandDicWithCallbackNotArgs[commandName].Contains(action))
                     {
                         Debug.LogWarning("已注册 Command：" + commandName + " action:" + action.Method.Name);
                         return;
@@ -164,10 +164,10 @@ namespace valsano.Core
                 }
                 else
                 {
-                    _commandDicWidthCallbackNotArgs[commandName] = new List<Action<Action>>();
+                    _commandDicWithCallbackNotArgs[commandName] = new List<Action<Action>>();
                 }
 
-                _commandDicWidthCallbackNotArgs[commandName].Add(action);
+                _commandDicWithCallbackNotArgs[commandName].Add(action);
             }
         }
 
@@ -205,9 +205,9 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (_commandDicWidthParam.ContainsKey(commandName))
+                if (_commandDicWithParam.ContainsKey(commandName))
                 {
-                    if (_commandDicWidthParam[commandName] != null && _commandDicWidthParam[commandName].Contains(action))
+                    if (_commandDicWithParam[commandName] != null && _commandDicWithParam[commandName].Contains(action))
                     {
                         Debug.LogWarning("已注册 Command：" + commandName + " action:" + action.Method.Name);
                         return;
@@ -215,10 +215,10 @@ namespace valsano.Core
                 }
                 else
                 {
-                    _commandDicWidthParam[commandName] = new List<Action<object>>();
+                    _commandDicWithParam[commandName] = new List<Action<object>>();
                 }
 
-                _commandDicWidthParam[commandName].Add(action);
+                _commandDicWithParam[commandName].Add(action);
             }
         }
 
@@ -232,9 +232,9 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (_commandDicWidthCallback.ContainsKey(commandName))
+                if (_commandDicWithCallback.ContainsKey(commandName))
                 {
-                    if (_commandDicWidthCallback[commandName] != null && _commandDicWidthCallback[commandName].Contains(action))
+                    if (_commandDicWithCallback[commandName] != null && _commandDicWithCallback[commandName].Contains(action))
                     {
                         Debug.LogWarning("已注册 Command：" + commandName + " action:" + action.Method.Name);
                         return;
@@ -242,10 +242,10 @@ namespace valsano.Core
                 }
                 else
                 {
-                    _commandDicWidthCallback[commandName] = new List<Action<Action<object>>>();
+                    _commandDicWithCallback[commandName] = new List<Action<Action<object>>>();
                 }
 
-                _commandDicWidthCallback[commandName].Add(action);
+                _commandDicWithCallback[commandName].Add(action);
             }
         }
         public static void Delete(string commandName)
@@ -260,15 +260,15 @@ namespace valsano.Core
                     has = true;
                 }
 
-                if (_commandDicWidthParam.ContainsKey(commandName))
+                if (_commandDicWithParam.ContainsKey(commandName))
                 {
-                    _commandDicWidthParam.Remove(commandName);
+                    _commandDicWithParam.Remove(commandName);
                     has = true;
                 }
 
-                if (_commandDicWidthCallback.ContainsKey(commandName))
+                if (_commandDicWithCallback.ContainsKey(commandName))
                 {
-                    _commandDicWidthCallback.Remove(commandName);
+                    _commandDicWithCallback.Remove(commandName);
                     has = true;
                 }
 
@@ -319,11 +319,11 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (_commandDicWidthParam.ContainsKey(commandName))
+                if (_commandDicWithParam.ContainsKey(commandName))
                 {
-                    if (_commandDicWidthParam[commandName] != null)
+                    if (_commandDicWithParam[commandName] != null)
                     {
-                        var _List = _commandDicWidthParam[commandName];
+                        var _List = _commandDicWithParam[commandName];
                         if (_List.Contains(action))
                         {
                             _List.Remove(action);
@@ -350,11 +350,11 @@ namespace valsano.Core
         {
             lock (_commandDic_lock_obj)
             {
-                if (_commandDicWidthCallback.ContainsKey(commandName))
+                if (_commandDicWithCallback.ContainsKey(commandName))
                 {
-                    if (_commandDicWidthCallback[commandName] != null)
+                    if (_commandDicWithCallback[commandName] != null)
                     {
-                        var _List = _commandDicWidthCallback[commandName];
+                        var _List = _commandDicWithCallback[commandName];
                         if (_List.Contains(action))
                         {
                             _List.Remove(action);
@@ -380,8 +380,8 @@ namespace valsano.Core
         public static bool Exists(string commandName)
         {
             if (_commandDic.ContainsKey(commandName)
-                || _commandDicWidthParam.ContainsKey(commandName)
-                || _commandDicWidthCallback.ContainsKey(commandName)
+                || _commandDicWithParam.ContainsKey(commandName)
+                || _commandDicWithCallback.ContainsKey(commandName)
             )
             {
                 return true;

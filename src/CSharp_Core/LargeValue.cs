@@ -204,9 +204,9 @@ namespace valsano.Core
                 return v.Value;
             }
 
-            long valeu_Multiple = GetMultipleOfDouble(v.Value);
+            long valueMultiple = GetMultipleOfDouble(v.Value);
 
-            if (((valeu_Multiple + v.Multiple) < MaxMultipleOfDouble))
+            if (((valueMultiple + v.Multiple) < MaxMultipleOfDouble))
             {
                 return v.Value * System.Math.Pow(10, v.Multiple);
             }

@@ -509,11 +509,11 @@ public partial class GameManager : MonoBehaviour
             baijia = 0;
         }
         simplifyLongNum(allSecCoin());
-        string aaa = longNum;
-        aaa = "<size=42>" + aaa + "/s" + "</size>";
-        aaa = "<color=#FFFFFF>" + aaa + "</color>";
+        string perSecondText = longNum;
+        perSecondText = "<size=42>" + perSecondText + "/s" + "</size>";
+        perSecondText = "<color=#FFFFFF>" + perSecondText + "</color>";
         simplifyLongNum(baijia);
-        topPanel.transform.Find("BaijiaText").GetComponent<Text>().text = "<size=72>" + longNum + "</size>" + "  " + aaa;
+        topPanel.transform.Find("BaijiaText").GetComponent<Text>().text = "<size=72>" + longNum + "</size>" + "  " + perSecondText;
     }
 
     public void heikaTextUpdate(long nowHeika)

@@ -300,9 +300,9 @@ public class PlayMovieMain : MonoBehaviour
         StopCoroutine("LaunchBarrageMovie");
         
         //生成图标，电影余温
-        aaa();
+        ShowAfterglowPillar();
         //生成图标 盈利 和 制作成本
-        bbb();
+        ShowEarningAndCostPillars();
     }
 
     public void MovieCost()
@@ -1127,13 +1127,13 @@ public class PlayMovieMain : MonoBehaviour
             }
         }
     
-        public void aaa()
+        public void ShowAfterglowPillar()
         {
             PillarSize = UnityEngine.Random.Range(0.1f,1f);
             ReviewBar.transform.GetComponent<LateralMovement>().StartUpPillar(0.03f*PillarSize,PillarSize);
         }
 
-        public void bbb()
+        public void ShowEarningAndCostPillars()
         {
             PillarSize = UnityEngine.Random.Range(0.8f,1f);
             PillarSize = (TotalEarning * 120 *MovieBuff) / (TotalEarning * 120 *MovieBuff + 90);

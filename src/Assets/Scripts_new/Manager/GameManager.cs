@@ -755,20 +755,20 @@ public class LoadFigure
 {
     public static List<Figure> LoadXml()
     {
-        List<Figure> thisAllExchangeNums = new List<Figure>();
+        List<Figure> figures = new List<Figure>();
         TextAsset xml = Resources.Load("Xml/FigureXml") as TextAsset;
         XmlDocument document = new XmlDocument();
         document.LoadXml(xml.text);//ıxmlļɼڴ
         XmlNodeList nodeList = document.GetElementsByTagName("FigureXml");
         foreach (XmlElement ele in nodeList)
         {
-            Figure thisAllExchangeNum = new Figure();
-            thisAllExchangeNum.Level = int.Parse(ele.GetAttribute("Level"));
-            thisAllExchangeNum.Name = ele.GetAttribute("Name");
-            thisAllExchangeNum.Shop = ele.GetAttribute("Shop");
-            thisAllExchangeNums.Add(thisAllExchangeNum);
+            Figure figure = new Figure();
+            figure.Level = int.Parse(ele.GetAttribute("Level"));
+            figure.Name = ele.GetAttribute("Name");
+            figure.Shop = ele.GetAttribute("Shop");
+            figures.Add(figure);
         }
-        return thisAllExchangeNums;
+        return figures;
     }
 }
 public class Figure

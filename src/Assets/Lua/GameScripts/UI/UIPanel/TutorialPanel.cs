@@ -42,7 +42,7 @@ public class TutorialPanel : MonoBehaviour
     public Button JumpYesButton;
     public Button JumpNoButton;
     float screenWidth;
-    float screemHeigth;
+    float screenHeight;
     float screenWidthm;
     float screenHeightm;
     public GameObject BGPanel;
@@ -95,19 +95,19 @@ public class TutorialPanel : MonoBehaviour
         });
         RectTransform rect = this.transform.parent.GetComponent<RectTransform>();
         screenWidth = rect.rect.width;
-        screemHeigth = rect.rect.height;
+        screenHeight = rect.rect.height;
         screenWidthm = Screen.width / screenWidth;
-        screenHeightm= Screen.height / screemHeigth;
+        screenHeightm= Screen.height / screenHeight;
 
         var stp=StartPanel.GetComponent<RectTransform>();
         float stpw =1080;
         float stph = 1920;
         stph = stph/stpw*screenWidth;
         stpw =screenWidth;
-        if (stph> screemHeigth)
+        if (stph> screenHeight)
         {
-            stpw =stpw/stph*screemHeigth;
-            stph = screemHeigth;
+            stpw =stpw/stph*screenHeight;
+            stph = screenHeight;
         }
         stp.sizeDelta = new Vector2(stpw, stph);
 

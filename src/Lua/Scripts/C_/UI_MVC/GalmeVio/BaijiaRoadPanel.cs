@@ -113,7 +113,7 @@ public class BaijiaRoadPanel : MonoBehaviour
 
 
         // 需要值
-        string ss = string.Empty;
+        string progressText = string.Empty;
 
         // 进度
         double progress = data.progress;
@@ -124,12 +124,12 @@ public class BaijiaRoadPanel : MonoBehaviour
             case 3: // 如果是ID==3 的话 , 值要以1e+8 转换
                 if (progress != 1) { 
                     LargeValue v = new LargeValue((1e+8 * progress).ToString());
-                    ss = v.ToViewString() + "/" + new LargeValue(100000000.ToString()).ToViewString();
+                    progressText = v.ToViewString() + "/" + new LargeValue(100000000.ToString()).ToViewString();
                 }
                 break;          
             default: // 其他直接文本显示
                 if (progress != 1) { 
-                    ss = (int)(data.Value * progress) + "/" + data.Value;
+                    progressText = (int)(data.Value * progress) + "/" + data.Value;
                 }
                 break;
         }
@@ -137,7 +137,7 @@ public class BaijiaRoadPanel : MonoBehaviour
 
         if (progress == 1)
         {
-            ss = "已完成";
+            progressText = "已完成";
         }
 
         // 显示进度完成还是没完成
@@ -153,7 +153,7 @@ public class BaijiaRoadPanel : MonoBehaviour
         }
 
 
-        ValueText.text = ss;
+        ValueText.text = progressText;
         
         ProgressImageRt.sizeDelta = new Vector2((float)progress * ProgressImageParentRt.rect.width, ProgressImageRt.sizeDelta.y);
 

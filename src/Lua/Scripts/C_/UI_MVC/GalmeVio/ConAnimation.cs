@@ -13,9 +13,9 @@ public class ConAnimation : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(d());
+        StartCoroutine(destroyAfterDelay());
     }
-    IEnumerator d()
+    IEnumerator destroyAfterDelay()
     {
         yield return new WaitForSeconds(3);
         Destroy(this.gameObject);

@@ -51,7 +51,7 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
         MainCommand.Register("MiddlePanel_ShopUpgrade", middlePanel_ShopUpgrade);
 
         //=指引排行榜升级==
-        MainCommand.Register("RankPanel_Open", randpanelOpen);
+        MainCommand.Register("RankPanel_Open", rankPanelOpen);
 
         //==双倍速度面板打开成功
         MainCommand.Register("DownBtnPanel_DoubleOpenButton_Clicked", doubleOpen);
@@ -150,9 +150,9 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
                 return;
             }
 
-            coutn = coutn + 1;
+            clickCount = clickCount + 1;
 
-            if (coutn >= 10)
+            if (clickCount >= 10)
             {
                 _tutorialPanel.ButtonClicked();
             }
@@ -164,9 +164,9 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
                 return;
             }
 
-            coutn = coutn + 1;
+            clickCount = clickCount + 1;
 
-            if (coutn >= 10)
+            if (clickCount >= 10)
             {
                 _tutorialPanel.ButtonClicked();
             }
@@ -230,7 +230,7 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
     }
 
     //=指引排行榜升级==
-    private void randpanelOpen()
+    private void rankPanelOpen()
     {
         if (_playerInfo == null || _playerInfo.Tutorial_5_IsCompleted) return;
 
@@ -521,7 +521,7 @@ public class TutorialPanelMediator : valsano.Core.BaseMediator
     private bool isSupOpend = false;
     private bool isSuccessEffortPanelOpen = false;
 
-    private int coutn = 0;
+    private int clickCount = 0;
     private Transform ranking25; //排行榜第25名位置gameobject
     private Transform rankingtop; //排行榜true的GameOb
     private bool isBlackClose = false;
