@@ -194,18 +194,18 @@ public class PlayInfoDataManager
                 }
                 ShopData shop = new ShopData();
                 string IDStr = datas[0];
-                string InitValue = datas[1];
-                string InitMultiple = datas[2];
-                string CycleTime = datas[3];
-                string ShopCycleTime = datas[4];
+                string NameStr = datas[1];
+                string GainStr = datas[2];
+                string GainMultipleStr = datas[3];
+                string CycleTimeStr = datas[4];
                 string LevelMoney = datas[5];
                 shop.ID = int.Parse(IDStr);
-                shop.Name = InitValue;
-                shop.CycleTime = float.Parse(ShopCycleTime, CultureInfo.InvariantCulture);
+                shop.Name = NameStr;
+                shop.CycleTime = float.Parse(CycleTimeStr, CultureInfo.InvariantCulture);
                 shop.DefaultCycleTime = shop.CycleTime;
                 shop.Level = 0;
-                double value = double.Parse(InitMultiple, CultureInfo.InvariantCulture);
-                long multiple = long.Parse(CycleTime);
+                double value = double.Parse(GainStr, CultureInfo.InvariantCulture);
+                long multiple = long.Parse(GainMultipleStr);
                 shop.Gain = new valsano.Core.LargeValue(value, multiple);
                 shop.DefaultGain = new valsano.Core.LargeValue(value, multiple);
                 shop.LevelMoney = new valsano.Core.LargeValue(LevelMoney);
@@ -669,9 +669,9 @@ public class PlayInfoDataManager
     }
     private valsano.Core.LargeValue getLargValuePlayerPrefs(string key, valsano.Core.LargeValue defaultLargValue)
     {
-        double valueStr = double.Parse(UnityEngine.PlayerPrefs.GetString(key + "Value", defaultLargValue.Value.ToString()));
-        long multipleStr = long.Parse(UnityEngine.PlayerPrefs.GetString(key + "Multiple", defaultLargValue.Multiple.ToString()));
-        return new valsano.Core.LargeValue(valueStr, multipleStr);
+        double value = double.Parse(UnityEngine.PlayerPrefs.GetString(key + "Value", defaultLargValue.Value.ToString()));
+        long multiple = long.Parse(UnityEngine.PlayerPrefs.GetString(key + "Multiple", defaultLargValue.Multiple.ToString()));
+        return new valsano.Core.LargeValue(value, multiple);
     }
 
     /// <summary>
