@@ -88,12 +88,12 @@ public class Loading : MonoBehaviour {
     public void LoadingTwo() {
         loading2.SetActive(true);
         if (fadeNum2 <= 49) {
-            loading2.transform.Find("Back2").GetComponent<Image>().color = new Color(1, 1, 1, (float)(((float)1 + (float)fadeNum2) / (float)50));
-            loading2.transform.Find("Mid").GetComponent<Image>().color = new Color(1, 1, 1, (float)(((float)1 + (float)fadeNum2) / (float)50));
-            loading2.transform.Find("Top").GetComponent<Image>().color = new Color(1, 1, 1, (float)(((float)1 + (float)fadeNum2) / (float)50));
-            loading2.transform.Find("Bottom").GetComponent<Image>().color = new Color(1, 1, 1, (float)(((float)1 + (float)fadeNum2) / (float)50));
-            loading2.transform.Find("Mid/Text").GetComponent<Text>().color = new Color(0, 0, 0, (float)(((float)1 + (float)fadeNum2) / (float)50));
-            loading2.transform.Find("Mid/Img").GetComponent<Image>().color = new Color(1, 1, 1, (float)(((float)1 + (float)fadeNum2) / (float)50));
+            loading2.transform.Find("Back2").GetComponent<Image>().color = new Color(1, 1, 1, (1f + fadeNum2) / 50f);
+            loading2.transform.Find("Mid").GetComponent<Image>().color = new Color(1, 1, 1, (1f + fadeNum2) / 50f);
+            loading2.transform.Find("Top").GetComponent<Image>().color = new Color(1, 1, 1, (1f + fadeNum2) / 50f);
+            loading2.transform.Find("Bottom").GetComponent<Image>().color = new Color(1, 1, 1, (1f + fadeNum2) / 50f);
+            loading2.transform.Find("Mid/Text").GetComponent<Text>().color = new Color(0, 0, 0, (1f + fadeNum2) / 50f);
+            loading2.transform.Find("Mid/Img").GetComponent<Image>().color = new Color(1, 1, 1, (1f + fadeNum2) / 50f);
             fadeNum2 += 1;
         }
     }

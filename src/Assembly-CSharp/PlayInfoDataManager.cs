@@ -131,7 +131,7 @@ public class PlayInfoDataManager
         Loom.StartSingleThread((ThreadStart)delegate
         {
             valsano.Core.LargeValue MaxUpgradeCost = 0;
-            var strs = ((string)res).ToString().Split('\n');
+            var strs = res.Split('\n');
             foreach (string str in strs)
             {
                 //做除错处理

@@ -276,7 +276,7 @@ namespace valsano.Core
         public static implicit operator LargeValue(ulong v) => (LargeValue)(double)v;
         public static implicit operator LargeValue(uint v) => (LargeValue)(double)v;
         public static implicit operator LargeValue(float v) => (LargeValue)(double)v;
-        public static implicit operator LargeValue(bool v) => (LargeValue)(v ? (LargeValue)1 : 0);
+        public static implicit operator LargeValue(bool v) => v ? (LargeValue)1 : 0;
         public static implicit operator LargeValue(byte v) => (LargeValue)(double)v;
         public static implicit operator LargeValue(char v) => (LargeValue)(double)v;
         public static implicit operator LargeValue(decimal v) => (LargeValue)(double)v;
@@ -301,8 +301,7 @@ namespace valsano.Core
             double _value2 = System.Math.Pow(10, -_multiple) * lv2.Value;
             double value = lv1.Value + _value2;
 
-            var result = new LargeValue(value, lv1.Multiple);
-            return result;
+            return new LargeValue(value, lv1.Multiple);
         }
         public static LargeValue operator -(LargeValue lv1, LargeValue lv2) => lv1 + -lv2;
 
@@ -311,16 +310,14 @@ namespace valsano.Core
             lv1 = lv1.ConvertSafeMultiplyOfLargeValue;
             lv2 = lv2.ConvertSafeMultiplyOfLargeValue;
 
-            var result = new LargeValue(lv1.Value * lv2.Value, lv1.Multiple + lv2.Multiple);
-            return result;
+            return new LargeValue(lv1.Value * lv2.Value, lv1.Multiple + lv2.Multiple);
         }
 
         public static LargeValue operator /(LargeValue lv1, LargeValue lv2)
         {
             double tValue = lv1.Value / (lv2.Value == 0 ? 1 : lv2.Value);
             long tMultiple = lv1.Multiple - lv2.Multiple;
-            var result = new LargeValue(tValue, tMultiple);
-            return result;
+            return new LargeValue(tValue, tMultiple);
         }
 
         public static bool operator >(LargeValue lv1, LargeValue lv2)

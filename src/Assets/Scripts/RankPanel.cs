@@ -211,7 +211,7 @@ public class RankPanel : MonoBehaviour
             if (_playerUI)
             {
                 _playerUI.UpdateCoinText(_playerInfo.CumulativeBurnedMoney.ToViewString());
-                _playerUI.HeadImage.sprite = _playerInfo.HeadSpriteList[(int)_playerInfo.HeadImageIndex];
+                _playerUI.HeadImage.sprite = _playerInfo.HeadSpriteList[_playerInfo.HeadImageIndex];
                 _playerUI.NameText.text = _playerInfo.PlayerName;
                 _playerUI._rankItemData.name = _playerInfo.PlayerName;
             }

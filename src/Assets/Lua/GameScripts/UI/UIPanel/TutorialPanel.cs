@@ -871,7 +871,7 @@ public class TutorialPanel : MonoBehaviour
                             item.Find("UnLockImgBG/UnLockBtn").gameObject.SetActive(true);
                         }
 
-                        var daka = GameObject.Find("Canvas/MiddleTopLine/TopBtnPanel/DakaBtn").transform.GetChild(0).GetComponent<Image>().enabled = true;
+                        GameObject.Find("Canvas/MiddleTopLine/TopBtnPanel/DakaBtn").transform.GetChild(0).GetComponent<Image>().enabled = true;
                         break;
                     case 8:
                         RectTransform rt = GameObject.Find("Canvas/SUPPanel(Clone)").GetComponent<RectTransform>();
@@ -956,7 +956,7 @@ public class TutorialPanel : MonoBehaviour
                 Transform item = itemPanelTransform.GetChild(i);
                 item.Find("UnLockImgBG/UnLockBtn").gameObject.SetActive(true);
             }
-            var daka = GameObject.Find("Canvas/MiddleTopLine/TopBtnPanel/DakaBtn").transform.GetChild(0).GetComponent<Image>().enabled = true;
+            GameObject.Find("Canvas/MiddleTopLine/TopBtnPanel/DakaBtn").transform.GetChild(0).GetComponent<Image>().enabled = true;
 
             GameObject.Find("Canvas/MiddlePanel/ItemPanelBG").GetComponent<ScrollRect>().enabled = true;
         });

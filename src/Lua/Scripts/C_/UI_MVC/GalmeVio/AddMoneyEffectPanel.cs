@@ -19,10 +19,7 @@ public class AddMoneyEffectPanel : MonoBehaviour
     
         particle_self.Emit(20);
         StartCoroutine(MoverPorticle());
-        String a;
-        a = "加载效果 OnEnable";
-
-        Debug.Log(a);
+        Debug.Log("加载效果 OnEnable");
     }
 
     IEnumerator MoverPorticle()

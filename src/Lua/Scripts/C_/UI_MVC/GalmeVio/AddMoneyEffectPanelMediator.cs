@@ -28,20 +28,14 @@ public class AddMoneyEffectPanelMediator : BaseMediator
         MainCommand.Register("AddMoneyEffectPanel_Close", () =>
         {
             Close();
-            String a;
-            a = "加钱特效界面关闭";
-
-            Debug.Log(a);
+            Debug.Log("加钱特效界面关闭");
         });
    
     }
  
     public void OpenPosition(object p)
     {
-        String a;
-        a = "加钱特效界面打开";
-
-        Debug.Log(a);
+        Debug.Log("加钱特效界面打开");
         Open();
     }
         
