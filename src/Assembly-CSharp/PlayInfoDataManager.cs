@@ -1092,7 +1092,6 @@ public class PlayInfoDataManager
             shopdata.EarningsPerSecondWithoutInverst = shopdata.GainWithoutInverst * shopdata.TargetBuffer.Speed * _playerInfo.DoubleSpeedBuffer;
             return;
         }
-        shopdata.CycleTime = shopdata.DefaultCycleTime / (double)shopdata.TargetBuffer.Speed / _playerInfo.DoubleSpeedBuffer;
         shopdata.EarningsPerSecond = shopdata.Gain / shopdata.CycleTime;
         shopdata.EarningsPerSecondWithoutInverst = shopdata.GainWithoutInverst / shopdata.CycleTime;
     }
