@@ -71,9 +71,9 @@ public class TaskPanelItemUI : MonoBehaviour
             if (ar.isDone && string.IsNullOrEmpty(ar.Error))
             {
                 TaskImage.sprite = ar.Get<Sprite>(j);
+                TaskImage.SetNativeSize();
             }
         });
-        TaskImage.SetNativeSize();
         TaskNameText.text = data.Name;
         HeiKaText.text = data.GetHeiKa.ToString();
         XukeText.text = data.GetLicense.ToString();

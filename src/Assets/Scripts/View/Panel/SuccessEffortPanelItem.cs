@@ -95,6 +95,7 @@ public class SuccessEffortPanelItem : MonoBehaviour
                         {
                             // 资源已加载
                             LogoImage.sprite = ar.Get<Sprite>(showId.ToString());
+                            LogoImage.SetNativeSize();
                         }
                         else
                         {
@@ -118,6 +119,7 @@ public class SuccessEffortPanelItem : MonoBehaviour
                             {
                                 // 资源已加载
                                 LogoImage.sprite = ar.Get<Sprite>(showId.ToString());
+                                LogoImage.SetNativeSize();
                             }
                             else
                             {
