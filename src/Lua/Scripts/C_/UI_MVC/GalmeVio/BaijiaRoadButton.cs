@@ -56,6 +56,7 @@ public class BaijiaRoadButton : MonoBehaviour
             return;
         }
         startd = true;
+        maxX = Self.rect.width;
     }
 
     /// <summary>
